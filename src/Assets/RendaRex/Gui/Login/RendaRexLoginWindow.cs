@@ -1,0 +1,6 @@
+public class RendaRexLoginWindow : LoginBaseWindow
+{
+	public RendaRexLoginWindow ()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GardenPlantAnimationContetn : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+public class StrenthPanelCommmonBtn : NGUI_buttonBase
+{
+    public OrganismsInfo orgInfo = null;
+    public MyToolInfo toolInfo = null;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PVZ_activity_showTips : NGUI_WindowTipsBase
+{
+
+}

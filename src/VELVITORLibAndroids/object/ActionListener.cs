@@ -1,0 +1,5 @@
+public interface ActionListener {
+	
+		void action(ActionEvent e);
+
+}

@@ -1,0 +1,4 @@
+public struct BitString {
+	public int val;
+	public int len;
+}

@@ -1,0 +1,4 @@
+public interface Comparator {
+
+		int compare (object o1, object o2);
+}

@@ -1,0 +1,10 @@
+public interface ConnectService
+{
+
+	TransmitHandler getTransmitHandler ();
+
+	void setTransmitHandler (TransmitHandler handler);
+
+	void close ();
+
+}

@@ -1,0 +1,7 @@
+public enum GUI_anim_class {
+	None,
+	AlphaInOut,
+	LineDownBack,
+	ScaleOutBack,
+	OutBounce,
+}

@@ -1,0 +1,9 @@
+public enum GUI_state {
+	NeverStart,
+	Onstart,
+	normal,
+	Avticeing,
+	Avticed,
+	OnOver,
+	Disable,
+}

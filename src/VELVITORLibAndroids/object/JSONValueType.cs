@@ -1,0 +1,8 @@
+public enum JSONValueType {
+	String,
+	Number,
+	Object,
+	Array,
+	Boolean,
+	Null
+}

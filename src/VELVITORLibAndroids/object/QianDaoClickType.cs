@@ -1,0 +1,5 @@
+public enum QianDaoClickType {
+	Noting,
+	GetAward,
+	ShowTip,
+}

@@ -1,0 +1,4 @@
+public interface Selectable {
+
+	int select (Selector selector);
+}

@@ -1,0 +1,4 @@
+public interface Selector {
+
+	int select (object obj);
+}

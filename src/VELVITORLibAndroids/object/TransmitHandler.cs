@@ -1,0 +1,6 @@
+public interface TransmitHandler
+{
+
+	void transmit(Connect connect, ByteBuffer data);
+	 
+}

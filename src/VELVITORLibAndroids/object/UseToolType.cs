@@ -1,0 +1,4 @@
+public enum UseToolType {
+	UseVipCard,
+	UseChallengeBook
+}

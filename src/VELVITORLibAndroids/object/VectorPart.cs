@@ -1,0 +1,6 @@
+public enum VectorPart
+{
+	X,
+	Y,
+	Z
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CommonLoginControl : LoginControlBase
+{
+    protected override void Init()
+    {
+         WindowName = "CommonLoginWindow";
+        base.Init();
+    }
+
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class PVZ_Button_MainSceenJewelMine : NGUI_buttonBase {
+	
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BattleLeveUpWindow : NGUI_windowBase {
+	public BattleLeveUpWindow() {
+		
+	}
+}
