@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PvzPost;
 
 public class JewelMineZombieBeatInfo : NetExcepitonData
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BalanceData;
 
 public class TerritoryData : NetExcepitonData
 {

@@ -5,10 +5,7 @@ using System;
 using System.Collections.Generic;
 
 using LitJson;
-using UnityExtension;
 
-using pvz;
-using pvz.config;
 using SmoothMoves;
 
 

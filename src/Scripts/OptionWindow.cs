@@ -65,7 +65,7 @@ public class OptionWindow : NGUI_windowBase
     /// <param name="toolIcon">物品图标</param>
     /// <param name="needShowRemind">是否显示提醒选择</param>
     /// <param name="checkBoxState">选择框勾选状态</param>
-    public void InitOptionWindow(string mainMessage, string secondaryMessage, Texture2D toolIcon, bool needShowRemind, bool checkBoxState)
+    public void InitOptionWindow(string mainMessage, string secondaryMessage = null, Texture2D toolIcon = null, bool needShowRemind = false, bool checkBoxState = false)
     {
         if (MainDescibe != null)
         {

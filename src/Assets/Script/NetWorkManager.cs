@@ -213,7 +213,7 @@ public class NetworkManager
             {
                 netGroup.SetState(net_state.hasError);
 
-                if (node.netErrorLevel == netError_level.non)
+                if (node.netErrorLevel == netError_level.none)
                     continue;
 
                 if (node.netErrorLevel == netError_level.low)

@@ -276,7 +276,7 @@ public class PlayerManager : System.IDisposable, ManagerInterface {
         else if (node.ID == 151 && node.description == "Gold") {
 
             if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(node) == true && node.JsonData.ContainsKey("gold_count")) {
-                if (node.JsonData["gold_count"].Type == LitJson.JSONValueType.Number) {
+                if (node.JsonData["gold_count"].Type == JSONValueType.Number) {
                     playerInfo.gold_count = (decimal)node.JsonData["gold_count"].Number;
                 } else if (node.JsonData["gold_count"].Type == JSONValueType.String) {
                     playerInfo.gold_count = UnityUtilty.ConvertData<decimal>(node.JsonData["gold_count"].Str);

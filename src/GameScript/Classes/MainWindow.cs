@@ -1269,7 +1269,7 @@ public class MainWindow : NGUI_windowBase
             SdkCallMethodEnterSocial();
         }
 
-        else if (GameManager.GetInstance().PlateForm == pvz_plantform.youkia)
+        else if (GameManager.GetInstance().PlateForm == pvz_plantform.lorbebex)
         {
             SdkCallMethodEnterSocial();
         }

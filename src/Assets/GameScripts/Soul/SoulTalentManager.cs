@@ -1,5 +1,4 @@
 using System;
-using DevelopProUtilty;
 
 public class SoulTalentManager : IDisposable, ManagerInterface
 {

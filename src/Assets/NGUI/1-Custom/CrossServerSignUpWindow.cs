@@ -88,7 +88,7 @@ public class CrossServerSignUpWindow : NGUI_windowBase
 				HideWindow(true);
 			},null);
 			
-		});
+		}, null);
 
 	}
 	

@@ -1,9 +1,18 @@
 using System.Collections.Generic;
 
 
-public class WareHouseNetData
+/// <summary>
+/// 仓库数据(Warehouse/index): 道具"id,数量;...",植物列表,已开格子数,各阵型中的植物id"id,id"
+/// </summary>
+public class WareHouseData
 { 
-
+    public string tools;
+    public List<WareHouseOrg> organisms;
+    public int orgGridNum;
+    public int toolGridNum;
+    public string orgInArena;
+    public string orgInServerbattle;
+    public string orgInTerritory;
 }
 
 public class SellItemNetData : NetExcepitonData

@@ -433,6 +433,8 @@ public class GameManager : MonoBehaviour,IDisposable,ManagerInterface
     }
     private void ShowLoginWindowInEditor()
     {
+        Initialize();
+        this.LoginManager.ShowLoginWindow();
     }
 
     public void BackToLoginScene()
@@ -583,6 +585,7 @@ public class json_ServerList : List<json_ServerList>
     public string name;
     public string ext;
 }
+#if false // appInfo在Android_SDK_Manager.cs中定义(SDK返回的应用信息),此处重复定义不参与编译
 public class appInfo{
 	public string appId;
 	public string appName;
@@ -590,6 +593,7 @@ public class appInfo{
 	public string qudao;
 	public string deviceId;
 }
+#endif
 public class ExistPlayerData:NetExcepitonData
 {
     public int is_exist;

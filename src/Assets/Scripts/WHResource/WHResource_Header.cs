@@ -34,7 +34,7 @@ public enum pvz_plantform
 	s91Android,
 	huawei,
 	s360,
-	youkia,
+	lorbebex,
 	UC,
 	pps,
 	pps_store,
@@ -51,7 +51,7 @@ public enum pvz_plantform
 	DANGLE,
 	wandoujia,//豌豆荚平台
 	RENDAREX_BAN,//新码板平台
-	youkia_store,
+	lorbebex_store,
 	pingan,//平安平台
 	TONGBU,//同步推
 	sohugame,

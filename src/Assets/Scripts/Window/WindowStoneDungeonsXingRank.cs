@@ -47,6 +47,7 @@ public class WindowStoneDungeonsXingRank : NGUI_windowBase
     }
 }
 
+#if false // StoneDungeonsXingRank和StoneDungeonsXingRankItem在Data/Dungeons/StoneDungeonsXingRank.cs中定义(调用方使用的版本),此处重复定义不参与编译
 public class StoneDungeonsXingRank : NetExcepitonData
 {
     public string chap_id;
@@ -62,3 +63,4 @@ public class StoneDungeonsXingRankItem : NetExcepitonData
     public int star;
     public int rank;
 }
+#endif

@@ -3,10 +3,9 @@ using System.Collections;
 
 using System.Collections.Generic;
 using System;
-using PlayerDataClass;
+using static PlayerDataClass;
 
 using LitJson;
-using Scripts.UI;
 //解析战报管理器，用于构建战报解析模型
 public class BattleManager : IDisposable, ManagerInterface
 {
@@ -345,7 +344,7 @@ public class BattleManager : IDisposable, ManagerInterface
     //打开战斗窗口
     private void OpenBattleWindow()
     {
-        this.battleContrl = GameManager.GetInstance().UIControlManager.GetControl<BattleCtrl>() as Scripts.UI.BattleCtrl;
+        this.battleContrl = GameManager.GetInstance().UIControlManager.GetControl<BattleCtrl>() as BattleCtrl;
 		this.battleContrl.InitBattleWindow(GeneralBattleData,battletype,IsBossFight,BossSize);
 
         if (this.battletype == BattleType.Frihunt)

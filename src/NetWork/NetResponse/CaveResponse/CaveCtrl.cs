@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityParse;
 
 public class CaveCtrl : ControlBase
 {
@@ -361,9 +360,9 @@ Action<GameObject> OnGetcavetaskobj)
                 () =>
                 {
                     titlectrl.titlewin.InitFriendBaseInfo(friendInfoButton.friendInfo);
-                });
+                }, null);
 
-        });
+        }, null);
     }
 
     public void OpenChooseOrganismWindow(List<MonsterInfo> monsters, int caveId, int caveLevel)
@@ -387,7 +386,7 @@ Action<GameObject> OnGetcavetaskobj)
                     MysticalStoreControl ctrl = GameManager.GetInstance().UIControlManager.GetControl<MysticalStoreControl>() as MysticalStoreControl;
                     if (ctrl.mysticalStoreData == null || ctrl.mysticalStoreData != null && ctrl.mysticalStoreData.is_open == 1)
                     {
-                        ctrl.GetMysticalStoreData(true);
+                        ctrl.GetMysticalStoreData(true, null);
                     }
                 };
                 GameManager.GetInstance().CaveManager.OpenLastCave(

@@ -338,7 +338,7 @@ using UnityEngine;
 		{
 			if(currentClickFriendButton != null)
 			{
-				GameManager.GetInstance().Friendmanager.SendAgreeAndRefuse(null,FefuseRequseScuess,currentClickFriendButton.GetFriendId(),Agree_RefuseType.Add);
+				GameManager.GetInstance().Friendmanager.SendAgreeAndRefuse(null,FefuseRequseScuess,currentClickFriendButton.GetFriendId(),Agree_RefuseType.REFUSE);
 			}
 
 		}
@@ -355,7 +355,7 @@ using UnityEngine;
 		{
 			if(currentClickFriendButton != null)
 			{
-				GameManager.GetInstance().Friendmanager.SendAgreeAndRefuse(null,AgreeRequseScuess,currentClickFriendButton.GetFriendId(),Agree_RefuseType.Agree);
+				GameManager.GetInstance().Friendmanager.SendAgreeAndRefuse(null,AgreeRequseScuess,currentClickFriendButton.GetFriendId(),Agree_RefuseType.AGREE);
 				
 			}
 
@@ -392,7 +392,7 @@ using UnityEngine;
 				strLast+=item;
 			}
 			Debug.LogError(strLast);
-			GameManager.GetInstance().Friendmanager.SendAllAgreeAndRefuse(null,OnAddAllFriendScuess,Agree_RefuseType.AllAdd,6,strLast);
+			GameManager.GetInstance().Friendmanager.SendAllAgreeAndRefuse(null,OnAddAllFriendScuess,Agree_RefuseType.ALL,6,strLast);
 			
 			
 			
@@ -409,7 +409,7 @@ using UnityEngine;
 		{
 			if(currentClickFriendButton != null)
 			{
-				GameManager.GetInstance().Friendmanager.SendAgreeAndRefuse(null,OnAddFriendScuess,currentClickFriendButton.GetFriendId(),Agree_RefuseType.Add);
+				GameManager.GetInstance().Friendmanager.SendAgreeAndRefuse(null,OnAddFriendScuess,currentClickFriendButton.GetFriendId(),Agree_RefuseType.AGREE_ADD);
 				ShowDistinctionTips(false);
 			}
 

@@ -133,7 +133,7 @@ using UnityEngine;
 
 	    public void AddFriendsInfoRequseData()
 	    {
-	        GameManager.GetInstance().Friendmanager.SendAgreeAndRefuse(null, OnAddFriendScuess, PlayerID, Agree_RefuseType.Add);
+	        GameManager.GetInstance().Friendmanager.SendAgreeAndRefuse(null, OnAddFriendScuess, PlayerID, Agree_RefuseType.AGREE_ADD);
 
 	    }
 

@@ -58,4 +58,6 @@ public enum message_type
     LOADINGBOX_LoadFinish,  //进度条结束                    13
 };
 
+#if false // window_message在version.2.0.0/Assets/Script/NGUI/NGUI_windowBase.cs中定义(调用方使用的版本),此处重复定义不参与编译
 public delegate void window_message(object sender, NGUIMessage Message);
+#endif

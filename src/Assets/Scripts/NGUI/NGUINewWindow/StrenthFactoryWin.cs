@@ -663,7 +663,7 @@ public class StrenthFactoryWin : NGUI_windowBase
                 ImproveChangeOrganismNetData data1 = obj as ImproveChangeOrganismNetData;
                 string str = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window059", GameManager.GetInstance().OrganismManager.GetOrganismBaseInfoById(data1.org.pid).Name, string.Empty, string.Empty, string.Empty, string.Empty);
                 PlantInfoChangeWin win = GameManager.GetInstance().NGUIManager.OpenWindow<PlantInfoChangeWin>("PlantChangeWindow");
-                win.initWindow(strenthFaWinContr.chooseOrgList[0], obj, GetBackOrgType.improveChangeOrganismNetData, str);
+                win.initWindow(strenthFaWinContr.chooseOrgList[0], obj, GetBackOrgType.improveChangeOrganismNetData, str, false, false, null);
                 initEvolvePanel();
                 RefreshEvolve(obj);
                 break;
@@ -775,7 +775,7 @@ public class StrenthFactoryWin : NGUI_windowBase
                     ImproveChangeOrganismNetData data = obj as ImproveChangeOrganismNetData;
                     string str1 = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window059", GameManager.GetInstance().OrganismManager.GetOrganismBaseInfoById(data.org.pid).Name, string.Empty, string.Empty, string.Empty, string.Empty);
                     PlantInfoChangeWin win1 = GameManager.GetInstance().NGUIManager.OpenWindow<PlantInfoChangeWin>("PlantChangeWindow");
-                    win1.initWindow(strenthFaWinContr.chooseOrgList[0], obj, GetBackOrgType.improveChangeOrganismNetData, str1);
+                    win1.initWindow(strenthFaWinContr.chooseOrgList[0], obj, GetBackOrgType.improveChangeOrganismNetData, str1, false, false, null);
                     win1.OnClickOkEvent=delegate(){
                         if (GameManager.GetInstance().PlayerManager.playerInfo.is_new == 1)
                         {

@@ -1,5 +1,3 @@
-using Assets.Script.Common;
-using Assets.Script.Guide;
 using LitJson;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using LitJson;
 using UnityEngine;
-using Game.GameData;
 public class StenthFactoryWinContr:ControlBase
 {
 	public StrentthMenuBtnType currentMenuType;

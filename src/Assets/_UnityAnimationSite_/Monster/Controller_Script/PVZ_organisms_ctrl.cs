@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using PVZ_Commons;
-using TalentConfigClass;
 using LitJson;
 
 public class PVZ_organisms_ctrl : pvz_monobase

@@ -1,5 +1,4 @@
 using System;
-using PVZ_Commons;
 using UnityEngine;
 
 public class PlayerDataClass

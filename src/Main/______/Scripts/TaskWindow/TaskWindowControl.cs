@@ -250,7 +250,7 @@ public class TaskWindowControl : ControlBase
     /// <param name="rotation">Rotation.</param>
     public void SetArrorw(Transform parent, Vector3 position, Vector3 scale, Vector3 rotation)
     {
-        GameObject arrorw = Instantiate(Resources.Load("PVZ/effect/Arrorw")) as GameObject;
+        GameObject arrorw = GameObject.Instantiate(Resources.Load("PVZ/effect/Arrorw")) as GameObject;
         if (arrorw == null)
         {
             return;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PlayerDataClass;
+using static PlayerDataClass;
 
 public class ShopWindow : NGUI_windowBase
 {

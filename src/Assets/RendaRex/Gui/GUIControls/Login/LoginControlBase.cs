@@ -278,7 +278,7 @@ public class LoginControlBase : ControlBase
                 {
                     int isExist = 0;
                 
-                    if (netNode.JsonData["is_exist"].Type == JSONValueType.QuotaString)
+                    if (netNode.JsonData["is_exist"].Type == JSONValueType.String)
                     {
                         isExist = UnityUtilty.ConvertData<int>(netNode.JsonData["is_exist"].Str);
                     }

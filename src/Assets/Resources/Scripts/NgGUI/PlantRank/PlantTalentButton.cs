@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SimpleJson;
 public class PlantTalentButton : NGUI_buttonBase
 {
     public List<string> talentId;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJson;
 using LitJson;
 
 public class RechargeButton : NGUI_buttonBase

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SimpleJson;
 using System.Collections.Generic;
 using LitJson;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GAME_STATE_TYPE;
-using PvzOL_CardBattle;
 public class CaveButtonInit : NGUI_buttonBase {
 	public int caveID;
 	public float cave_time = 0f;//时光沙

@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameEnum;
-using GAME_STATE_TYPE;
 public class HuntingGrounds : NGUI_windowBase {
 
 	public GameObject noticeArrow;

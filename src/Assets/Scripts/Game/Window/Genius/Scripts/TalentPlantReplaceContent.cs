@@ -79,7 +79,7 @@ public class TalentPlantReplaceContent : NGUI_contentBase1
 			}
 		}
 		if (GameManager.GetInstance().WareHouseManager.GetOrganismIdsInArena() != null) {
-			int[] organismIdsInArena = GameManager.GetInstance().WareHouseManager.GetOrganismIdsInArena();
+			int[] organismIdsInArena = GameManager.GetInstance().WareHouseManager.GetOrganismIdsInArena().ToArray();
 			for (int i = 0; i < organismIdsInArena.Length; i++) {
 				int num2 = organismIdsInArena[i];
 				if (component.orgInfo.Id == num2) {
@@ -93,7 +93,7 @@ public class TalentPlantReplaceContent : NGUI_contentBase1
 			}
 		}
 		if (GameManager.GetInstance().WareHouseManager.GetOrganismIdsInTerritory() != null) {
-			int[] organismIdsInTerritory = GameManager.GetInstance().WareHouseManager.GetOrganismIdsInTerritory();
+			int[] organismIdsInTerritory = GameManager.GetInstance().WareHouseManager.GetOrganismIdsInTerritory().ToArray();
 			for (int j = 0; j < organismIdsInTerritory.Length; j++) {
 				int num3 = organismIdsInTerritory[j];
 				if (num3 == component.orgInfo.Id) {
@@ -107,7 +107,7 @@ public class TalentPlantReplaceContent : NGUI_contentBase1
 			}
 		}
 		if (GameManager.GetInstance().WareHouseManager.GetOrganismIdsInServerBattle() != null) {
-			int[] organismIdsInServerBattle = GameManager.GetInstance().WareHouseManager.GetOrganismIdsInServerBattle();
+			int[] organismIdsInServerBattle = GameManager.GetInstance().WareHouseManager.GetOrganismIdsInServerBattle().ToArray();
 			for (int k = 0; k < organismIdsInServerBattle.Length; k++) {
 				int num4 = organismIdsInServerBattle[k];
 				if (num4 == component.orgInfo.Id) {

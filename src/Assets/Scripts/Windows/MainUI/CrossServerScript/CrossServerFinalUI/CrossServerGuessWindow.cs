@@ -71,7 +71,7 @@ public class CrossServerGuessWindow : NGUI_windowBase
             obj.transform.localScale = Vector3.one;
 
             obj.GetComponent<CrossServerContentOrg>().InitUI(org);
-            obj.GetComponent<CrossServerContentOrg>().SetFatherWindow(this);
+            obj.GetComponent<CrossServerContentOrg>().setFatherWindow(this);
             rootA.Reposition();
         }
 
@@ -84,7 +84,7 @@ public class CrossServerGuessWindow : NGUI_windowBase
             obj.transform.localScale = Vector3.one;
 
             obj.GetComponent<CrossServerContentOrg>().InitUI(org);
-            obj.GetComponent<CrossServerContentOrg>().SetFatherWindow(this);
+            obj.GetComponent<CrossServerContentOrg>().setFatherWindow(this);
             rootB.Reposition();
         }
         toolInfo = GameManager.GetInstance().ToolManager.GetToolInfoByID(int.Parse(guessGroupInfo.reward));

@@ -70,7 +70,7 @@ public class ChatWindow : NGUI_windowBase
         }
         m_SelBtn = m_Private;
         m_SelWord = m_PrivateWord;
-        if (m_LastBtn != m_Private && m_LastWord != m_Private)
+        if (m_LastBtn != m_Private && m_LastWord != m_PrivateWord)
         {
             Ri(m_SelBtn, m_LastBtn, m_SelWord, m_LastWord);
             m_LastBtn = m_Private;
@@ -627,7 +627,7 @@ public class ChatWindow : NGUI_windowBase
 
     private void AddFriend()
     {
-        GameManager.GetInstance().Friendmanager.SendAgreeAndRefuse(null, null, otherId, Agree_RefuseType.Add);
+        GameManager.GetInstance().Friendmanager.SendAgreeAndRefuse(null, null, otherId, Agree_RefuseType.AGREE_ADD);
 
         string content = GameManager.GetInstance().LanguageManager.GetLanguageByName("@friends06");
         GameManager.GetInstance().NGUIManager.CreateErrorBanner(content);

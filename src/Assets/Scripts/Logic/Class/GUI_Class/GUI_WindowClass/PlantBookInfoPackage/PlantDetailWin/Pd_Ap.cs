@@ -1,0 +1,9 @@
+/// <summary>
+/// 植物详情窗口的页签(plantDetailTagContent.tapButtonList的下标): 详情、属性、技能
+/// </summary>
+public enum Pd_Ap
+{
+    Detail_Class,
+    Attribute_Class,
+    Skill_Class
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// 跨服决赛网络请求id
+/// </summary>
+public enum net_protocal
+{
+    ID_GET_SERBATTDLE_NOTLOGIN_BATTLE_LOG = 1024,
+    ID_GET_SERBATTDLE_FINAL_RANK_REWARD,
+    ID_GET_SERBATTDLE_FINAL_GUESS_LIST,
+    ID_GET_SERBATTDLE_FINAL_GUESS_AWARD,
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// 超时事件
+/// </summary>
+public delegate void TimeOutEventDelegate();

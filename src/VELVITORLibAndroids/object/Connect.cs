@@ -1,0 +1,6 @@
+/// <summary>
+/// 网络连接(TransmitHandler.transmit的参数)
+/// </summary>
+public class Connect
+{
+}

@@ -1,0 +1,179 @@
+// Stand-in for the Unity player: starts the game's first scene, runs frames, and plays the touch
+// screen (click, press, type) and the display (show) for the host and the tests.
+using System;
+using System.Globalization;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+namespace UnityPlayer
+{
+    public sealed class Player : IDisposable
+    {
+        const int MaxSettleFrames = 30 * 60;
+        GameServer.DataServer server;
+
+        /// <summary>Starts the game server stand-in unless UNITY_WWW_HOST is set, then the game's first scene.</summary>
+        public void Start()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_WWW_HOST")))
+            {
+                server = new GameServer.DataServer(GameServer.DataServer.DefaultDataRoot);
+                Environment.SetEnvironmentVariable("UNITY_WWW_HOST", "127.0.0.1:" + server.Port);
+            }
+            PlayerLoop.Reset();
+            FirstScene.Load();
+            Settle();
+        }
+
+        /// <summary>Runs frames until no request is pending and the game has settled.</summary>
+        public void Settle()
+        {
+            for (int frame = 0; frame < MaxSettleFrames; frame++)
+            {
+                if (PlayerLoop.PendingRequests > 0)
+                {
+                    Thread.Sleep(2);
+                }
+                PlayerLoop.RunFrame();
+                if (frame >= 3 && !PlayerLoop.Busy)
+                {
+                    return;
+                }
+            }
+        }
+
+        public void Wait(float seconds)
+        {
+            int frames = (int)Math.Ceiling(seconds / Time.deltaTime);
+            for (int i = 0; i < frames; i++)
+            {
+                PlayerLoop.RunFrame();
+            }
+            Settle();
+        }
+
+        static Transform ScreenRoot
+        {
+            get
+            {
+                GameObject root = GameObject.Find("/NGUI_manager/GameCamera/UIScaleRoot");
+                return root == null ? null : root.transform;
+            }
+        }
+
+        /// <summary>The active object at a path below UIScaleRoot.</summary>
+        public GameObject Find(string path)
+        {
+            Transform root = ScreenRoot;
+            Transform found = root == null ? null : root.Find(path);
+            if (found == null || !found.gameObject.activeInHierarchy)
+            {
+                throw new ArgumentException("no active object at " + path);
+            }
+            return found.gameObject;
+        }
+
+        /// <summary>A tap: NGUI's camera sends OnClick to the object under the finger.</summary>
+        public void Click(string path)
+        {
+            Find(path).SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+            Settle();
+        }
+
+        /// <summary>A long press: OnPress(true), a second, OnPress(false).</summary>
+        public void Press(string path)
+        {
+            GameObject target = Find(path);
+            target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            for (int i = 0; i < (int)(1f / Time.deltaTime); i++)
+            {
+                PlayerLoop.RunFrame();
+            }
+            if (target != null)
+            {
+                target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            }
+            Settle();
+        }
+
+        /// <summary>Types into an input, or picks an item of a popup list.</summary>
+        public void Type(string path, string text)
+        {
+            GameObject target = Find(path);
+            UIInput input = target.GetComponent<UIInput>();
+            UIPopupList popup = target.GetComponent<UIPopupList>();
+            if (input != null)
+            {
+                input.text = text;
+            }
+            else if (popup != null)
+            {
+                popup.selection = text;
+            }
+            else
+            {
+                throw new ArgumentException(path + " holds no UIInput or UIPopupList");
+            }
+            Settle();
+        }
+
+        /// <summary>The active objects below UIScaleRoot (or below a path), indented, with what each widget shows.</summary>
+        public string Show(string path)
+        {
+            Transform start = string.IsNullOrEmpty(path) ? ScreenRoot : Find(path).transform;
+            StringBuilder text = new StringBuilder();
+            if (start != null)
+            {
+                foreach (Transform child in start)
+                {
+                    Describe(child, 0, text);
+                }
+            }
+            return text.ToString();
+        }
+
+        static void Describe(Transform t, int depth, StringBuilder text)
+        {
+            if (!t.gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            text.Append(' ', depth * 2).Append(t.name);
+            UILabel label = t.GetComponent<UILabel>();
+            UISprite sprite = t.GetComponent<UISprite>();
+            UISlider slider = t.GetComponent<UISlider>();
+            UICheckbox checkbox = t.GetComponent<UICheckbox>();
+            if (label != null && label.enabled)
+            {
+                text.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+            }
+            if (sprite != null && sprite.enabled)
+            {
+                text.Append(" [").Append(sprite.spriteName).Append(']');
+            }
+            if (slider != null)
+            {
+                text.Append(" slider=").Append(slider.sliderValue.ToString("0.##", CultureInfo.InvariantCulture));
+            }
+            if (checkbox != null)
+            {
+                text.Append(checkbox.isChecked ? " [x]" : " [ ]");
+            }
+            text.Append('\n');
+            foreach (Transform child in t)
+            {
+                Describe(child, depth + 1, text);
+            }
+        }
+
+        public void Dispose()
+        {
+            if (server != null)
+            {
+                server.Dispose();
+                server = null;
+            }
+        }
+    }
+}
