@@ -54,7 +54,7 @@ namespace Game.Tests
         [Fact]
         public void JsonParserReadsTheServersLoginAnswer()
         {
-            string answer = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "GameServerData", "index.php", "interface", "loginios.json"));
+            string answer = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "GameServerData", "index.php", "interface", "loginios@email=alice.json"));
             JSONObject json = JSONObject.Parse(answer);
             Assert.Equal(JSONValueType.Number, json["status"].Type);
             Assert.Equal(1, json["status"].Number);

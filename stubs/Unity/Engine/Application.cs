@@ -53,10 +53,6 @@ namespace UnityEngine
             }
         }
 
-        public static void OpenURL(string url)
-        {
-            Debug.Log("Application.OpenURL: " + url);
-        }
     }
 
     public static class Screen

@@ -17,8 +17,8 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
         static int pendingRequests;
 
-        /// <summary>Frames run so far.</summary>
-        public static int FrameCount { get; private set; }
+        // Frames run so far.
+        internal static int FrameCount { get; private set; }
 
         /// <summary>Exceptions that game code threw into the engine (Unity logs them and goes on).</summary>
         public static int ExceptionCount { get; private set; }
@@ -29,7 +29,7 @@ namespace UnityEngine
             get { return Volatile.Read(ref pendingRequests); }
         }
 
-        /// <summary>True while something still runs over frames: a request, a tween, a timed coroutine or Invoke.</summary>
+        /// <summary>True while something still runs over frames: a request, a Start to come, a tween, a timed coroutine or Invoke.</summary>
         public static bool Busy
         {
             get
@@ -45,16 +45,13 @@ namespace UnityEngine
                         return true;
                     }
                 }
-                foreach (InvokeTimer timer in invokes)
+                if (invokes.Count > 0)
                 {
-                    if (timer.repeatRate < 0f)
-                    {
-                        return true;
-                    }
+                    return true;
                 }
                 foreach (MonoBehaviour b in live)
                 {
-                    if (b is IFrameWork && b.enableCalled && ((IFrameWork)b).Working)
+                    if (!b.started || b is IFrameWork && b.enableCalled && ((IFrameWork)b).Working)
                     {
                         return true;
                     }
@@ -112,8 +109,8 @@ namespace UnityEngine
             return roots.ToArray();
         }
 
-        /// <summary>Every object of the scene, depth first.</summary>
-        public static List<GameObject> AllSceneObjects()
+        // Every object of the scene, depth first.
+        internal static List<GameObject> AllSceneObjects()
         {
             List<GameObject> all = new List<GameObject>();
             foreach (GameObject root in roots.ToArray())
@@ -282,7 +279,7 @@ namespace UnityEngine
                 if (mono != null)
                 {
                     StopCoroutines(mono, null, null);
-                    CancelInvoke(mono, null);
+                    CancelInvoke(mono);
                     if (b.awoken)
                     {
                         Messages.CallIfPresent(mono, "OnDestroy");
@@ -403,22 +400,16 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string methodName;
             public float due;
-            public float repeatRate;
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string methodName, float delay, float repeatRate)
+        internal static void AddInvoke(MonoBehaviour owner, string methodName, float delay)
         {
-            invokes.Add(new InvokeTimer { owner = owner, methodName = methodName, due = Time.time + delay, repeatRate = repeatRate });
+            invokes.Add(new InvokeTimer { owner = owner, methodName = methodName, due = Time.time + delay });
         }
 
-        internal static void CancelInvoke(MonoBehaviour owner, string methodName)
+        static void CancelInvoke(MonoBehaviour owner)
         {
-            invokes.RemoveAll(t => t.owner == (object)owner && (methodName == null || t.methodName == methodName));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            return invokes.Exists(t => t.owner == (object)owner && t.methodName == methodName);
+            invokes.RemoveAll(t => t.owner == (object)owner);
         }
 
         static void RunTimers()
@@ -429,14 +420,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (timer.repeatRate >= 0f)
-                {
-                    timer.due += Math.Max(timer.repeatRate, Time.deltaTime);
-                }
-                else
-                {
-                    invokes.Remove(timer);
-                }
+                invokes.Remove(timer);
                 if (!timer.owner.destroyed && timer.owner.gameObject.activeInHierarchy)
                 {
                     Messages.Call(timer.owner, timer.methodName, null, false);

@@ -135,7 +135,7 @@ public class LoginControlBase : ControlBase
         NetRequestNode netNode = null;
         if (Debug.isDebugBuild)        
         {
-            url = GameManager.GetInstance().NetWorkManager.ServerPath + "/pvz/index.php/wuhan/CreateTestRole?plant_id=" + GameManager.GetInstance().GameSettingManager.GetGameLastPlayerName() + "&fid=" + playerLogoId + "&nickname=" + playerName;
+            url = GameManager.GetInstance().NetWorkManager.ServerPath + "/pvz/index.php/wuhan/CreateTestRole?plant_id=" + this.playerId + "&fid=" + playerLogoId + "&nickname=" + playerName;
                 
                 UnityEngine.Debug.LogError("url" + url);
             netNode = GameManager.GetInstance().NetWorkManager.CreateNetNode("Login_RegisterPlayerInfo", 356, url);

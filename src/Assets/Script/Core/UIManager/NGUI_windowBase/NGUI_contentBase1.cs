@@ -113,6 +113,8 @@ public class NGUI_contentBase1 : pvz_monobase
         CheckPageList();
         for (int i = 0; i < pageList.Count; i++)
         {
+            // 子类用GetComponentInChildren找格子的部件,它只找激活的物体: 填格子时页要激活
+            pageList[i].SetActive(true);
             for (int j = 0; j < pageChildCount; j++)
             {
                 int index = i * pageChildCount + j;
@@ -123,6 +125,7 @@ public class NGUI_contentBase1 : pvz_monobase
                     CreateButton(index, pageList[i], j);
                 }
             }
+            pageList[i].SetActive(i == currentPage);
         }
     }
 
