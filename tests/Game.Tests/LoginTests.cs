@@ -1,44 +1,34 @@
-using System;
-using System.IO;
 using UnityEngine;
-using UnityPlayer;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The login window: known, unknown and empty names, from the game's start.</summary>
-    public class LoginTests : IDisposable
+    /// <summary>The login window: unknown and empty names, from the game's start (the known name: MainWindowTests).</summary>
+    public class LoginTests : GameTest
     {
-        readonly string dataFolder = Path.Combine(Path.GetTempPath(), "pvz-tests-" + Guid.NewGuid().ToString("N"));
-        readonly Player player = new Player();
-
-        public LoginTests()
+        [Fact]
+        public void AnUnknownNameRegistersARoleAndReachesTheMainWindow()
         {
-            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA", dataFolder);
-            Environment.SetEnvironmentVariable("UNITY_WWW_HOST", null);
-            player.Start();
-        }
+            LogIn("zoe", "pw2");
+            Assert.Equal("账号或密码错误", Label("MessageErrorLine/messageboxlabel"));
+            UISprite face = player.Find("RegisterWindow/PlayerTitleIcon").GetComponent<UISprite>();
+            int first = int.Parse(face.spriteName);
+            player.Click("RegisterWindow/RightButton");
+            Assert.Equal(first == 14 ? 1 : first + 1, int.Parse(face.spriteName));
+            string rolled = Label("RegisterWindow/NickName/InputNickName");
+            Assert.NotEqual(string.Empty, rolled);
+            player.Click("RegisterWindow/RandomButton");
+            Assert.NotEqual(string.Empty, Label("RegisterWindow/NickName/InputNickName"));
 
-        public void Dispose()
-        {
-            player.Dispose();
-            Environment.SetEnvironmentVariable("UNITY_WWW_HOST", null);
-            if (Directory.Exists(dataFolder))
-            {
-                Directory.Delete(dataFolder, true);
-            }
-        }
+            player.Type("RegisterWindow/NickName", "小豌豆");
+            player.Click("RegisterWindow/DetermineButton");
 
-        void LogIn(string name, string password)
-        {
-            player.Type("CommonLoginWindow/DebugChooseServerPath/nameInput", name);
-            player.Type("CommonLoginWindow/DebugChooseServerPath/inputPassword", password);
-            player.Click("CommonLoginWindow/LoginButton");
-        }
-
-        string Label(string path)
-        {
-            return player.Find(path).GetComponent<UILabel>().text;
+            string screen = player.Show(null);
+            Assert.DoesNotContain("RegisterWindow", screen);
+            Assert.DoesNotContain("CommonLoginWindow", screen);
+            Assert.Equal("小豌豆", Label("titleWindow/NameLable"));
+            Assert.Equal("1", Label("titleWindow/Button_PlayerIcon/GradeLable"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
         [Fact]

@@ -440,6 +440,7 @@ public class GameManager : MonoBehaviour,IDisposable,ManagerInterface
     public void BackToLoginScene()
     {
         Dispose();
+        Initialize();
         GameManager.GetInstance().LoginManager.IsLogining = false;
         loginManager.ShowLoginWindow();
     }

@@ -50,7 +50,11 @@ public class LoadingManager : IDisposable, ManagerInterface
     {
         if (IsLoading && loadingWindow != null)
         {
-            return;
+            if (loadingWindow.name == windowName)
+            {
+                return;
+            }
+            loadingWindow.DestoryLoadingWindow();
         }
         loadingWindow = GameManager.GetInstance().NGUIManager.OpenWindow<LoadingWindow>(windowName);
         if (loadingWindow == null)
