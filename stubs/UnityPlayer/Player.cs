@@ -118,14 +118,17 @@ namespace UnityPlayer
             Settle();
         }
 
-        /// <summary>The active objects below UIScaleRoot (or below a path), indented, with what each widget shows.</summary>
+        /// <summary>The active objects below UIScaleRoot (or the object at a path and those below it), indented, with what each widget shows.</summary>
         public string Show(string path)
         {
-            Transform start = string.IsNullOrEmpty(path) ? ScreenRoot : Find(path).transform;
             StringBuilder text = new StringBuilder();
-            if (start != null)
+            if (!string.IsNullOrEmpty(path))
             {
-                foreach (Transform child in start)
+                Describe(Find(path).transform, 0, text);
+            }
+            else if (ScreenRoot != null)
+            {
+                foreach (Transform child in ScreenRoot)
                 {
                     Describe(child, 0, text);
                 }
