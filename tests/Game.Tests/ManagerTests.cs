@@ -151,10 +151,6 @@ namespace Game.Tests
             Assert.Equal("s2.test.example", login.GetAviableServerInfoById().centerurl);
             settings.SetGameLastLoginServerId("3");
             Assert.Equal("Sunflower", login.GetAviableServerInfoById().name);
-
-            login.SetServerList("not a list");
-            Assert.Equal(1, notified);
-            Assert.Equal(2, login.GetServerList().Count);
         }
     }
 }

@@ -183,7 +183,7 @@ public class ChatManager : IDisposable, ManagerInterface
                     onGet(info);
                 }
             }
-        });
+        }, () => requestingPlayerInfos.Remove(playerId));
         return null;
     }
 
@@ -251,11 +251,15 @@ public class ChatManager : IDisposable, ManagerInterface
     /// <summary>
     /// 向聊天服务器发后台请求;网络失败时停止拉取消息,断开连接并在聊天窗口提示
     /// </summary>
-    private void SendChatRequest(string path, Hashtable hash, Action<string> onScuess)
+    private void SendChatRequest(string path, Hashtable hash, Action<string> onScuess, Action onError = null)
     {
         GameManager.GetInstance().NetWorkManager.NetRequestInBackGround(ChatServerAddress + path, hash, onScuess, (error) =>
         {
             Debug.LogError("chat request " + path + " error:" + error);
+            if (onError != null)
+            {
+                onError();
+            }
             isPullingMessage = false;
             if (pullMessageEvent != null)
             {

@@ -90,15 +90,7 @@ public class LoginManager : IDisposable, ManagerInterface
     /// </summary>
     public void SetServerList(string json)
     {
-        try
-        {
-            serverList = JsonMapper.ToObject<json_ServerList>(json);
-        }
-        catch (Exception ex)
-        {
-            Debug.LogError("server list is not json_ServerList: " + ex.Message + "  " + json);
-            return;
-        }
+        serverList = JsonMapper.ToObject<json_ServerList>(json);
         if (OnGetServerListScuess != null)
         {
             OnGetServerListScuess();

@@ -40,7 +40,7 @@ public class BigTreeControl : ControlBase
     /// <summary>
     /// 请求神树信息
     /// </summary>
-    public void RequestTreeInfo(Action<object> onGetTreeInfo)
+    private void RequestTreeInfo(Action<object> onGetTreeInfo)
     {
         RequestInfo("TreeInfo", "BigTree_GetTreeInfo", 1064, onGetTreeInfo);
     }

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 public class VipInfo
 {
     private int vipLevel;
-    private int minExperience;
     private int maxExperience;
     private List<RewardToolInfo> rewardTools;
     private string describe;
@@ -14,7 +13,6 @@ public class VipInfo
     public VipInfo(int vipLevel, int minExperience, int maxExperience, List<RewardToolInfo> rewardTools, string describe)
     {
         this.vipLevel = vipLevel;
-        this.minExperience = minExperience;
         this.maxExperience = maxExperience;
         this.rewardTools = rewardTools;
         this.describe = describe;
