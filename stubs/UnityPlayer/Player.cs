@@ -118,7 +118,7 @@ namespace UnityPlayer
             Settle();
         }
 
-        /// <summary>The active objects below UIScaleRoot (or the object at a path and those below it), indented, with what each widget shows.</summary>
+        /// <summary>The active objects below UIScaleRoot that NGUI draws (a zero scale hides one), or the object at a path and those below it, indented, with what each widget shows.</summary>
         public string Show(string path)
         {
             StringBuilder text = new StringBuilder();
@@ -138,7 +138,7 @@ namespace UnityPlayer
 
         static void Describe(Transform t, int depth, StringBuilder text)
         {
-            if (!t.gameObject.activeInHierarchy)
+            if (!t.gameObject.activeInHierarchy || t.localScale == Vector3.zero)
             {
                 return;
             }

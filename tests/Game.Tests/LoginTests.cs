@@ -3,13 +3,13 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The login window: unknown and empty names, from the game's start (the known name: MainWindowTests).</summary>
+    /// <summary>The login window: the server list, unknown and empty names, from the game's start (the known name: MainWindowTests).</summary>
     public class LoginTests : GameTest
     {
         [Fact]
         public void AnUnknownNameRegistersARoleAndReachesTheMainWindow()
         {
-            LogIn("zoe", "pw2");
+            LogIn("lily", "pw2");
             Assert.Equal("账号或密码错误", Label("MessageErrorLine/messageboxlabel"));
             UISprite face = player.Find("RegisterWindow/PlayerTitleIcon").GetComponent<UISprite>();
             int first = int.Parse(face.spriteName);
@@ -28,6 +28,29 @@ namespace Game.Tests
             Assert.DoesNotContain("CommonLoginWindow", screen);
             Assert.Equal("小豌豆", Label("titleWindow/NameLable"));
             Assert.Equal("1", Label("titleWindow/Button_PlayerIcon/GradeLable"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void AServerChosenIsShownAndKeptAcrossARestart()
+        {
+            Assert.Equal(string.Empty, Label("CommonLoginWindow/ChooseServerButton/ServerNameLabel"));
+            player.Click("CommonLoginWindow/ChooseServerButton");
+            Assert.Equal("1区 豌豆射手", Label("CommonLoginWindow/ChooseServerRoot/RecommendServer/Label"));
+            Assert.Equal("2区 向日葵", Label("CommonLoginWindow/ChooseServerRoot/ServerButtonsRoot/row0/ServerButton2/Label"));
+            Assert.Equal("new", player.Find("CommonLoginWindow/ChooseServerRoot/ServerButtonsRoot/row1/ServerButton1/Sprite").GetComponent<UISprite>().spriteName);
+            Assert.Null(player.Find("CommonLoginWindow/ChooseServerRoot/ServerButtonsRoot/row1").transform.Find("ServerButton2"));
+
+            player.Click("CommonLoginWindow/ChooseServerRoot/ServerButtonsRoot/row0/ServerButton2");
+            Assert.DoesNotContain("ChooseServerRoot", player.Show(null));
+            Assert.Equal("2区 向日葵", Label("CommonLoginWindow/ChooseServerButton/ServerNameLabel"));
+            LogIn("alice", "secret1");
+            Assert.Equal("58200", Label("titleWindow/GoldRoot/GoldcoinLable"));
+
+            Restart();
+            Assert.Equal("2区 向日葵", Label("CommonLoginWindow/ChooseServerButton/ServerNameLabel"));
+            player.Click("CommonLoginWindow/ChooseServerButton");
+            Assert.Equal("2区 向日葵", Label("CommonLoginWindow/ChooseServerRoot/LastChooseServer/Label"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 

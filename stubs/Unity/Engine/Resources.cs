@@ -190,7 +190,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Builds a prefab from its plain-text view: one object a line, two spaces of indent a level.</summary>
+    /// <summary>Builds a prefab from its plain-text view: one object a line, two spaces of indent a level; `active=false` makes an object that starts hidden.</summary>
     internal static class PrefabView
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -298,7 +298,11 @@ namespace UnityEngine
             Setting last = null;
             foreach (string token in tokens)
             {
-                if (settingToken.IsMatch(token))
+                if (token == "active=false")
+                {
+                    go.activeFlag = false;
+                }
+                else if (settingToken.IsMatch(token))
                 {
                     KeyValuePair<string, string> setting = SplitSetting(token);
                     last = new Setting { raw = setting.Value };
