@@ -23,9 +23,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BobBuysAPlantSlotAndTheGoldDropsInTheTitleBar()
+        public void ErinBuysAPlantSlotAndTheGoldDropsInTheTitleBar()
         {
-            OpenWarehouse("bob");
+            OpenWarehouse("erin");
             Assert.Equal("Lv.40", Label(Cells + "/Cell1/Label"));
             player.Click(Window + "next_btn");
             player.Click(Window + "next_btn");
@@ -49,7 +49,7 @@ namespace Game.Tests
         [Fact]
         public void TheTabsListTheToolsByTheirType()
         {
-            OpenWarehouse("bob");
+            OpenWarehouse("erin");
             player.Click(Window + "TagButton_2");
             Assert.Equal(8, ToolNames(string.Empty).Length);
             player.Click(Window + "next_btn");
@@ -68,7 +68,7 @@ namespace Game.Tests
         [Fact]
         public void GoHomeRecallsThePlantsSetInTheGarden()
         {
-            OpenWarehouse("bob");
+            OpenWarehouse("erin");
             Assert.Contains("photosis_ico", player.Show(Cells + "/Cell2"));
             player.Click(Window + "Button_plantGoHome");
             player.Click("OptionWindow/Btn_Sure");
