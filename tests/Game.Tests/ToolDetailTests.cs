@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>bob's warehouse: the tool detail (use, sell, which buttons a tool shows) and the reward window of a box.</summary>
+    /// <summary>erin's warehouse: the tool detail (use, sell, which buttons a tool shows) and the reward window of a box.</summary>
     public class ToolDetailTests : GameTest
     {
         const string WareHouse = "PVZ_windowWareHouse/";
@@ -15,7 +15,7 @@ namespace Game.Tests
 
         public ToolDetailTests()
         {
-            LogIn("bob", "secret2");
+            LogIn("erin", "secret2");
             player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/FunctionButtonRoot/Button_Store");
         }
 

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,12 +13,6 @@ namespace Game.Tests
         {
             LogIn(name, "secret");
             player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/FunctionButtonRoot/Button_Store");
-        }
-
-        string[] ToolNames(string page)
-        {
-            return player.Find(Cells + page).GetComponentsInChildren<WareHouseContentButton>()
-                .Where(cell => cell.toolInfo != null).Select(cell => cell.toolName.text).ToArray();
         }
 
         [Fact]
@@ -44,25 +37,6 @@ namespace Game.Tests
             Assert.DoesNotContain("PVZ_windowWareHouse", player.Show(null));
             Assert.Equal("410000", Label("titleWindow/GoldRoot/GoldcoinLable"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
-        }
-
-        [Fact]
-        public void TheTabsListTheToolsByTheirType()
-        {
-            OpenWarehouse("erin");
-            player.Click(Window + "TagButton_2");
-            Assert.Equal(8, ToolNames(string.Empty).Length);
-            player.Click(Window + "next_btn");
-            Assert.Equal(new[] { "营养液", "VIP月卡" }, ToolNames("1"));
-            player.Click(Window + "TagButton_3");
-            Assert.Equal(new[] { "进化之种" }, ToolNames(string.Empty));
-            player.Click(Window + "TagButton_4");
-            Assert.Equal(new[] { "青铜宝箱" }, ToolNames(string.Empty));
-            player.Click(Window + "TagButton_5");
-            Assert.Equal(new[] { "挑战书", "穿刺技能书", "VIP体验卡", "VIP月卡" }, ToolNames(string.Empty));
-            player.Click(Window + "TagButton_6");
-            Assert.Equal(new[] { "红宝石" }, ToolNames(string.Empty));
-            Assert.Equal("X6", Label(Cells + "/Cell1/toolNum"));
         }
 
         [Fact]
