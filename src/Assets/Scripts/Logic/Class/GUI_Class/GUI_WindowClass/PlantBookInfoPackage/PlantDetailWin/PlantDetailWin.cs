@@ -128,6 +128,10 @@ public class PlantDetailWin : NGUI_windowBase
                     this.skillDeveloplist[i].transform.FindChild("SillP/grade").GetComponent<UILabel>().text = "lv." + org.GetOrgSkillInfoList()[i].grade;
                     this.skillDeveloplist[i].transform.FindChild("SillP/ico").gameObject.SetActive(true);
                     this.skillDeveloplist[i].transform.FindChild("SillP/ico").GetComponent<UITexture>().mainTexture = ResourceManager.LoadResource("PVZ/Texture/SkillIcon/" + org.GetOrgSkillInfoList()[i].pic_id) as Texture2D;
+                    if (org.GetOrgSkillInfoList()[i].next_grade_id == 0)
+                    {
+                        continue;//满级技能没有下一级,不能升级
+                    }
                     this.skillDeveloplist[i].transform.FindChild("AddButton").gameObject.SetActive(true);
                     this.skillDeveloplist[i].transform.FindChild("Consume").gameObject.SetActive(true);
                     int num2 = GameManager.GetInstance().OrganismManager.GetOrganismSkillById(org.GetOrgSkillInfoList()[i].next_grade_id).learn_tool;
@@ -187,7 +191,7 @@ public class PlantDetailWin : NGUI_windowBase
         this.org_ico.mainTexture = GameManager.GetInstance().OrganismManager.GetOrginsmIcon(org.Pid);
         this.orgname.text = org.GetOrganismBaseInfo().Name;
         this.orgGrade.text = "lv." + org.Grade;
-        this.fightPowerBigNum.InitUI(org.Attack);
+        this.fightPowerBigNum.InitUI(org.Power);
         if (org.MaxExperience != org.MinExperience)
         {
             this.expUISlider.sliderValue = (float) ((decimal.Parse(org.Experience) - decimal.Parse(org.MinExperience)) / (decimal.Parse(org.MaxExperience) - decimal.Parse(org.MinExperience)));

@@ -1,0 +1,99 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>bob's warehouse: a plant cell opens the plant detail, which raises, teaches, upgrades and sells the plant.</summary>
+    public class PlantDetailTests : GameTest
+    {
+        const string Detail = "PVZ_plantDetail/";
+
+        public PlantDetailTests()
+        {
+            LogIn("bob", "secret2");
+            player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/FunctionButtonRoot/Button_Store");
+        }
+
+        void OpenPlant(int cell)
+        {
+            player.Click("PVZ_windowWareHouse/contentBase/pageTemplate/Cell" + cell);
+        }
+
+        static int ToolAmount(int id)
+        {
+            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
+        }
+
+        string Sprite(string path)
+        {
+            return player.Find(path).GetComponent<UISprite>().spriteName;
+        }
+
+        [Fact]
+        public void ThePlantCellShowsThePlantAndRaisingItsQualityShowsTheNewValues()
+        {
+            OpenPlant(1);
+            Assert.Equal("双发射手", Label(Detail + "Right/orgname"));
+            Assert.Equal("4200", Label(Detail + "Right/fightPowerBigNum/numLabel"));
+            Assert.Equal("quality_3", Sprite(Detail + "Right/quality/parent/value"));
+            Assert.Equal("穿刺", Label(Detail + "Right/skills/firstSkill/name"));
+            player.Click(Detail + "plantDetailTagContent/TagButton_2");
+            Assert.Equal("320", Label(Detail + "orgAttributeContent/attackNum/numLabel"));
+
+            player.Find(Detail + "Right/quality/parent").SendMessage("OnPress", true);
+            player.Wait(0.1f);
+            Assert.Equal("史诗", Label(Detail + "Right/quality/PlantQualityTips/NextAttr"));
+            player.Find(Detail + "Right/quality/parent").SendMessage("OnPress", false);
+
+            player.Click(Detail + "Right/quality/Addquality");
+            player.Click("OptionWindow/Btn_Sure");
+            Assert.Equal("双发射手的品质提升了", Label("PlantChangeWindow/titleName"));
+            Assert.Equal("quality_4", Sprite("PlantChangeWindow/infoChangePanel/dataRoot/qualityNew"));
+            Assert.Equal("352", Label("PlantChangeWindow/infoChangePanel/dataRoot/AttackNum/secondNumLabel"));
+            player.Click("PlantChangeWindow/ButtonSure");
+            Assert.Equal("quality_4", Sprite(Detail + "Right/quality/parent/value"));
+            Assert.Equal(9, ToolAmount(16));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void AFailedQualityRaiseUsesTheToolAndLeavesThePlant()
+        {
+            OpenPlant(3);
+            player.Click(Detail + "Right/quality/Addquality");
+            player.Click("OptionWindow/Btn_Sure");
+            Assert.Equal("品质提升失败", Label("MessageErrorLine/messageboxlabel"));
+            Assert.DoesNotContain("PlantChangeWindow", player.Show(null));
+            Assert.Equal("quality_3", Sprite(Detail + "Right/quality/parent/value"));
+            Assert.Equal(9, ToolAmount(16));
+        }
+
+        [Fact]
+        public void TheTopQualityIsNotRaisedAndATopLevelSkillHasNoUpgrade()
+        {
+            OpenPlant(5);
+            player.Click(Detail + "Right/quality/Addquality");
+            Assert.Equal("已达到最高品质,无法继续提升", Label("MessageErrorLine/messageboxlabel"));
+            Assert.DoesNotContain("OptionWindow", player.Show(null));
+
+            player.Click(Detail + "plantDetailTagContent/TagButton_3");
+            Assert.Equal("lv.2", Label(Detail + "skillDevelopContent/FirstSkill/SillP/grade"));
+            Assert.DoesNotContain("AddButton", player.Show(Detail + "skillDevelopContent/FirstSkill"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void UpgradingASkillToItsTopLevelUsesTheBookAndHidesTheUpgrade()
+        {
+            OpenPlant(1);
+            player.Click(Detail + "plantDetailTagContent/TagButton_3");
+            Assert.Equal("2", Label(Detail + "skillDevelopContent/FirstSkill/remain/value"));
+            player.Click(Detail + "skillDevelopContent/FirstSkill/AddButton");
+            player.Click("OptionWindow/Btn_Sure");
+            Assert.Equal("lv.2", Label(Detail + "Right/skills/firstSkill/grade"));
+            Assert.DoesNotContain("AddButton", player.Show(Detail + "skillDevelopContent/FirstSkill"));
+            Assert.Equal(1, ToolAmount(502));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+    }
+}
