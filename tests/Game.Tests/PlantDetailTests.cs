@@ -69,7 +69,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheTopQualityIsNotRaisedAndATopLevelSkillHasNoUpgrade()
+        public void TheTopQualityIsNotRaisedATopLevelSkillHasNoUpgradeAndWithoutBooksNoLearnPanelOpens()
         {
             OpenPlant(5);
             player.Click(Detail + "Right/quality/Addquality");
@@ -79,6 +79,10 @@ namespace Game.Tests
             player.Click(Detail + "plantDetailTagContent/TagButton_3");
             Assert.Equal("lv.2", Label(Detail + "skillDevelopContent/FirstSkill/SillP/grade"));
             Assert.DoesNotContain("AddButton", player.Show(Detail + "skillDevelopContent/FirstSkill"));
+
+            player.Click(Detail + "skillDevelopContent/ThirdSkill/SillP/NoIco");
+            Assert.Equal("没有可以学习的技能书", Label("MessageErrorLine/messageboxlabel"));
+            Assert.DoesNotContain("SkillLearPanelW", player.Show(null));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
@@ -93,6 +97,38 @@ namespace Game.Tests
             Assert.Equal("lv.2", Label(Detail + "Right/skills/firstSkill/grade"));
             Assert.DoesNotContain("AddButton", player.Show(Detail + "skillDevelopContent/FirstSkill"));
             Assert.Equal(1, ToolAmount(502));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void TheBookOfASkillGroupThePlantHasIsLeftOutOfTheLearnPanel()
+        {
+            OpenPlant(2);
+            player.Click(Detail + "Right/skills/firstSkill/NoIco");
+            Assert.Equal("穿刺技能书", Label("SkillLearPanelW/contenBase/pageTemplate/Book1/toolName"));
+            Assert.Equal("烈焰技能书", Label("SkillLearPanelW/contenBase/pageTemplate/Book2/toolName"));
+            player.Click("SkillLearPanelW/ButtonClose");
+
+            player.Click(Detail + "preButton");
+            Assert.Equal("双发射手", Label(Detail + "Right/orgname"));
+            player.Click(Detail + "Right/skills/secondSkill/NoIco");
+            Assert.Equal("烈焰技能书", Label("SkillLearPanelW/contenBase/pageTemplate/Book1/toolName"));
+            Assert.DoesNotContain("Book2", player.Show("SkillLearPanelW"));
+        }
+
+        [Fact]
+        public void LearningAnActiveSkillForgetsThePlantsActiveSkillFirst()
+        {
+            OpenPlant(3);
+            player.Click(Detail + "Right/skills/secondSkill/NoIco");
+            player.Click("SkillLearPanelW/contenBase/pageTemplate/Book2");
+            player.Click("OptionWindow/Btn_Sure");
+            Assert.Equal("lv.1 光合(主动)", Label("ForgetSkillWindow/checkbox0/skillName"));
+            player.Click("ForgetSkillWindow/ButtonSure");
+            Assert.Equal("向日葵学会了技能烈焰", Label("PlantChangeWindow/infoChangePanel/datalaelPanel/skillName"));
+            Assert.Equal("烈焰", Label(Detail + "Right/skills/firstSkill/name"));
+            Assert.DoesNotContain("SkillLearPanelW", player.Show(null));
+            Assert.Equal(0, ToolAmount(504));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }

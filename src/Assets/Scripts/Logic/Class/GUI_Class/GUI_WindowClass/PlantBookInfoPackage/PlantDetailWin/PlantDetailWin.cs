@@ -414,6 +414,7 @@ public class PlantDetailWin : NGUI_windowBase
         {
             string languageByName = GameManager.GetInstance().LanguageManager.GetLanguageByName("@StrengthFactory18");
             GameManager.GetInstance().NGUIManager.CreateErrorBanner(languageByName);
+            return;
         }
         this.whWinControl.skillLearnWin = GameManager.GetInstance().NGUIManager.OpenWindow<SkillLearPanelWindow>("SkillLearPanelW");
     }
