@@ -131,5 +131,19 @@ namespace Game.Tests
             Assert.Equal(0, ToolAmount(504));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
+
+        [Fact]
+        public void SellingThePlantAddsTheAnsweredGoldAndShowsTheNextPlant()
+        {
+            OpenPlant(1);
+            player.Click(Detail + "SellButton");
+            Assert.Equal("300", Label("OptionDialogWindow/PriceRoot/Price"));
+            player.Click("OptionDialogWindow/SureButton");
+            Assert.Equal("出售1个双发射手,获得300金币", Label("MessageErrorLine/messageboxlabel"));
+            Assert.Equal(500300m, GameManager.GetInstance().PlayerManager.playerInfo.gold_count);
+            Assert.Equal("豌豆射手", Label(Detail + "Right/orgname"));
+            Assert.Null(GameManager.GetInstance().WareHouseManager.GetOrgByIDfromWareHouse(60001));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
     }
 }
