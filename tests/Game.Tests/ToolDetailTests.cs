@@ -72,10 +72,10 @@ namespace Game.Tests
             Assert.Equal("X9", Label(Cells + "Cell2/toolNum"));
             Assert.Equal("成功出售1个品质提升剂,获得500金币", Label("MessageErrorLine/messageboxlabel"));
 
-            player.Click(Cells + "Cell6");
+            player.Click(Cells + "Cell8");
             Confirm("Btn_Use", 1);
             Assert.Equal("成功使用1次VIP特权体验", Label("MessageErrorLine/messageboxlabel"));
-            Assert.Equal("进化之种", Label(Cells + "Cell6/toolName"));
+            Assert.Equal("进化之种", Label(Cells + "Cell8/toolName"));
 
             player.Click(WareHouse + "Button_close");
             Assert.Equal("500500", Label("titleWindow/GoldRoot/GoldcoinLable"));
@@ -105,20 +105,20 @@ namespace Game.Tests
             Assert.Equal("X25", Label(Cells + "Cell1/toolNum"));
             Assert.EndsWith("高级挑战书", Names("TagButton_5"));
             player.Click(WareHouse + "TagButton_1");
-            Assert.Equal("Lv.1", Label(Cells + "Cell5/Label"));
             Assert.Equal("Lv.1", Label(Cells + "Cell6/Label"));
+            Assert.Equal("Lv.1", Label(Cells + "Cell7/Label"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
         [Fact]
         public void EachTabListsTheToolsOfItsTypes()
         {
-            Assert.Equal("挑战书,品质提升剂,成长重置剂,青铜宝箱,穿刺技能书,VIP体验卡,进化之种,红宝石", Names("TagButton_2"));
+            Assert.Equal("挑战书,品质提升剂,成长重置剂,青铜宝箱,穿刺技能书,穿刺进阶书,烈焰技能书,VIP体验卡", Names("TagButton_2"));
             player.Click(WareHouse + "next_btn");
-            Assert.Equal("营养液,VIP月卡", Names());
+            Assert.Equal("进化之种,红宝石,营养液,VIP月卡", Names());
             Assert.Equal("进化之种", Names("TagButton_3"));
             Assert.Equal("青铜宝箱", Names("TagButton_4"));
-            Assert.Equal("挑战书,穿刺技能书,VIP体验卡,VIP月卡", Names("TagButton_5"));
+            Assert.Equal("挑战书,穿刺技能书,烈焰技能书,VIP体验卡,VIP月卡", Names("TagButton_5"));
             Assert.Equal("红宝石", Names("TagButton_6"));
         }
 
@@ -130,7 +130,7 @@ namespace Game.Tests
                 { "TagButton_2/Cell1", "Use 书卷" },
                 { "TagButton_2/Cell2", "Sell 道具" },
                 { "TagButton_2/Cell4", "Use 宝箱" },
-                { "TagButton_2/Cell8", "Develop 宝石" },
+                { "TagButton_2/Cell8", "Use 书卷" },
                 { "TagButton_3/Cell1", "Sell 材料" },
                 { "TagButton_4/Cell1", "Use 宝箱" },
                 { "TagButton_5/Cell2", "Sell 书卷" },
@@ -149,9 +149,9 @@ namespace Game.Tests
         {
             player.Click(WareHouse + "TagButton_2");
             player.Click(WareHouse + "next_btn");
-            player.Click(WareHouse + "contentBase/pageTemplate1/Cell1");
+            player.Click(WareHouse + "contentBase/pageTemplate1/Cell3");
             Confirm("Btn_Use", 2);
-            Assert.Equal("X3", Label(WareHouse + "contentBase/pageTemplate1/Cell1/toolNum"));
+            Assert.Equal("X3", Label(WareHouse + "contentBase/pageTemplate1/Cell3/toolNum"));
             Assert.Equal("血池补充成功", Label("MessageErrorLine/messageboxlabel"));
         }
 
@@ -161,12 +161,12 @@ namespace Game.Tests
             Open("TagButton_4", "Cell1");
             Confirm("Btn_Use", 1);
             player.Click("RewardWindow/OkButton");
-            Open("TagButton_5", "Cell5");
+            Open("TagButton_5", "Cell6");
             Confirm("Btn_Use", 1);
             Assert.Equal("该道具现在不能使用", Label("MessageErrorLine/messageboxlabel"));
             Assert.Equal("高级挑战书", Label(Detail + "toolName"));
             player.Click(Detail + "Btn_Close");
-            Assert.Equal("X2", Label(Cells + "Cell5/toolNum"));
+            Assert.Equal("X2", Label(Cells + "Cell6/toolNum"));
             Assert.Equal(6, GameManager.GetInstance().PlayerManager.playerInfo.hunt_count);
         }
     }
