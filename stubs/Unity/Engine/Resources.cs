@@ -190,7 +190,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Builds a prefab from its plain-text view: one object a line, two spaces of indent a level; `active=false` makes an object that starts hidden.</summary>
+    /// <summary>Builds a prefab from its plain-text view: one object a line, two spaces of indent a level; `active=false` makes an object that starts hidden; an array field takes its items separated by commas.</summary>
     internal static class PrefabView
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -405,6 +405,17 @@ namespace UnityEngine
 
         static object Convert(string raw, Type type, GameObject root, string file)
         {
+            if (type.IsArray)
+            {
+                // An array field: its items, separated by commas.
+                string[] items = raw.Split(',');
+                Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++)
+                {
+                    array.SetValue(Convert(items[i], type.GetElementType(), root, file), i);
+                }
+                return array;
+            }
             if (raw.StartsWith(">"))
             {
                 GameObject prefab = Resources.Load(raw.Substring(1)) as GameObject;
