@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: starts the game's first scene, runs frames, and plays the touch
-// screen (click, press, type) and the display (show) for the host and the tests.
+// screen (click, press, scroll, type) and the display (show) for the host and the tests.
 using System;
 using System.Globalization;
 using System.Text;
@@ -94,6 +94,23 @@ namespace UnityPlayer
             {
                 target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             }
+            Settle();
+        }
+
+        /// <summary>A drag that brings a scroll bar to a value (0 top, 1 bottom): it eases there a frame at a time, as NGUI's spring
+        /// moves it, until the game moves the bar itself or two seconds pass; then the finger lifts (OnPress(false)).</summary>
+        public void Scroll(string path, float value)
+        {
+            GameObject target = Find(path);
+            UIScrollBar bar = target.GetComponent<UIScrollBar>();
+            float expected = bar.scrollValue;
+            for (int i = 0; i < (int)(2f / Time.deltaTime) && bar.scrollValue == expected; i++)
+            {
+                expected = bar.scrollValue + (value - bar.scrollValue) * 0.25f;
+                bar.scrollValue = expected;
+                PlayerLoop.RunFrame();
+            }
+            target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             Settle();
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: the host example. It starts the game, then reads one command a line
-// on standard input (click, press, type, show, wait, quit), standing in for the touch screen and the display.
+// on standard input (click, press, scroll, type, show, wait, quit), standing in for the touch screen and the display.
 using System;
 using System.Globalization;
 
@@ -33,6 +33,9 @@ namespace UnityPlayer
                             case "press":
                                 player.Press(argument);
                                 break;
+                            case "scroll":
+                                player.Scroll(argument, float.Parse(words[2], CultureInfo.InvariantCulture));
+                                break;
                             case "type":
                                 player.Type(argument, words.Length > 2 ? words[2] : string.Empty);
                                 break;
@@ -45,7 +48,7 @@ namespace UnityPlayer
                             case "quit":
                                 return 0;
                             default:
-                                Console.WriteLine("commands: click <path> | press <path> | type <path> <text> | show [path] | wait <seconds> | quit");
+                                Console.WriteLine("commands: click <path> | press <path> | scroll <path> <0..1> | type <path> <text> | show [path] | wait <seconds> | quit");
                                 continue;
                         }
                         Console.WriteLine("ok");
