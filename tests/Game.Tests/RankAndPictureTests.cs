@@ -1,0 +1,91 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The plant fight ranking from the main window's ranking building.</summary>
+    public class RankAndPictureTests : GameTest
+    {
+        const string Rank = "PlantRankWindow/";
+        const string Rows = Rank + "RankPanel/PlayerRankInfoRoot/";
+
+        void OpenRanking(string name)
+        {
+            LogIn(name, "secret");
+            player.Click("MainWindow/GroundRoot/Button_PaiHangBang");
+        }
+
+        [Fact]
+        public void ErinSeesTheRankedPlantsAndARowsPlantInDetail()
+        {
+            OpenRanking("erin");
+            Assert.Equal(30, player.Find(Rows.TrimEnd('/')).transform.childCount);
+            Assert.Equal("carol", Label(Rows + "PlaInfo1/PlayerNameLabel"));
+            Assert.Equal("向日葵", Label(Rows + "PlaInfo1/PlantsNameLabel"));
+            Assert.Equal("erin", Label(Rank + "PlayNameLabel"));
+            Assert.Equal("98000", Label(Rank + "fightnumLabel/numLabel"));
+            Assert.Equal("lv.2 穿刺", Label(Rank + "Skills/Skill1"));
+
+            player.Click(Rows + "PlaInfo1");
+            Assert.Equal("carol", Label(Rank + "PlayNameLabel"));
+            Assert.Equal("lv.75", Label(Rank + "PlantLevelLabel"));
+            Assert.Equal("quality_2", player.Find(Rank + "SpriteQuality").GetComponent<UISprite>().spriteName);
+            Assert.Equal("lv.1 光合", Label(Rank + "Skills/Skill1"));
+            Assert.Equal("1101(Clone)", player.Find(Rank + "lastObj").transform.GetChild(0).name);
+
+            player.Click(Rank + "ReturnButton");
+            Assert.DoesNotContain("PlantRankWindow", player.Show(null));
+            Assert.Contains("MainWindow\n", player.Show(null));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void ScrollingToTheEndFetchesTheNextPageAndBackToTheTopShowsTheFirst()
+        {
+            OpenRanking("erin");
+            player.Scroll(Rank + "ScrollBar", 1f);
+            Assert.Equal("31", Label(Rows + "PlaInfo0/RankNumLabel"));
+            Assert.Equal("player32", Label(Rows + "PlaInfo1/PlayerNameLabel"));
+            Assert.Throws<System.ArgumentException>(() => player.Find(Rows + "PlaInfo2"));
+
+            player.Wait(2f);
+            player.Scroll(Rank + "ScrollBar", 0f);
+            Assert.Equal("erin", Label(Rows + "PlaInfo0/PlayerNameLabel"));
+            Assert.Equal("30", Label(Rows + "PlaInfo29/RankNumLabel"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void HoldingTheSoulAndTalentBallsShowsTheirTipsUntilReleased()
+        {
+            OpenRanking("erin");
+            GameObject soul = player.Find(Rank + "Talent/plantSoulButton");
+            soul.SendMessage("OnPress", true);
+            player.Wait(0.1f);
+            Assert.Equal("X 2", Label("PlantRankSoulTips/SoulLabel"));
+            Assert.Equal("10%", Label("PlantRankSoulTips/bloodLabel"));
+            soul.SendMessage("OnPress", false);
+            player.Settle();
+            Assert.DoesNotContain("PlantRankSoulTips", player.Show(null));
+
+            player.Find(Rank + "Talent/plantTalentButton").SendMessage("OnPress", true);
+            player.Wait(0.1f);
+            string[] talents = player.Find("PlantRankTalentTips").GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
+            Assert.Equal(new[] { "猛攻  Lv2   攻击增加   40", "光盾  Lv1   免伤概率   5%" }, talents);
+        }
+
+        [Fact]
+        public void AliceIsBelowTheRankingsLevelAndAPlantWithoutSoulHidesTheBalls()
+        {
+            OpenRanking("alice");
+            Assert.Equal("该功能13级开放", Label("MessageErrorLine/messageboxlabel"));
+            Assert.DoesNotContain("PlantRankWindow", player.Show(null));
+
+            Restart();
+            OpenRanking("erin");
+            player.Click(Rows + "PlaInfo2");
+            Assert.Throws<System.ArgumentException>(() => player.Find(Rank + "Talent"));
+        }
+    }
+}
