@@ -57,7 +57,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HoldingTheSoulAndTalentBallsShowsTheirTipsUntilReleased()
+        public void HoldingTheSoulAndTalentBallsShowsTheirTipsUntilReleasedAndAPlantWithoutSoulHasNone()
         {
             OpenRanking("erin");
             GameObject soul = player.Find(Rank + "Talent/plantSoulButton");
@@ -69,23 +69,24 @@ namespace Game.Tests
             player.Settle();
             Assert.DoesNotContain("PlantRankSoulTips", player.Show(null));
 
-            player.Find(Rank + "Talent/plantTalentButton").SendMessage("OnPress", true);
+            GameObject talent = player.Find(Rank + "Talent/plantTalentButton");
+            talent.SendMessage("OnPress", true);
             player.Wait(0.1f);
             string[] talents = player.Find("PlantRankTalentTips").GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
             Assert.Equal(new[] { "猛攻  Lv2   攻击增加   40", "光盾  Lv1   免伤概率   5%" }, talents);
+            talent.SendMessage("OnPress", false);
+
+            player.Click(Rows + "PlaInfo2");
+            Assert.Throws<System.ArgumentException>(() => player.Find(Rank + "Talent"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
         [Fact]
-        public void AliceIsBelowTheRankingsLevelAndAPlantWithoutSoulHidesTheBalls()
+        public void AliceIsBelowTheRankingsLevel()
         {
             OpenRanking("alice");
             Assert.Equal("该功能13级开放", Label("MessageErrorLine/messageboxlabel"));
             Assert.DoesNotContain("PlantRankWindow", player.Show(null));
-
-            Restart();
-            OpenRanking("erin");
-            player.Click(Rows + "PlaInfo2");
-            Assert.Throws<System.ArgumentException>(() => player.Find(Rank + "Talent"));
         }
     }
 }
