@@ -118,9 +118,10 @@ public class PictureWindow : NGUI_windowBase
             for (int i = 0; i < 14; ++i)
             {
                 int index = i + (pageIndex - 1) * 14;
+                Picturebuttons[i].SetActive(orgIndexList.Count > index);
                 if (orgIndexList.Count <= index)
                 {
-                    break;
+                    continue;
                 }
                 int key = orgIndexList[index];
 
@@ -182,9 +183,10 @@ public class PictureWindow : NGUI_windowBase
             for (int i = 0; i < 14; ++i)
             {
                 int index = i + (pageIndex - 1) * 14;
+                Picturebuttons[i].SetActive(toolIndexList.Count > index);
                 if (toolIndexList.Count <= index)
                 {
-                    break;
+                    continue;
                 }
                 int key = toolIndexList[index];
 

@@ -4,16 +4,28 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The plant fight ranking from the main window's ranking building.</summary>
+    /// <summary>The plant fight ranking from the main window's ranking building, and the picture book from its Atlas button.</summary>
     public class RankAndPictureTests : GameTest
     {
         const string Rank = "PlantRankWindow/";
         const string Rows = Rank + "RankPanel/PlayerRankInfoRoot/";
+        const string Book = "PictureWindow/";
 
         void OpenRanking(string name)
         {
             LogIn(name, "secret");
             player.Click("MainWindow/GroundRoot/Button_PaiHangBang");
+        }
+
+        void OpenBook()
+        {
+            LogIn("erin", "secret");
+            player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/MoreButtonRoot/Button_Atlas");
+        }
+
+        string[] Pictures()
+        {
+            return player.Find(Book + "Pictures").GetComponentsInChildren<PictureButton>().Select(p => p.NumLabel.text).ToArray();
         }
 
         [Fact]
@@ -87,6 +99,48 @@ namespace Game.Tests
             OpenRanking("alice");
             Assert.Equal("该功能13级开放", Label("MessageErrorLine/messageboxlabel"));
             Assert.DoesNotContain("PlantRankWindow", player.Show(null));
+        }
+
+        [Fact]
+        public void ErinOpensThePictureBookAndAPlantsPicture()
+        {
+            OpenBook();
+            Assert.Equal(new[] { "NO.1001", "NO.1002", "NO.1101" }, Pictures());
+            Assert.Equal("1", Label(Book + "AllPageLabel"));
+
+            player.Click(Book + "Pictures/Picture3");
+            Assert.Equal("向日葵", Label("PictruePlantWindow/PlantName"));
+            Assert.Equal("1101(Clone)", player.Find("PictruePlantWindow/PlantAnimation").transform.GetChild(0).name);
+            player.Click("PictruePlantWindow/CloseButton");
+            player.Click(Book + "ButtonClose");
+            Assert.DoesNotContain("PictureWindow", player.Show(null));
+            Assert.Contains("MainWindow\n", player.Show(null));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void TheToolPagesStopAtTheirEndsAndThePlantsPageShowsNoToolLeftOver()
+        {
+            OpenBook();
+            player.Click(Book + "ToolsButton");
+            Assert.Equal("2", Label(Book + "AllPageLabel"));
+            Assert.Equal(14, Pictures().Length);
+            player.Click(Book + "ButtonRight");
+            player.Click(Book + "ButtonRight");
+            Assert.Equal("2 / ", Label(Book + "CurrentPageLabel"));
+            Assert.Equal(new[] { "NO.9001" }, Pictures());
+
+            player.Click(Book + "Pictures/Picture1");
+            Assert.Equal("营养液", Label("PictrueToolWindow/ToolName"));
+            Assert.Equal("50", Label("PictrueToolWindow/ToolPrice"));
+            player.Click("PictrueToolWindow/CloseButton");
+
+            player.Click(Book + "ButtonLeft");
+            player.Click(Book + "ButtonLeft");
+            Assert.Equal("1 / ", Label(Book + "CurrentPageLabel"));
+            player.Click(Book + "PlantsButton");
+            Assert.Equal(new[] { "NO.1001", "NO.1002", "NO.1101" }, Pictures());
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }
 }
