@@ -74,10 +74,15 @@ namespace UnityPlayer
             return found.gameObject;
         }
 
-        /// <summary>A tap: NGUI's camera sends OnClick to the object under the finger.</summary>
+        /// <summary>A tap: NGUI's camera sends OnClick to the object under the finger; a disabled collider is not hit.</summary>
         public void Click(string path)
         {
-            Find(path).SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+            GameObject target = Find(path);
+            Collider collider = target.GetComponent<Collider>();
+            if (collider == null || collider.enabled)
+            {
+                target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+            }
             Settle();
         }
 

@@ -315,8 +315,8 @@ namespace Game.Tests
             Assert.Equal("X25", Label(Cells + "Cell1/toolNum"));
             Assert.EndsWith("高级挑战书", Names("TagButton_5"));
             player.Click(WareHouse + "TagButton_1");
-            Assert.Equal("Lv.1", Label(Cells + "Cell6/Label"));
             Assert.Equal("Lv.1", Label(Cells + "Cell7/Label"));
+            Assert.Equal("Lv.1", Label(Cells + "Cell8/Label"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
@@ -325,10 +325,10 @@ namespace Game.Tests
         {
             Assert.Equal("挑战书,品质提升剂,成长重置剂,青铜宝箱,穿刺技能书,穿刺进阶书,烈焰技能书,VIP体验卡", Names("TagButton_2"));
             player.Click(WareHouse + "next_btn");
-            Assert.Equal("进化之种,红宝石,营养液,VIP月卡", Names());
+            Assert.Equal("进化之种,红宝石,营养液,VIP月卡,生命药水,攻击强化剂,攻击合成书,催化剂", Names());
             Assert.Equal("进化之种", Names("TagButton_3"));
             Assert.Equal("青铜宝箱", Names("TagButton_4"));
-            Assert.Equal("挑战书,穿刺技能书,烈焰技能书,VIP体验卡,VIP月卡", Names("TagButton_5"));
+            Assert.Equal("挑战书,穿刺技能书,烈焰技能书,VIP体验卡,VIP月卡,攻击强化剂,攻击合成书", Names("TagButton_5"));
             Assert.Equal("红宝石", Names("TagButton_6"));
         }
 
@@ -371,12 +371,12 @@ namespace Game.Tests
             Open("TagButton_4", "Cell1");
             Confirm("Btn_Use", 1);
             player.Click("RewardWindow/OkButton");
-            Open("TagButton_5", "Cell6");
+            Open("TagButton_5", "Cell8");
             Confirm("Btn_Use", 1);
             Assert.Equal("该道具现在不能使用", Label("MessageErrorLine/messageboxlabel"));
             Assert.Equal("高级挑战书", Label(Detail + "toolName"));
             player.Click(Detail + "Btn_Close");
-            Assert.Equal("X2", Label(Cells + "Cell6/toolNum"));
+            Assert.Equal("X2", Label(Cells + "Cell8/toolNum"));
             Assert.Equal(6, GameManager.GetInstance().PlayerManager.playerInfo.hunt_count);
         }
     }

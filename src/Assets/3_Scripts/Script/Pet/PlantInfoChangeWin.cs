@@ -212,7 +212,7 @@ public class PlantInfoChangeWin :NGUI_windowBase
                 if (useTool.GetToolInfo().ToolType == 11)
                 {
 
-                    HpNum.InitUI(new string[3] {oldOrg.HpMax, oldOrg.HpMax, newOrgData.hp});
+                    HpNum.InitUI(new string[3] {oldOrg.HpMax, oldOrg.HpMax, (decimal.Parse(newOrgData.hp) - decimal.Parse(oldOrg.HpMax)).ToString()});
                 }
 
                 else
@@ -223,7 +223,7 @@ public class PlantInfoChangeWin :NGUI_windowBase
                 if (useTool.GetToolInfo().ToolType == 12)
                 {
 
-                    AttackNum.InitUI(new string[3] { oldOrg.Attack, oldOrg.Attack, newOrgData.attack });
+                    AttackNum.InitUI(new string[3] { oldOrg.Attack, oldOrg.Attack, (decimal.Parse(newOrgData.attack) - decimal.Parse(oldOrg.Attack)).ToString() });
                 }
                 else
                 {
@@ -231,7 +231,7 @@ public class PlantInfoChangeWin :NGUI_windowBase
                 }
                 if (useTool.GetToolInfo().ToolType == 13)
                 {
-                    MissNum.InitUI(new string[3] { oldOrg.Miss, oldOrg.Miss, newOrgData.miss });
+                    MissNum.InitUI(new string[3] { oldOrg.Miss, oldOrg.Miss, (decimal.Parse(newOrgData.miss) - decimal.Parse(oldOrg.Miss)).ToString() });
                 }
                 else
                 {
@@ -239,7 +239,7 @@ public class PlantInfoChangeWin :NGUI_windowBase
                 }
                 if (useTool.GetToolInfo().ToolType == 14)
                 {
-                    PreciNum.InitUI(new string[3] { oldOrg.Precision, oldOrg.Precision, newOrgData.precision });
+                    PreciNum.InitUI(new string[3] { oldOrg.Precision, oldOrg.Precision, (decimal.Parse(newOrgData.precision) - decimal.Parse(oldOrg.Precision)).ToString() });
                 }
                 else
                 {
@@ -247,7 +247,7 @@ public class PlantInfoChangeWin :NGUI_windowBase
                 }
                 if (useTool.GetToolInfo().ToolType == 15)
                 {
-                    SpeedNum.InitUI(new string[3] {oldOrg.Speed, oldOrg.Speed, newOrgData.speed });
+                    SpeedNum.InitUI(new string[3] {oldOrg.Speed, oldOrg.Speed, (decimal.Parse(newOrgData.speed) - decimal.Parse(oldOrg.Speed)).ToString() });
                 }
                 else
                 {

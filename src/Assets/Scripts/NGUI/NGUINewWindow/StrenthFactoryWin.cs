@@ -1143,6 +1143,7 @@ public class StrenthFactoryWin : NGUI_windowBase
         {
             GameManager.GetInstance().NGUIManager.CreateErrorBanner("删除道具不成功");
         }
+        GameManager.GetInstance().WareHouseManager.RemoveToolFromWareHouse(strenthFaWinContr.chooseToolList[0].ToolId, 1);
         GameManager.GetInstance().WareHouseManager.RemoveOrgFromWareHouse(comAssisPlant.GetComponent<PlantCompoundPbtn>().orgInfo.Id);
 
         OrganismsInfo mainOrg = GameManager.GetInstance().WareHouseManager.GetOrgByIDfromWareHouse(comMainPlant.GetComponent<PlantCompoundPbtn>().orgInfo.Id);

@@ -463,17 +463,17 @@ public class SplantToolButton : NGUI_buttonBase
         {
             if (strenthWindow.comMainPlant.GetComponent<PlantCompoundPbtn>().orgInfo == null)
             {
-                strenthWindow.comMainPlant.mainTexture = GameManager.GetInstance().OrganismManager.GetOrginsmIcon(orgInfo.Pid);
-                strenthWindow.comMainPlant.gameObject.GetComponent<PlantCompoundPbtn>().orgInfo = orgInfo;
-                DoChoose_OrgCompound();
-
-				strenthWindow.comtitleDes.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window003");
                 if(orgInfo.Grade < compoundGrade)
                 {
                     string compoundLevelInfo = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window009", compoundGrade.ToString());
                     GameManager.GetInstance().NGUIManager.CreateErrorBanner(compoundLevelInfo);
                     return;
                 }
+                strenthWindow.comMainPlant.mainTexture = GameManager.GetInstance().OrganismManager.GetOrginsmIcon(orgInfo.Pid);
+                strenthWindow.comMainPlant.gameObject.GetComponent<PlantCompoundPbtn>().orgInfo = orgInfo;
+                DoChoose_OrgCompound();
+
+				strenthWindow.comtitleDes.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window003");
 				
             }
             else if (strenthWindow.comAssisPlant.GetComponent<PlantCompoundPbtn>().orgInfo == null)
