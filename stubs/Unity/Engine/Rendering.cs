@@ -212,7 +212,8 @@ namespace UnityEngine
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
-        public WrapMode wrapMode { get; set; }
+        /// <summary>A serialized setting: a copy keeps it.</summary>
+        public WrapMode wrapMode;
 
         public AnimationState this[string name]
         {

@@ -144,16 +144,21 @@ namespace UnityEngine
             {
                 return asset;
             }
-            string basePath = Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar));
-            string directory = Path.GetDirectoryName(basePath);
-            string fileName = Path.GetFileName(basePath);
-            if (!Directory.Exists(directory))
+            // As in Unity, the path is found whatever the case of its letters.
+            string[] parts = path.Split('/');
+            string directory = Root;
+            for (int i = 0; i < parts.Length - 1 && directory != null; i++)
+            {
+                directory = Array.Find(Directory.GetDirectories(directory), d => string.Equals(Path.GetFileName(d), parts[i], StringComparison.OrdinalIgnoreCase));
+            }
+            string fileName = parts[parts.Length - 1];
+            if (directory == null)
             {
                 return null;
             }
-            foreach (string file in Directory.GetFiles(directory, fileName + ".*"))
+            foreach (string file in Directory.GetFiles(directory))
             {
-                if (Path.GetFileNameWithoutExtension(file) != fileName)
+                if (!string.Equals(Path.GetFileNameWithoutExtension(file), fileName, StringComparison.OrdinalIgnoreCase))
                 {
                     continue;
                 }
@@ -190,7 +195,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Builds a prefab from its plain-text view: one object a line, two spaces of indent a level; `active=false` makes an object that starts hidden.</summary>
+    /// <summary>Builds a prefab from its plain-text view: one object a line, two spaces of indent a level; `active=false` makes an object that starts hidden; an array field takes its items separated by commas.</summary>
     internal static class PrefabView
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -405,6 +410,17 @@ namespace UnityEngine
 
         static object Convert(string raw, Type type, GameObject root, string file)
         {
+            if (type.IsArray)
+            {
+                // An array field: its items, separated by commas.
+                string[] items = raw.Split(',');
+                Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++)
+                {
+                    array.SetValue(Convert(items[i], type.GetElementType(), root, file), i);
+                }
+                return array;
+            }
             if (raw.StartsWith(">"))
             {
                 GameObject prefab = Resources.Load(raw.Substring(1)) as GameObject;
@@ -471,7 +487,7 @@ namespace UnityEngine
             return Cloner.IsSerialized(f) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type));
         }
 
-        /// <summary>As Unity's inspector wiring: a null object field gets the nearest object named as the field.</summary>
+        /// <summary>As Unity's inspector wiring: a null object field gets the nearest object named as the field; a null serialized list is an empty one, as Unity's serializer leaves it.</summary>
         static void Wire(GameObject root)
         {
             List<GameObject> all = PlayerLoop.Tree(root.transform);
@@ -490,6 +506,10 @@ namespace UnityEngine
                                 {
                                     f.SetValue(c, value);
                                 }
+                            }
+                            else if (Cloner.IsSerialized(f) && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null)
+                            {
+                                f.SetValue(c, Activator.CreateInstance(f.FieldType));
                             }
                         }
                     }

@@ -17,7 +17,7 @@ public class NGUI_contentBase1 : pvz_monobase
     /// <summary>
     /// 所有页,第一页为模板页
     /// </summary>
-    [HideInInspector]
+    [HideInInspector, System.NonSerialized]
     public List<GameObject> pageList;
 
     /// <summary>
