@@ -332,7 +332,7 @@ Action<GameObject> OnGetcavetaskobj)
         hasInitCaveWindow = false;
         if (cavewin != null)
         {
-            cavewin.HideWindow();
+            cavewin.HideWindow(true);
         }
         if (friendBoxWindow != null)
         {

@@ -130,7 +130,7 @@ public class ChoosePlantCtrl : ControlBase
         base.CloseWindow();
         if (plantChooseWin != null)
         {
-            plantChooseWin.HideWindow();
+            plantChooseWin.HideWindow(true);
         }
     }
 
