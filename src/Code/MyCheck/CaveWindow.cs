@@ -575,7 +575,7 @@ public class CaveWindow : NGUI_windowBase
                 this.cavectrl.friendindex--;
                 this.ChooseFriendHandle();
             }
-            if (this.cavectrl.friendindex == 0)
+            else if (this.cavectrl.friendindex == 0)
             {
                 this.cavectrl.friendindex--;
                 this.ChooseFriendHandle();
