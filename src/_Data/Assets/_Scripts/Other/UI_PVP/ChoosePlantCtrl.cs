@@ -180,11 +180,8 @@ public class ChoosePlantCtrl : ControlBase
                 }
 
 
-                if (bloodpool == null)
-                {
-                    bloodpool = GameManager.GetInstance().NGUIManager.OpenWindow<PVZ_windowBloodPool>("PVZ_windowBloodPool");
-                    this.bloodpool.InitPanle(hp, maxhp, isopen);
-                }
+                bloodpool = GameManager.GetInstance().NGUIManager.OpenWindow<PVZ_windowBloodPool>("PVZ_windowBloodPool");
+                this.bloodpool.InitPanle(hp, maxhp, isopen);
 
             }
             #region 血池请求
@@ -203,7 +200,7 @@ public class ChoosePlantCtrl : ControlBase
                     isopen = 1;
                     bloodpool.Isopentext.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@bloodPool_10");
                 }
-                
+                bloodpool.IsOpen = isopen;
             }
         }
         #endregion
