@@ -124,17 +124,17 @@ namespace Game.Tests
         public void APlantGoesIntoASlotAndOutAndALockedSlotIsBoughtForGold()
         {
             OpenChooser("erin");
-            Assert.Equal(4, player.Find(Chooser + "MyPlantRoot").GetComponentsInChildren<PVZ_buttonMyPlant>().Count(b => b.Orginfo != null));
+            Assert.Equal(5, player.Find(Chooser + "MyPlantRoot").GetComponentsInChildren<PVZ_buttonMyPlant>().Count(b => b.Orginfo != null));
             Assert.Equal("0/4", Label(Chooser + "battleplantNum"));
             Assert.Equal("6", Label(Chooser + "ShengYuCount/challengeNum"));
 
-            player.Click(Chooser + "MyPlantRoot/Root1/0");
+            player.Click(Chooser + "MyPlantRoot/Root1/1");
             Assert.Equal("1/4", Label(Chooser + "battleplantNum"));
             Assert.Equal(60001, player.Find(Chooser + "BattleRoot/BattlePlant1").GetComponent<PVZ_buttonBattlePlant>().orgInfo.Id);
-            Assert.Contains("mask", player.Show(Chooser + "MyPlantRoot/Root1/0"));
-            player.Click(Chooser + "MyPlantRoot/Root1/0");
+            Assert.Contains("mask", player.Show(Chooser + "MyPlantRoot/Root1/1"));
+            player.Click(Chooser + "MyPlantRoot/Root1/1");
             Assert.Equal("0/4", Label(Chooser + "battleplantNum"));
-            Assert.DoesNotContain("mask", player.Show(Chooser + "MyPlantRoot/Root1/0"));
+            Assert.DoesNotContain("mask", player.Show(Chooser + "MyPlantRoot/Root1/1"));
 
             Assert.Equal("ico_canOpen", player.Find(Chooser + "BattleRoot/BattlePlant5/BG_Obj").GetComponent<UITexture>().mainTexture.name);
             player.Click(Chooser + "BattleRoot/BattlePlant5");
@@ -187,7 +187,7 @@ namespace Game.Tests
             Assert.Equal("X0", Label("PVZ_windowBloodLiquid/01/MediumNum"));
             player.Click("PVZ_windowBloodLiquid/00");
             player.Click("OptionDialogWindow/SureButton");
-            Assert.Equal("13500/20000", Label("PVZ_windowBloodPool/currentblood"));
+            Assert.Equal("13000/20000", Label("PVZ_windowBloodPool/currentblood"));
             Assert.DoesNotContain("PVZ_windowBloodLiquid", player.Show(null));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
@@ -196,7 +196,7 @@ namespace Game.Tests
         public void ErinWinsTheFightAndReturnsToTheCavesWithAHuntLessAndHerTeamKept()
         {
             OpenChooser("erin");
-            player.Click(Chooser + "MyPlantRoot/Root1/0");
+            player.Click(Chooser + "MyPlantRoot/Root1/1");
             player.Click(Chooser + "ButtonBegin");
             player.Wait(20);
             Assert.Equal("erin", Label("BattleTitle/MyRoot/MyName"));
@@ -224,9 +224,9 @@ namespace Game.Tests
         public void DeadAndGardenPlantsAreRefusedAndAnEmptyTeamDoesNotFight()
         {
             OpenChooser("erin");
-            player.Click(Chooser + "MyPlantRoot/Root1/3");
+            player.Click(Chooser + "MyPlantRoot/Root1/4");
             Assert.Equal("植物生命为0,不能出战", Label("MessageErrorLine/messageboxlabel"));
-            player.Click(Chooser + "MyPlantRoot/Root1/1");
+            player.Click(Chooser + "MyPlantRoot/Root1/2");
             Assert.Equal("花园中的植物不能出战", Label("MessageErrorLine/messageboxlabel"));
             Assert.Equal("0/4", Label(Chooser + "battleplantNum"));
             player.Click(Chooser + "ButtonBegin");
