@@ -87,6 +87,8 @@ namespace Game.Tests
             player.Click("FriendBoxWindow/rootTrans/content/1");
             Assert.Equal("carol", Label("titleWindow/NameLable"));
             Assert.DoesNotContain("GoldRoot", player.Show("titleWindow"));
+            player.Click("CaveWindow/previous_button");
+            Assert.Equal("bob", Label("titleWindow/NameLable"));
             player.Click("CaveWindow/backButton");
             Assert.Equal("erin", Label("titleWindow/NameLable"));
             Assert.Contains("MainWindow", player.Show(null));

@@ -353,6 +353,8 @@ Action<GameObject> OnGetcavetaskobj)
         {
             GameObject.Find("CaveWindow").GetComponent<CaveWindow>().DestoryMonster();
             SetFriendID(friendInfoButton.friendInfo.id);
+            friendindex = friendInfoButton.FriendIndex;
+            Setplayerid(friendInfoButton.friendInfo.id);
 
             GameManager.GetInstance().CaveManager
                 .SendCaveInfo(friendInfoButton.friendInfo.id,
