@@ -144,16 +144,21 @@ namespace UnityEngine
             {
                 return asset;
             }
-            string basePath = Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar));
-            string directory = Path.GetDirectoryName(basePath);
-            string fileName = Path.GetFileName(basePath);
-            if (!Directory.Exists(directory))
+            // As in Unity, the path is found whatever the case of its letters.
+            string[] parts = path.Split('/');
+            string directory = Root;
+            for (int i = 0; i < parts.Length - 1 && directory != null; i++)
+            {
+                directory = Array.Find(Directory.GetDirectories(directory), d => string.Equals(Path.GetFileName(d), parts[i], StringComparison.OrdinalIgnoreCase));
+            }
+            string fileName = parts[parts.Length - 1];
+            if (directory == null)
             {
                 return null;
             }
-            foreach (string file in Directory.GetFiles(directory, fileName + ".*"))
+            foreach (string file in Directory.GetFiles(directory))
             {
-                if (Path.GetFileNameWithoutExtension(file) != fileName)
+                if (!string.Equals(Path.GetFileNameWithoutExtension(file), fileName, StringComparison.OrdinalIgnoreCase))
                 {
                     continue;
                 }
@@ -482,7 +487,7 @@ namespace UnityEngine
             return Cloner.IsSerialized(f) && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type));
         }
 
-        /// <summary>As Unity's inspector wiring: a null object field gets the nearest object named as the field.</summary>
+        /// <summary>As Unity's inspector wiring: a null object field gets the nearest object named as the field; a null serialized list is an empty one, as Unity's serializer leaves it.</summary>
         static void Wire(GameObject root)
         {
             List<GameObject> all = PlayerLoop.Tree(root.transform);
@@ -501,6 +506,10 @@ namespace UnityEngine
                                 {
                                     f.SetValue(c, value);
                                 }
+                            }
+                            else if (Cloner.IsSerialized(f) && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null)
+                            {
+                                f.SetValue(c, Activator.CreateInstance(f.FieldType));
                             }
                         }
                     }

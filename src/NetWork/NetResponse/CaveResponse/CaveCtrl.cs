@@ -332,7 +332,7 @@ Action<GameObject> OnGetcavetaskobj)
         hasInitCaveWindow = false;
         if (cavewin != null)
         {
-            cavewin.HideWindow();
+            cavewin.HideWindow(true);
         }
         if (friendBoxWindow != null)
         {
@@ -353,6 +353,8 @@ Action<GameObject> OnGetcavetaskobj)
         {
             GameObject.Find("CaveWindow").GetComponent<CaveWindow>().DestoryMonster();
             SetFriendID(friendInfoButton.friendInfo.id);
+            friendindex = friendInfoButton.FriendIndex;
+            Setplayerid(friendInfoButton.friendInfo.id);
 
             GameManager.GetInstance().CaveManager
                 .SendCaveInfo(friendInfoButton.friendInfo.id,
