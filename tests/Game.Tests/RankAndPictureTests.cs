@@ -128,7 +128,7 @@ namespace Game.Tests
             player.Click(Book + "ButtonRight");
             player.Click(Book + "ButtonRight");
             Assert.Equal("2 / ", Label(Book + "CurrentPageLabel"));
-            Assert.Equal(new[] { "NO.9001" }, Pictures());
+            Assert.Equal(new[] { "NO.9001", "NO.9901", "NO.9902" }, Pictures());
 
             player.Click(Book + "Pictures/Picture1");
             Assert.Equal("营养液", Label("PictrueToolWindow/ToolName"));
