@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -7,16 +8,30 @@ namespace Game.Tests
     public class SignTaskWheelTests : GameTest
     {
         const string Sign = "PVZ_signWindowNew/";
+        const string Tasks = "PVZ_WindowTask/";
+        const string Rows = Tasks + "tweenTaskList/taskPanel/tasklisttable";
+        const string Detail = Tasks + "tweenTaskDetail/";
 
         static int ToolAmount(int id)
         {
             return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
         }
 
+        string[] Children(string path)
+        {
+            return player.Find(path).transform.Cast<Transform>().Select(t => t.name).ToArray();
+        }
+
         void OpenSign(string name, string password)
         {
             LogIn(name, password);
             player.Click("MainWindow/Panel_TopLeft/topBtnGrid/2Button_Sign");
+        }
+
+        void OpenTasks()
+        {
+            LogIn("erin", "secret2");
+            player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/FunctionButtonRoot/Button_Task");
         }
 
         [Fact]
@@ -71,6 +86,55 @@ namespace Game.Tests
 
             player.Click(Sign + "close");
             Assert.Equal("58200", Label("titleWindow/GoldRoot/GoldcoinLable"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void ErinStartsANewTaskGoesToTheWarehouseThenClaimsADoneDailyTask()
+        {
+            OpenTasks();
+            Assert.Contains("TaskTag [new]", player.Show(Rows + "/y1003"));
+            player.Click(Rows + "/y1003");
+            Assert.Equal("整理仓库", Label(Detail + "taskname"));
+            Assert.False(player.Find("PVZ_WindowTask").GetComponent<TaskWindow>().chooseTask.transform.Find("TaskTag").gameObject.activeSelf);
+            player.Click(Detail + "ButtonTo");
+            string screen = player.Show(null);
+            Assert.Contains("PVZ_windowWareHouse\n", screen);
+            Assert.DoesNotContain("PVZ_WindowTask", screen);
+
+            player.Click("PVZ_windowWareHouse/Button_close");
+            player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/FunctionButtonRoot/Button_Task");
+            player.Click(Tasks + "ButtonDaily");
+            player.Click(Rows + "/x2002");
+            Assert.Equal("1/1", Label(Detail + "doenProc"));
+            Assert.Equal("2", Label(Detail + "toolsTrans/tool601/num"));
+            Assert.DoesNotContain("ButtonTo", player.Show("PVZ_WindowTask"));
+            player.Click(Detail + "ButtonAward");
+            Assert.Equal("领取成功,奖励已发放", Label("MessageErrorLine/messageboxlabel"));
+            Assert.Contains("tweenTaskList", player.Show("PVZ_WindowTask"));
+            Assert.Equal("501500", Label("titleWindow/GoldRoot/GoldcoinLable"));
+            Assert.Equal("6010", Label("titleWindow/RMBRoot/GoldpaperLable"));
+            Assert.Equal(1830m, GameManager.GetInstance().PlayerManager.playerInfo.current_exp);
+            Assert.Equal(22, ToolAmount(601));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void TheTaskListsSplitByTypeAndAnUnfinishedTaskOffersAGoButNoAward()
+        {
+            OpenTasks();
+            Assert.Equal(new[] { "x1001", "z1002", "y1003" }, Children(Rows));
+            player.Click(Tasks + "ButtonDaily");
+            Assert.Equal(new[] { "z2001", "x2002" }, Children(Rows));
+            player.Click(Tasks + "ButtonActive");
+            Assert.Equal(new[] { "y3001", "z3002" }, Children(Rows));
+
+            player.Click(Rows + "/z3002");
+            Assert.Equal("1/3", Label(Detail + "doenProc"));
+            Assert.Contains("ButtonTo", player.Show("PVZ_WindowTask"));
+            Assert.DoesNotContain("ButtonAward", player.Show("PVZ_WindowTask"));
+            player.Click(Detail + "ButtonSure");
+            Assert.Equal(new[] { "y3001", "z3002" }, Children(Rows));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }
