@@ -11,6 +11,7 @@ namespace Game.Tests
         const string Tasks = "PVZ_WindowTask/";
         const string Rows = Tasks + "tweenTaskList/taskPanel/tasklisttable";
         const string Detail = Tasks + "tweenTaskDetail/";
+        const string Wheel = "WheelWindow/";
 
         static int ToolAmount(int id)
         {
@@ -32,6 +33,12 @@ namespace Game.Tests
         {
             LogIn("erin", "secret2");
             player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/FunctionButtonRoot/Button_Task");
+        }
+
+        void OpenWheel()
+        {
+            LogIn("erin", "secret2");
+            player.Click("MainWindow/Panel_TopLeft/topBtnGrid/3Button_TurnTable");
         }
 
         [Fact]
@@ -135,6 +142,51 @@ namespace Game.Tests
             Assert.DoesNotContain("ButtonAward", player.Show("PVZ_WindowTask"));
             player.Click(Detail + "ButtonSure");
             Assert.Equal(new[] { "y3001", "z3002" }, Children(Rows));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void ErinTurnsTheWheelFreeThenTenTimesAndItStopsOnTheLastToolWon()
+        {
+            OpenWheel();
+            Assert.Equal(new[] { "Tool6", "Tool7", "Tool499", "Tool16", "Tool17", "Tool601", "Tool9001", "Tool3601" }, Children(Wheel + "Wheel/RewardRoot"));
+            Assert.Equal("450", Label(Wheel + "TenButton/TenCostLabel"));
+            Assert.DoesNotContain("OnceButton", player.Show("WheelWindow"));
+
+            player.Click(Wheel + "FreeButton");
+            Assert.Equal("确定使用今天的免费机会抽奖一次吗?", Label("WheelTipsWindow/wheelLabel"));
+            player.Click("WheelTipsWindow/SureButton");
+            Assert.Equal(new[] { "Tool16" }, Children(Wheel + "ResultRoot"));
+            Assert.Equal(225f, player.Find(Wheel + "Wheel/Pointer").transform.localEulerAngles.z, 1);
+            Assert.Equal(11, ToolAmount(16));
+            Assert.Equal("50", Label(Wheel + "OnceButton/OnceCostLabel"));
+            Assert.DoesNotContain("FreeButton", player.Show("WheelWindow"));
+            Assert.DoesNotContain("wheelWindowPaoPao", player.Show("MainWindow/Panel_TopLeft/topBtnGrid"));
+
+            player.Click(Wheel + "TenButton");
+            Assert.Equal("确定花费金券抽奖十次吗?", Label("WheelTipsWindow/wheelLabel"));
+            player.Click("WheelTipsWindow/SureButton");
+            Assert.Equal(new[] { "Tool6", "Tool601", "Tool9001", "Tool7" }, Children(Wheel + "ResultRoot"));
+            Assert.Equal(315f, player.Find(Wheel + "Wheel/Pointer").transform.localEulerAngles.z, 1);
+            Assert.Equal("5550", Label(Wheel + "BalanceLabel"));
+            Assert.Equal("5550", Label("titleWindow/RMBRoot/GoldpaperLable"));
+            Assert.Equal(9, ToolAmount(6));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void ATurnCancelledInTheTipsSpendsNothingAndFreesTheButtons()
+        {
+            OpenWheel();
+            player.Click(Wheel + "TenButton");
+            Assert.False(player.Find(Wheel + "TenButton").GetComponent<BoxCollider>().enabled);
+            player.Click("WheelTipsWindow/CancelButton");
+            Assert.DoesNotContain("WheelTipsWindow", player.Show(null));
+            Assert.True(player.Find(Wheel + "TenButton").GetComponent<BoxCollider>().enabled);
+            Assert.True(player.Find(Wheel + "FreeButton").GetComponent<BoxCollider>().enabled);
+            Assert.Empty(Children(Wheel + "ResultRoot"));
+            Assert.Equal("6000", Label(Wheel + "BalanceLabel"));
+            Assert.Equal(5, ToolAmount(6));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }
