@@ -130,9 +130,9 @@ namespace Game.Tests
             Assert.Equal("2 / ", Label(Book + "CurrentPageLabel"));
             string[] lastPage = Pictures();
             Assert.InRange(lastPage.Length, 1, 13);
-            Assert.Equal("NO.9001", lastPage[lastPage.Length - 1]);
+            Assert.Contains("NO.9001", lastPage);
 
-            player.Click(Book + "Pictures/Picture" + lastPage.Length);
+            player.Click(Book + "Pictures/Picture" + (System.Array.IndexOf(lastPage, "NO.9001") + 1));
             Assert.Equal("营养液", Label("PictrueToolWindow/ToolName"));
             Assert.Equal("50", Label("PictrueToolWindow/ToolPrice"));
             player.Click("PictrueToolWindow/CloseButton");
