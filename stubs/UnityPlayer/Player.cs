@@ -81,12 +81,12 @@ namespace UnityPlayer
             Settle();
         }
 
-        /// <summary>A long press: OnPress(true), a second, OnPress(false).</summary>
-        public void Press(string path)
+        /// <summary>A press: OnPress(true), a second (or the seconds given: a short one is a tap that the game times itself), OnPress(false).</summary>
+        public void Press(string path, float seconds = 1f)
         {
             GameObject target = Find(path);
             target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-            for (int i = 0; i < (int)(1f / Time.deltaTime); i++)
+            for (int i = 0; i < (int)(seconds / Time.deltaTime); i++)
             {
                 PlayerLoop.RunFrame();
             }

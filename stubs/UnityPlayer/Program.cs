@@ -31,7 +31,7 @@ namespace UnityPlayer
                                 player.Click(argument);
                                 break;
                             case "press":
-                                player.Press(argument);
+                                player.Press(argument, words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 1f);
                                 break;
                             case "scroll":
                                 player.Scroll(argument, float.Parse(words[2], CultureInfo.InvariantCulture));
@@ -48,7 +48,7 @@ namespace UnityPlayer
                             case "quit":
                                 return 0;
                             default:
-                                Console.WriteLine("commands: click <path> | press <path> | scroll <path> <0..1> | type <path> <text> | show [path] | wait <seconds> | quit");
+                                Console.WriteLine("commands: click <path> | press <path> [seconds] | scroll <path> <0..1> | type <path> <text> | show [path] | wait <seconds> | quit");
                                 continue;
                         }
                         Console.WriteLine("ok");
