@@ -201,8 +201,8 @@ public class ShopBuyGoodsWindow : NGUI_windowBase {
 								foreach (var item in resultNetData.orgList) {
 									OrganismsInfo organismInfo = new OrganismsInfo (item,goodsInfo.MyMerchandisesInfo.Pid);
 									GameManager.GetInstance ().WareHouseManager.AddOrgansim (organismInfo);
-									goodsInfo.count -= count;
 								}
+								goodsInfo.count -= count;
 							}else{
 								GameManager.GetInstance().WareHouseManager.AddTool(goodsInfo.MyMerchandisesInfo.Pid,count);						
 								goodsInfo.count -= count;

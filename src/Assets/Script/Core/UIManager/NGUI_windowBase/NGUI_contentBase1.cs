@@ -32,6 +32,11 @@ public class NGUI_contentBase1 : pvz_monobase
     [HideInInspector]
     public bool loaded = false;
 
+    /// <summary>
+    /// 翻页滚动条(可不设): 拖到0为第一页,拖到1为最后一页
+    /// </summary>
+    public UIScrollBar pageScrollBar;
+
     private int currentPage = 0;
 
     /// <summary>
@@ -72,6 +77,16 @@ public class NGUI_contentBase1 : pvz_monobase
         pageList.Add(pageTemplate);
         pageChildCount = pageTemplate.transform.childCount;
         ShowPage(0);
+        if (pageScrollBar != null)
+        {
+            pageScrollBar.onChange -= OnPageScroll;
+            pageScrollBar.onChange += OnPageScroll;
+        }
+    }
+
+    private void OnPageScroll(UIScrollBar bar)
+    {
+        ShowPage(Mathf.RoundToInt(bar.scrollValue * (pageList.Count - 1)));
     }
 
     /// <summary>
