@@ -174,7 +174,7 @@ public class MysticalStoreGoods : NGUI_buttonBase
                                 }
 
                                 // 购买完成之后，显示shade
-                                goodsShade.gameObject.SetActive(true);
+                                goodsShade.gameObject.SetActive(mysteryGoodsInfo.amount <= 0);
                             }
                             else
                             {
