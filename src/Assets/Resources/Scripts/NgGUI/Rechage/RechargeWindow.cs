@@ -125,7 +125,7 @@ public class RechargeWindow : NGUI_windowBase
         decimal currentExper = GameManager.GetInstance().PlayerManager.playerInfo.VIP_exp;
          int level = vipinfo.MaxExperience;
          Monerynum.text = ((decimal)vipinfo.MaxExperience - playerinfo.VIP_exp).ToString();
-        VIPCurrentExperLabel.text = currentExper + " / " + (currentExper + level).ToString();
+        VIPCurrentExperLabel.text = currentExper + " / " + level.ToString();
 
         if (playerinfo.VIP_level == 0)
         {
