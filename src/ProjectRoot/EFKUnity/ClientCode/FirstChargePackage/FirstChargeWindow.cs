@@ -54,7 +54,7 @@ public class FirstChargeWindow : NGUI_windowBase {
 			switch (firstChargeInfo.info) {
 			case 1://可以购买
 				
-				GetAward.GetComponentInChildren<UISprite>().spriteName = "PopupBtn2";
+				GetAward.GetComponentInChildren<UISprite>().spriteName = "GrayButton";
 				
 				break;
 				
@@ -69,7 +69,7 @@ public class FirstChargeWindow : NGUI_windowBase {
 				break;
 				
 			case 3://可以领取奖励
-				GetAward.GetComponentInChildren<UISprite>().spriteName = "GrayButton";
+				GetAward.GetComponentInChildren<UISprite>().spriteName = "PopupBtn2";
 				GetAward.collider.enabled = true;
 				
 				break;
