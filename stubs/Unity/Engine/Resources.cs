@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): Resources.Load over the Resources folder of the build
 // output. A `.prefab` file is a window view in plain text (see ../shared/DESIGN.md, "Window views")
 // and becomes a prefab GameObject; an image file becomes a blank Texture2D, a sound file an AudioClip;
-// any other file a TextAsset.
+// any other file a TextAsset. Folder names are matched ignoring case, as Unity finds its resources.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -145,7 +145,7 @@ namespace UnityEngine
                 return asset;
             }
             string basePath = Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar));
-            string directory = Path.GetDirectoryName(basePath);
+            string directory = FindDirectory(Path.GetDirectoryName(basePath));
             string fileName = Path.GetFileName(basePath);
             if (!Directory.Exists(directory))
             {
@@ -183,6 +183,28 @@ namespace UnityEngine
                 return asset;
             }
             return null;
+        }
+
+        /// <summary>Unity finds a resource whatever the case of its folders' names ("PVZ/effect" is "PVZ/Effect").</summary>
+        static string FindDirectory(string directory)
+        {
+            if (Directory.Exists(directory) || directory.Length <= Root.Length)
+            {
+                return directory;
+            }
+            string parent = FindDirectory(Path.GetDirectoryName(directory));
+            string name = Path.GetFileName(directory);
+            if (Directory.Exists(parent))
+            {
+                foreach (string child in Directory.GetDirectories(parent))
+                {
+                    if (string.Equals(Path.GetFileName(child), name, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return child;
+                    }
+                }
+            }
+            return Path.Combine(parent, name);
         }
 
         public static void UnloadUnusedAssets()
