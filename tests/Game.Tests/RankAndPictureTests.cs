@@ -128,9 +128,9 @@ namespace Game.Tests
             player.Click(Book + "ButtonRight");
             player.Click(Book + "ButtonRight");
             Assert.Equal("2 / ", Label(Book + "CurrentPageLabel"));
-            Assert.Equal(new[] { "NO.9001" }, Pictures());
+            Assert.Equal(new[] { "NO.886", "NO.887", "NO.895", "NO.896", "NO.3601", "NO.9001" }, Pictures());
 
-            player.Click(Book + "Pictures/Picture1");
+            player.Click(Book + "Pictures/Picture6");
             Assert.Equal("营养液", Label("PictrueToolWindow/ToolName"));
             Assert.Equal("50", Label("PictrueToolWindow/ToolPrice"));
             player.Click("PictrueToolWindow/CloseButton");

@@ -325,11 +325,11 @@ namespace Game.Tests
         {
             Assert.Equal("挑战书,品质提升剂,成长重置剂,青铜宝箱,穿刺技能书,穿刺进阶书,烈焰技能书,VIP体验卡", Names("TagButton_2"));
             player.Click(WareHouse + "next_btn");
-            Assert.Equal("进化之种,红宝石,营养液,VIP月卡", Names());
+            Assert.Equal("进化之种,红宝石,营养液,VIP月卡,一级红宝石,十一级红宝石,一级绿宝石", Names());
             Assert.Equal("进化之种", Names("TagButton_3"));
             Assert.Equal("青铜宝箱", Names("TagButton_4"));
             Assert.Equal("挑战书,穿刺技能书,烈焰技能书,VIP体验卡,VIP月卡", Names("TagButton_5"));
-            Assert.Equal("红宝石", Names("TagButton_6"));
+            Assert.Equal("红宝石,一级红宝石,十一级红宝石,一级绿宝石", Names("TagButton_6"));
         }
 
         [Fact]

@@ -56,7 +56,7 @@ public class PlantTalentPropToolTip : NGUI_windowBase
 			content += GameManager.GetInstance().LanguageManager.GetLanguageByName("@PVZ_window_plantGenius20") + talentLevel + "\n";
 			if(curTalentInfo.Probability < 10000 && type != PropType.DuWu)
 			{
-				content += GameManager.GetInstance().LanguageManager.GetLanguageByName("@PVZ_window_plantGenius22") + (curTalentInfo.Probability / 10000 * 100).ToString("F0") +"%" + "\n\n";
+				content += GameManager.GetInstance().LanguageManager.GetLanguageByName("@PVZ_window_plantGenius22") + (curTalentInfo.Probability / 100).ToString("F0") +"%" + "\n\n";
 			}			
 			
 			content += getPropAddNum(curTalentInfo.AddEffect);
@@ -67,7 +67,7 @@ public class PlantTalentPropToolTip : NGUI_windowBase
 			content += "[2391DE]" + GameManager.GetInstance().LanguageManager.GetLanguageByName("@PVZ_window_plantGenius21") + (talentLevel + 1 ) +"\n";
 			if(nextTalentInfo.Probability != 10000 && type != PropType.DuWu)
 			{
-				content += GameManager.GetInstance().LanguageManager.GetLanguageByName("@PVZ_window_plantGenius22") + (nextTalentInfo.Probability/10000 * 100) +"%"+ "\n\n";
+				content += GameManager.GetInstance().LanguageManager.GetLanguageByName("@PVZ_window_plantGenius22") + (nextTalentInfo.Probability / 100) +"%"+ "\n\n";
 			}
 			
 			content += (getPropAddNum(nextTalentInfo.AddEffect)) + "[-]";

@@ -68,8 +68,8 @@ public class PlantTalentProperty : pvz_monobase {
 				
 				if (tl.level == 0) {
 					
-					talentInfo = GameManager.GetInstance().SoulTalentManager.GetTalentInfoById (typeId + "_" + (tl.level + 1).ToString ());
-					talentInfo.TalentId = typeId + "_" + tl.level;
+					TalentInfo first = GameManager.GetInstance().SoulTalentManager.GetTalentInfoById (typeId + "_" + (tl.level + 1).ToString ());
+					talentInfo = new TalentInfo (typeId + "_" + tl.level, first.AddEffect, first.Probability, first.NeedStoneId, first.NeedStoneAmount, first.UserGrade, first.OrgGrade, first.TalentDescrition);
 				} else {
 					
 					talentInfo = GameManager.GetInstance().SoulTalentManager.GetTalentInfoById(typeId + "_" + tl.level);
