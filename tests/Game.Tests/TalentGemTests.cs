@@ -1,13 +1,15 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The talent tree from the main window's Genius button, the warehouse and the plant detail, as erin; alice is below the tree's level.</summary>
+    /// <summary>The talent tree from the main window's Genius button, the warehouse and the plant detail, and the gem compound it opens, as erin; alice is below the tree's level.</summary>
     public class TalentGemTests : GameTest
     {
         const string Tree = "PlantGeniusWindow/root/";
         const string Balls = Tree + "pTp/";
+        const string Gems = "GemCompoundWindow/";
 
         void OpenTree(string name)
         {
@@ -18,6 +20,11 @@ namespace Game.Tests
         static int ToolAmount(int id)
         {
             return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
+        }
+
+        string[] GemList()
+        {
+            return player.Find(Gems + "contentBase/pageTemplate").GetComponentsInChildren<GemButton>().Select(g => g.toolName.text + " " + g.toolNum.text).ToArray();
         }
 
         [Fact]
@@ -99,7 +106,52 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ATalentWithoutItsStonesIsNotUpgradedAndTheGemGuideOpens()
+        public void ErinCompoundsTwoRubiesOfTheNextTierForGoldFromTheTalentTree()
+        {
+            OpenTree("erin");
+            player.Click(Tree + "CompundBtn");
+            Assert.DoesNotContain("nameLvLabel", player.Show("PlantGeniusWindow"));
+            player.Click(Gems + "contentBase/pageTemplate/Cell2");
+            Assert.Equal("40", Label(Gems + "Gem1/num1"));
+            Assert.Equal("二级红宝石", Label(Gems + "Gem2/name2"));
+            Assert.Equal("1000", Label(Gems + "costMoney_lb"));
+
+            player.Click(Gems + "BtNextGem");
+            Assert.Equal("三级红宝石", Label(Gems + "Gem2/name2"));
+            Assert.Equal("100", Label(Gems + "Gem1/num1"));
+            Assert.Equal("5000", Label(Gems + "costMoney_lb"));
+            player.Click(Gems + "BtPreGem");
+            player.Click(Gems + "ButtonMinus");
+            Assert.Equal("20", Label(Gems + "Gem1/num1"));
+            player.Click(Gems + "ButtonPlus");
+            player.Click(Gems + "ButtonPlus");
+            Assert.Equal("2", Label(Gems + "numAdd_lb"));
+
+            player.Click(Gems + "ButtonCompound");
+            Assert.Equal("成功合成2个二级红宝石", Label("MessageErrorLine/messageboxlabel"));
+            Assert.Equal(new[] { "红宝石 6", "一级红宝石 5", "一级绿宝石 3", "二级红宝石 2" }, GemList());
+            Assert.Equal(2, ToolAmount(886));
+            player.Click(Gems + "ButtonClose");
+            player.Click(Tree + "ButtonReturn");
+            Assert.Equal("499000", Label("titleWindow/GoldRoot/GoldcoinLable"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void TheGemListLeavesOutTheTopTierAndKeepsTheChosenType()
+        {
+            OpenTree("erin");
+            player.Click(Tree + "CompundBtn");
+            Assert.Equal(new[] { "红宝石 6", "一级红宝石 45", "一级绿宝石 3" }, GemList());
+            player.Click(Gems + "ButtonGemByType");
+            player.Click("GemChangeByTypeWindow/Gem36");
+            Assert.DoesNotContain("GemChangeByTypeWindow", player.Show(null));
+            Assert.Equal("红宝石", Label(Gems + "ButtonGemByType/Label"));
+            Assert.Equal(new[] { "红宝石 6", "一级红宝石 45" }, GemList());
+        }
+
+        [Fact]
+        public void ATalentWithoutItsStonesIsNotUpgradedAndTheGemGuideLeadsToTheCompound()
         {
             LogIn("erin", "secret");
             player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/FunctionButtonRoot/Button_Store");
@@ -108,6 +160,10 @@ namespace Game.Tests
             player.Click(Balls + "JiZhongRoot/Btnjizhong+");
             Assert.Equal("二级红宝石不足,可以通过以下途径获得", Label("GetGemGuideWindow/Des"));
             Assert.Equal("Lv.1集中", Label(Balls + "JiZhongRoot/JiZhong/nameAndLevelLabel"));
+
+            player.Click("GetGemGuideWindow/GemCompound");
+            Assert.DoesNotContain("GetGemGuideWindow", player.Show(null));
+            Assert.Equal(new[] { "红宝石 6", "一级红宝石 45", "一级绿宝石 3" }, GemList());
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
