@@ -68,7 +68,7 @@ namespace Game.Tests
         public void TheGoodsAreSplitByCurrencyAndCategoryAndPagedByTheScrollBar()
         {
             OpenShop("erin");
-            Assert.Equal(new[] { "青铜宝箱", "品质提升剂", "穿刺技能书", "红宝石" }, Names(Cells));
+            Assert.Equal(new[] { "青铜宝箱", "品质提升剂", "穿刺技能书", "一级红宝石" }, Names(Cells));
             player.Scroll(Shop + "srcllBar", 1);
             Assert.Equal(new[] { "双发射手" }, Names(Cells + "1"));
 

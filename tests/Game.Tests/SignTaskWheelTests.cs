@@ -149,7 +149,7 @@ namespace Game.Tests
         public void ErinTurnsTheWheelFreeThenTenTimesAndItStopsOnTheLastToolWon()
         {
             OpenWheel();
-            Assert.Equal(new[] { "Tool6", "Tool7", "Tool499", "Tool16", "Tool17", "Tool601", "Tool9001", "Tool3601" }, Children(Wheel + "Wheel/RewardRoot"));
+            Assert.Equal(new[] { "Tool6", "Tool7", "Tool499", "Tool16", "Tool17", "Tool601", "Tool9001", "Tool885" }, Children(Wheel + "Wheel/RewardRoot"));
             Assert.Equal("450", Label(Wheel + "TenButton/TenCostLabel"));
             Assert.DoesNotContain("OnceButton", player.Show("WheelWindow"));
 
