@@ -1348,7 +1348,7 @@ public class WareHouseManager : IDisposable, ManagerInterface
             }
             else
             {
-                info.ToolAmount += newTool.ToolAmount;
+                newTool.ToolAmount += info.ToolAmount;
             }
         }
         catch (Exception ex)
