@@ -421,6 +421,12 @@ namespace UnityEngine
                 }
                 return array;
             }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                // A list field, as Unity serializes it: like an array.
+                Array items = (Array)Convert(raw, type.GetGenericArguments()[0].MakeArrayType(), root, file);
+                return Activator.CreateInstance(type, items);
+            }
             if (raw.StartsWith(">"))
             {
                 GameObject prefab = Resources.Load(raw.Substring(1)) as GameObject;

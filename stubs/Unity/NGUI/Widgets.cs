@@ -323,6 +323,20 @@ public class UISprite : UIWidget
         get { return mSpriteName; }
         set { mSpriteName = value ?? string.Empty; }
     }
+
+    Vector3 mPixelSize;
+
+    /// <summary>No atlas here: a sprite's pixel size is the scale it had at its first MakePixelPerfect, and later calls bring it
+    /// back to that size, as NGUI sets it from the atlas each time.</summary>
+    public override void MakePixelPerfect()
+    {
+        if (mPixelSize == Vector3.zero)
+        {
+            mPixelSize = transform.localScale;
+        }
+        transform.localScale = mPixelSize;
+        base.MakePixelPerfect();
+    }
 }
 
 public class UISlicedSprite : UISprite
