@@ -30,7 +30,7 @@ public class BigTreeControl : ControlBase
             bigTreeWindow = GameManager.GetInstance().NGUIManager.OpenWindow<BigTreeWindow>("BigTreeWindow");
             if (bigTreeWindow != null)
             {
-                bigTreeWindow.Init(this, treeInfo.height, treeInfo.is_add == 1);
+                bigTreeWindow.Init(this, treeInfo.height, treeInfo.hasAdd == 1);
             }
             TitleWindowControl titleWinControl = GameManager.GetInstance().UIControlManager.GetControl<TitleWindowControl>() as TitleWindowControl;
             titleWinControl.OpenWindow();
@@ -123,5 +123,5 @@ public class BigTreeInfo : NetExcepitonData
     /// <summary>
     /// 今天是否已经让神树长高过(1:是)
     /// </summary>
-    public int is_add;
+    public int hasAdd;
 }
