@@ -631,6 +631,7 @@ public class JewelMineWindow : NGUI_windowBase
 
             dialogWindow.OnClickSureEvent += delegate(int count) 
             {
+                buyBeatTimeCount = count;
                 jewelMineControl.RequestAddBeatCount(count, delegate(object obj)
                 {
                     UpdateAttackTime(obj as NetRequestNode);
@@ -1442,7 +1443,7 @@ public class JewelMineWindow : NGUI_windowBase
     {
         if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode) && netNode.JsonData.ContainsKey("count"))
         {
-            GameManager.GetInstance().PlayerManager.playerInfo.gold_count -= buyBeatTimeCount * 10;
+            GameManager.GetInstance().PlayerManager.playerInfo.RMB_count -= buyBeatTimeCount * 10;
             
             if ((int)netNode.JsonData["count"].Type == (int)JSONValueType.String)
             {
