@@ -64,7 +64,7 @@ namespace Game.Tests
         [Fact]
         public void ANetworkErrorAfterTheLoginIsABannerWhereTheLoginGetsADialog()
         {
-            player.Click("MainWindow/GroundRoot/Button_JingJiChang");
+            player.Click("MainWindow/GroundRoot/Button_ShiJieShu");
             Assert.Equal("网络连接失败,请检查网络后重试", Label("MessageErrorLine/messageboxlabel"));
             Assert.DoesNotContain("PVZ_MessageBoxError", player.Show(null));
             Assert.Contains("MainWindow\n", player.Show(null));
