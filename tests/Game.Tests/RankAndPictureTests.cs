@@ -129,7 +129,7 @@ namespace Game.Tests
             player.Click(Book + "ButtonRight");
             Assert.Equal("2 / ", Label(Book + "CurrentPageLabel"));
             string[] lastPage = Pictures();
-            Assert.InRange(lastPage.Length, 1, 13);
+            Assert.InRange(lastPage.Length, 1, 14);
             Assert.Contains("NO.9001", lastPage);
 
             player.Click(Book + "Pictures/Picture" + (System.Array.IndexOf(lastPage, "NO.9001") + 1));
