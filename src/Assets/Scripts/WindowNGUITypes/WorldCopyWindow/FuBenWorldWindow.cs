@@ -84,6 +84,7 @@ public class FuBenWorldWindow : NGUI_windowBase
             GameManager.GetInstance().AudioManager.AddSound("button_normal");
             var control = GameManager.GetInstance().UIControlManager.GetControl("MainWindowControl") as MainWindowControl;
             control.OpenWindow();
+            GameManager.GetInstance().UIControlManager.GetControl("FuBenCtrl").CloseWindow();
         }
         else if (gameObjName == "map0")
         {
@@ -176,6 +177,7 @@ public class FuBenWorldWindow : NGUI_windowBase
             {
                 GameManager.GetInstance().WareHouseManager.UseToolInWareHouse(612, choosecount, null, delegate (object obj)
                 {
+                    GameManager.GetInstance().WareHouseManager.RemoveToolFromWareHouse(612, choosecount);
                     shengyucount += choosecount;
                     GameManager.GetInstance().NGUIManager.CreateErrorBanner(GameManager.GetInstance().LanguageManager.GetLanguageByName("@StoneDungeons24", choosecount.ToString(), choosecount.ToString(), string.Empty, string.Empty, string.Empty));
                     count.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@WorldFuBenChallengeCount", shengyucount.ToString(), string.Empty, string.Empty, string.Empty, string.Empty);
