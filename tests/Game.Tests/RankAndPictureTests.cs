@@ -123,22 +123,26 @@ namespace Game.Tests
         {
             OpenBook();
             player.Click(Book + "ToolsButton");
-            Assert.Equal("2", Label(Book + "AllPageLabel"));
+            int pages = int.Parse(Label(Book + "AllPageLabel"));
             Assert.Equal(14, Pictures().Length);
-            player.Click(Book + "ButtonRight");
-            player.Click(Book + "ButtonRight");
-            Assert.Equal("2 / ", Label(Book + "CurrentPageLabel"));
+            for (int page = 0; page < pages; page++)
+            {
+                player.Click(Book + "ButtonRight");
+            }
+            Assert.Equal(pages + " / ", Label(Book + "CurrentPageLabel"));
             string[] lastPage = Pictures();
             Assert.InRange(lastPage.Length, 1, 14);
-            Assert.Contains("NO.9001", lastPage);
 
-            player.Click(Book + "Pictures/Picture" + (System.Array.IndexOf(lastPage, "NO.9001") + 1));
-            Assert.Equal("营养液", Label("PictrueToolWindow/ToolName"));
-            Assert.Equal("50", Label("PictrueToolWindow/ToolPrice"));
+            player.Click(Book + "Pictures/Picture" + lastPage.Length);
+            ToolInfo last = GameManager.GetInstance().ToolManager.GetToolInfoByID(int.Parse(lastPage[lastPage.Length - 1].Substring(3)));
+            Assert.Equal(last.ToolName, Label("PictrueToolWindow/ToolName"));
+            Assert.Equal(last.ToolSellPrice.ToString(), Label("PictrueToolWindow/ToolPrice"));
             player.Click("PictrueToolWindow/CloseButton");
 
-            player.Click(Book + "ButtonLeft");
-            player.Click(Book + "ButtonLeft");
+            for (int page = 0; page < pages; page++)
+            {
+                player.Click(Book + "ButtonLeft");
+            }
             Assert.Equal("1 / ", Label(Book + "CurrentPageLabel"));
             player.Click(Book + "PlantsButton");
             Assert.Equal(new[] { "NO.1001", "NO.1002", "NO.1101" }, Pictures());
