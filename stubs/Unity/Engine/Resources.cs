@@ -421,6 +421,11 @@ namespace UnityEngine
                 }
                 return array;
             }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                // A list field, as Unity serializes it: its items, separated by commas.
+                return Activator.CreateInstance(type, Convert(raw, type.GetGenericArguments()[0].MakeArrayType(), root, file));
+            }
             if (raw.StartsWith(">"))
             {
                 GameObject prefab = Resources.Load(raw.Substring(1)) as GameObject;
