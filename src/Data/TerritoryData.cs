@@ -51,7 +51,7 @@ public class OccupyTerritoryInfo
 
 	public bool IsTerritoryPlayerVIPTimeOut()
 	{
-		if (timeStamp + vipTime < UnityEngine.Time.realtimeSinceStartup)
+		if (timeStamp + vipTime >= UnityEngine.Time.realtimeSinceStartup)
 		{
 			return false;
 		}

@@ -401,11 +401,11 @@ public class TerritoryControl : ControlBase
 	{
 		// 设置挑战对手
 		GameManager.GetInstance().BattleManager.BattleOpponentInfo = new PlayerDataClass.PlayerInfo();
-		GameManager.GetInstance().BattleManager.BattleOpponentInfo.head_id = UnityUtilty.ConvertData<int>(opponentInfo.user_face);
-		GameManager.GetInstance().BattleManager.BattleOpponentInfo.name = opponentInfo.user_nickname;
-		GameManager.GetInstance().BattleManager.BattleOpponentInfo.VIP_endtime = opponentInfo.vip_etime;
-		GameManager.GetInstance().BattleManager.BattleOpponentInfo.VIP_level = opponentInfo.vip_grade;
-		GameManager.GetInstance().BattleManager.BattleOpponentInfo.level = opponentInfo.user_grade;
+		GameManager.GetInstance().BattleManager.BattleOpponentInfo.head_id = UnityUtilty.ConvertData<int>(opponentInfo.occupied_face);
+		GameManager.GetInstance().BattleManager.BattleOpponentInfo.name = opponentInfo.occupied_nickname;
+		GameManager.GetInstance().BattleManager.BattleOpponentInfo.VIP_endtime = opponentInfo.occupied_vip_etime;
+		GameManager.GetInstance().BattleManager.BattleOpponentInfo.VIP_level = opponentInfo.occupied_vip_grade;
+		GameManager.GetInstance().BattleManager.BattleOpponentInfo.level = opponentInfo.occupied_grade;
 	}
 
 	/// <summary>

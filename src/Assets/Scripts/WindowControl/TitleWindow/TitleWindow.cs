@@ -122,7 +122,7 @@ public class TitleWindow : NGUI_windowBase {
             case PlayerEventEnum.HonourChange:
                 if (GoldPaperSprite.spriteName == "Honor1")
                 {
-                    GoldcoinLable.text = playerInfo.honour.ToString();
+                    GoldpaperLable.text = playerInfo.honour.ToString();
                 }
                 break;
             case PlayerEventEnum.MoneyChange:

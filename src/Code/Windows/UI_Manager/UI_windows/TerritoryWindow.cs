@@ -580,6 +580,7 @@ public class TerritoryWindow : NGUI_windowBase
                        territoryControl.RequestAddChallengeTimes(count,
                            (obj) =>
                            {
+                               GameManager.GetInstance().WareHouseManager.RemoveToolFromWareHouse(507, count);
                                territoryControl.TerritoryChallengTimes += count;
 
                            });

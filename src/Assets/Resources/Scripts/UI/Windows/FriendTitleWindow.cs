@@ -105,6 +105,7 @@ public class FriendTitleWindow : NGUI_windowBase
         }
         else
         {
+            this.VipSprite.transform.parent.gameObject.SetActive(true);
             VipSprite.spriteName = territoryInfo.vip_grade.ToString();
         }
 

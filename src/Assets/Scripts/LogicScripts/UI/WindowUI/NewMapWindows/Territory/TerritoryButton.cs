@@ -151,7 +151,7 @@ public class TerritoryButton :NGUI_buttonBase {
 	
 	private void AddHelp(Vector3 showPosition,Transform parentTransform)
 	{
-		GameObject AddOccupationButton = (fatherWindow as TerritoryWindow).AddFunctionButton("AddOccupationButton", "help", showPosition, parentTransform);
+		GameObject AddOccupationButton = (fatherWindow as TerritoryWindow).AddFunctionButton("AddHelpButton", "help", showPosition, parentTransform);
 		if(AddOccupationButton != null)
 		{
 			UIEventListener.Get(AddOccupationButton).onClick = delegate(GameObject obj) {
@@ -401,13 +401,13 @@ public class TerritoryButton :NGUI_buttonBase {
 	//检查领地保护cd时间
 	public bool CheckLandProtectCD(bool needShowHint)
 	{
-		if(occupyTerritoryInfo != null && CDTimeIsTimeOut())
+		if(occupyTerritoryInfo != null && !CDTimeIsTimeOut())
 		{
 			//调出领地保护icon
 			ShowProtectCDIcon();
 			if(needShowHint)
 			{
-				float cdTime = Mathf.RoundToInt((Time.realtimeSinceStartup - timeStamp)/60f);
+				float cdTime = Mathf.RoundToInt((occupyTerritoryInfo.cd_time - (Time.realtimeSinceStartup - timeStamp))/60f);
 				GameManager.GetInstance().NGUIManager.CreateErrorBanner(GameManager.GetInstance().LanguageManager.GetLanguageByName("@possession037",cdTime.ToString(),null,null,null,null));
 				return false;
 			}
@@ -435,7 +435,7 @@ public class TerritoryButton :NGUI_buttonBase {
 	
 	private bool CDTimeIsTimeOut()
 	{
-		if(Time.realtimeSinceStartup - timeStamp > occupyTerritoryInfo.cd_time)
+		if(Time.realtimeSinceStartup - timeStamp >= occupyTerritoryInfo.cd_time)
 		{
 			return true;
 		}
