@@ -44,7 +44,7 @@ public class CrossServerGuessWindow : NGUI_windowBase
 
         string fidA = guessGroupInfo.user_a.fid;
         int posA = fidA.LastIndexOf("/");
-        string resultA = fidA.Substring(posA + 1, 1);
+        string resultA = fidA.Substring(posA + 1).Replace(".jpg", string.Empty);
 
         face_user_a.spriteName = resultA;
 
@@ -57,7 +57,7 @@ public class CrossServerGuessWindow : NGUI_windowBase
 
         string fidB = guessGroupInfo.user_b.fid;
         int posB = fidB.LastIndexOf("/");
-        string resultB = fidB.Substring(posB + 1, 1);
+        string resultB = fidB.Substring(posB + 1).Replace(".jpg", string.Empty);
 
         face_user_b.spriteName = resultB;
 
