@@ -55,6 +55,8 @@ public class ShopManager : IDisposable, ManagerInterface
     /// 我的商店商品列表，用于记录用户可以或已经购买的各种类型的商品
     /// </summary>
     private Dictionary<ShopBuyType, List<MyShopGoodsData>> myShopGoodsDataList;
+    //商城(/shop/init)是否已请求过; 先打开功勋商店时列表已不为空
+    private bool isShopInfoRequested;
 
 
     public ShopManager()
@@ -67,6 +69,7 @@ public class ShopManager : IDisposable, ManagerInterface
         if (myShopGoodsDataList == null
             || !myShopGoodsDataList.ContainsKey(ShopBuyType.Exploit))
         {
+                OnInitShopDataScuess = null;//功勋商品的返回不再打开商城
                 RequestGetMerchandisesByType(ShopBuyType.Exploit, (obj) =>
                 {
                     PraseShopData(obj);
@@ -296,8 +299,9 @@ public class ShopManager : IDisposable, ManagerInterface
 
     public void InitShopInfoData(Action InitShopDataScuessEvent)
     {
-        if (myShopGoodsDataList == null)
+        if (myShopGoodsDataList == null || !isShopInfoRequested)
         {
+            isShopInfoRequested = true;
             OnInitShopDataScuess = InitShopDataScuessEvent;
             String you_orgInfofindexfullpath = GameManager.GetInstance().NetWorkManager.ServerPath + "/pvz/index.php/shop/init";
             Hashtable hs = new Hashtable();
