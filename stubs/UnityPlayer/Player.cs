@@ -119,6 +119,39 @@ namespace UnityPlayer
             Settle();
         }
 
+        /// <summary>A drag, as NGUI's camera sends it: the finger goes down on one object (OnPress(true)), moves a frame at a
+        /// time to where another object is, the pressed object getting OnDrag with each move, and lifts there: OnPress(false)
+        /// to the pressed object, OnDrop(pressed) to the object under the finger.</summary>
+        public void Drag(string from, string to)
+        {
+            GameObject pressed = Find(from);
+            GameObject target = Find(to);
+            Camera camera = UICamera.currentCamera;
+            Vector3 start = camera.WorldToScreenPoint(pressed.transform.position);
+            Vector3 end = camera.WorldToScreenPoint(target.transform.position);
+            Input.mousePosition = new Vector3(start.x, start.y, 0f);
+            pressed.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+            PlayerLoop.RunFrame();
+            const int steps = 10;
+            for (int i = 1; i <= steps && pressed != null; i++)
+            {
+                Vector3 last = Input.mousePosition;
+                Input.mousePosition = Vector3.Lerp(start, end, i / (float)steps);
+                pressed.SendMessage("OnDrag", new Vector2(Input.mousePosition.x - last.x, Input.mousePosition.y - last.y), SendMessageOptions.DontRequireReceiver);
+                PlayerLoop.RunFrame();
+            }
+            if (pressed != null)
+            {
+                pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            }
+            if (target != null)
+            {
+                target.SendMessage("OnDrop", pressed, SendMessageOptions.DontRequireReceiver);
+            }
+            Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+            Settle();
+        }
+
         /// <summary>Types into an input, or picks an item of a popup list.</summary>
         public void Type(string path, string text)
         {
@@ -140,7 +173,7 @@ namespace UnityPlayer
             Settle();
         }
 
-        /// <summary>The active objects below UIScaleRoot that NGUI draws (a zero scale hides one), or the object at a path and those below it, indented, with what each widget shows.</summary>
+        /// <summary>The active objects below UIScaleRoot that NGUI draws (a zero scale or a panel's zero alpha hides one), or the object at a path and those below it, indented, with what each widget shows.</summary>
         public string Show(string path)
         {
             StringBuilder text = new StringBuilder();
@@ -160,7 +193,8 @@ namespace UnityPlayer
 
         static void Describe(Transform t, int depth, StringBuilder text)
         {
-            if (!t.gameObject.activeInHierarchy || t.localScale == Vector3.zero)
+            UIPanel panel = t.GetComponent<UIPanel>();
+            if (!t.gameObject.activeInHierarchy || t.localScale == Vector3.zero || panel != null && panel.alpha == 0f)
             {
                 return;
             }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: the host example. It starts the game, then reads one command a line
-// on standard input (click, press, scroll, type, show, wait, quit), standing in for the touch screen and the display.
+// on standard input (click, press, drag, scroll, type, show, wait, quit), standing in for the touch screen and the display.
 using System;
 using System.Globalization;
 
@@ -33,6 +33,9 @@ namespace UnityPlayer
                             case "press":
                                 player.Press(argument, words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 1f);
                                 break;
+                            case "drag":
+                                player.Drag(argument, words[2]);
+                                break;
                             case "scroll":
                                 player.Scroll(argument, float.Parse(words[2], CultureInfo.InvariantCulture));
                                 break;
@@ -48,7 +51,7 @@ namespace UnityPlayer
                             case "quit":
                                 return 0;
                             default:
-                                Console.WriteLine("commands: click <path> | press <path> [seconds] | scroll <path> <0..1> | type <path> <text> | show [path] | wait <seconds> | quit");
+                                Console.WriteLine("commands: click <path> | press <path> [seconds] | drag <path> <path> | scroll <path> <0..1> | type <path> <text> | show [path] | wait <seconds> | quit");
                                 continue;
                         }
                         Console.WriteLine("ok");

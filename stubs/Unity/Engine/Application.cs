@@ -109,10 +109,8 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static Vector3 mousePosition
-        {
-            get { return new Vector3(Screen.width / 2f, Screen.height / 2f, 0f); }
-        }
+        /// <summary>Where the host's finger is on the screen: the centre until the host moves it (a drag).</summary>
+        public static Vector3 mousePosition { get; set; } = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
     }
 
     public static class Debug

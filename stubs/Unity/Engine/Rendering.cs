@@ -39,16 +39,34 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>Nothing is drawn, so nothing lies under a ray.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            return Raycast(ray, out hitInfo, float.MaxValue);
         }
 
+        /// <summary>The UI's rays go straight into the screen: the nearest active, enabled box collider with an area
+        /// whose front face lies ahead of the ray's origin, within the distance, is hit.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
         {
-            return Raycast(ray, out hitInfo);
+            hitInfo = new RaycastHit();
+            foreach (GameObject go in PlayerLoop.AllSceneObjects())
+            {
+                BoxCollider box = go.GetComponent<BoxCollider>();
+                if (box == null || !box.enabled || !go.activeInHierarchy)
+                {
+                    continue;
+                }
+                Vector3 center = go.transform.TransformPoint(box.center);
+                Vector3 half = Vector3.Scale(box.size, go.transform.lossyScale) * 0.5f;
+                float ahead = center.z - System.Math.Abs(half.z) - ray.origin.z;
+                if (half.x != 0f && half.y != 0f && System.Math.Abs(ray.origin.x - center.x) <= System.Math.Abs(half.x)
+                    && System.Math.Abs(ray.origin.y - center.y) <= System.Math.Abs(half.y) && ahead > 0f && ahead <= distance)
+                {
+                    distance = ahead;
+                    hitInfo.collider = box;
+                }
+            }
+            return hitInfo.collider != null;
         }
     }
 
@@ -164,8 +182,11 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
+        // Unity serializes a box's centre and size: a copy keeps them.
+        [field: SerializeField]
         public Vector3 center { get; set; }
 
+        [field: SerializeField]
         public Vector3 size { get; set; }
     }
 
@@ -180,6 +201,11 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             return new Vector3(position.x - Screen.width / 2f, position.y - Screen.height / 2f, position.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            return new Vector3(position.x + Screen.width / 2f, position.y + Screen.height / 2f, position.z);
         }
     }
 

@@ -421,6 +421,16 @@ namespace UnityEngine
                 }
                 return array;
             }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                // A serialized list field: its items, separated by commas, as an array's.
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (string item in raw.Split(','))
+                {
+                    list.Add(Convert(item, type.GetGenericArguments()[0], root, file));
+                }
+                return list;
+            }
             if (raw.StartsWith(">"))
             {
                 GameObject prefab = Resources.Load(raw.Substring(1)) as GameObject;
