@@ -105,7 +105,7 @@ namespace Game.Tests
         public void ErinOpensThePictureBookAndAPlantsPicture()
         {
             OpenBook();
-            Assert.Equal(new[] { "NO.1001", "NO.1002", "NO.1101" }, Pictures());
+            Assert.Equal(new[] { "NO.1001", "NO.1002", "NO.1101", "NO.1201" }, Pictures());
             Assert.Equal("1", Label(Book + "AllPageLabel"));
 
             player.Click(Book + "Pictures/Picture3");
@@ -141,7 +141,7 @@ namespace Game.Tests
             player.Click(Book + "ButtonLeft");
             Assert.Equal("1 / ", Label(Book + "CurrentPageLabel"));
             player.Click(Book + "PlantsButton");
-            Assert.Equal(new[] { "NO.1001", "NO.1002", "NO.1101" }, Pictures());
+            Assert.Equal(new[] { "NO.1001", "NO.1002", "NO.1101", "NO.1201" }, Pictures());
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }

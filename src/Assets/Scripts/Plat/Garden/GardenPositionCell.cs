@@ -98,6 +98,8 @@ public class GardenPositionCell : pvz_monobase
     {
         Debug.LogError(name+"-------------------------------------------");
         this.isPartCell = isPartCell;
+        if (!isPartCell)
+            cellIsAvaible = true;
     }
     public int GetCanCallBackOrgId()
     {

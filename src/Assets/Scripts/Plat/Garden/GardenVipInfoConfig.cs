@@ -61,10 +61,11 @@ public class GardenVipInfoConfig : ConfigBase
 
     public GardenVipInfo GetGardenVipInfoByLevel(int gardenLevel)
     {
+        GardenVipInfo info = null;
         if (gardenVipInfoList != null)
         {
-            return gardenVipInfoList[gardenLevel];
+            gardenVipInfoList.TryGetValue(gardenLevel, out info);
         }
-        return null;
+        return info;
     }
 }

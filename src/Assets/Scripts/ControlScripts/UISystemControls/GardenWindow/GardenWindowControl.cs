@@ -20,7 +20,7 @@ public class GardenWindowControl : ControlBase {
 			if(mygardenWaterTimes!=value){
 				mygardenWaterTimes = value;
 				if(OnGardenWaterTimesChangeEvent!=null && titleWin!=null){
-					OnGardenWaterTimesChangeEvent(mygardenWaterTimes);
+					OnGardenWaterTimesChangeEvent(GameManager.GetInstance().PlayerManager.GetUserGradeLimitInfoByLevel(GameManager.GetInstance().PlayerManager.playerInfo.level).MaxWaterTimes - mygardenWaterTimes);
 				}
 			}
 		}
