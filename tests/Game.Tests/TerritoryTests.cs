@@ -149,7 +149,7 @@ namespace Game.Tests
         {
             OpenTerritory("erin");
             player.Click(Window + "Button_last");
-            Assert.Equal("已经回到自己的领地", Label(Banner));
+            Assert.Equal("已经是第一个了", Label(Banner));
             player.Click(Window + "Button_next");
             Assert.Equal("bob", Label("FriendTitleWindow/FriendName"));
             Assert.DoesNotContain("backButton", player.Show("TerritoryWindow"));
