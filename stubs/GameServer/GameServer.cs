@@ -1,6 +1,7 @@
 // Stand-in for the game server: an HTTP server on 127.0.0.1 that answers each request path with the JSON
 // file data/<path>.json; a file data/<path>@<param>=<value>.json answers the requests that carry that
-// parameter value (in the query or the form body). Plain data, no game rules.
+// parameter value (in the query or the form body). Plain data, no game rules; the chat relay (ChatRelay.cs) alone
+// keeps the chat messages sent to it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,11 +16,13 @@ namespace GameServer
     {
         readonly HttpListener listener = new HttpListener();
         readonly string dataRoot;
+        readonly ChatRelay chat;
 
         /// <summary>Starts serving dataRoot on a free loopback port.</summary>
         public DataServer(string dataRoot)
         {
             this.dataRoot = dataRoot;
+            chat = new ChatRelay(dataRoot);
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -72,7 +75,7 @@ namespace GameServer
             else
             {
                 context.Response.ContentType = "application/json; charset=utf-8";
-                body = File.ReadAllBytes(file);
+                body = chat.Answer(context.Request.Url.AbsolutePath, parameters, File.ReadAllBytes(file));
             }
             context.Response.ContentLength64 = body.Length;
             context.Response.OutputStream.Write(body, 0, body.Length);
