@@ -267,15 +267,18 @@ public class ChatWindow : NGUI_windowBase
 
         if (button.name == "SelButton_All")
         {
+            changeToAll();
             changeChannel(ShowChannel.all);
         }
         if (button.name == "Button_World")
         {
+            changeToWorld();
             changeChannel(ShowChannel.world);
             changeInputChannel(InputChannel.world);
         }
         if (button.name == "Button_Private")
         {
+            changeToPrivate();
             changeChannel(ShowChannel.personal);
             changeInputChannel(InputChannel.personal);
 
@@ -783,7 +786,10 @@ public class ChatWindow : NGUI_windowBase
             NGUITools.Destroy(chatMessage.gameObject);
         }
         m_normalMessageButtonList.Clear();
-
+        foreach (ChatWindowSys sysMessage in messageTable.GetComponentsInChildren<ChatWindowSys>())
+        {
+            NGUITools.Destroy(sysMessage.gameObject);
+        }
 
         if (m_warningMeassageButtonList != null)
         {
