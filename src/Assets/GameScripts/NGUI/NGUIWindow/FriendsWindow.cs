@@ -263,13 +263,13 @@ using UnityEngine;
 			if(button.name == "QuireButton")
 			{
 				GameManager.GetInstance().AudioManager.AddSound("button_normal"); 
-				if(InputName.text != null)
+				if(!string.IsNullOrEmpty(InputName.text))
 				{
 					SearchUserData(InputName.text);
 				}
 				else
 				{
-                    GameManager.GetInstance().LanguageManager.GetLanguageByName("@friends24");
+                    GameManager.GetInstance().NGUIManager.CreateErrorBanner(GameManager.GetInstance().LanguageManager.GetLanguageByName("@friends24"));
 
 				}
 			}
@@ -370,19 +370,20 @@ using UnityEngine;
 		}
 		private void AddAllButtonRequseData()
 		{
+			List<FriendInfo> players = currentTipsType == DistinctionTipsType.FriendsApplyListTips ? GameManager.GetInstance().Friendmanager.friendData.friends_apply_info : GameManager.GetInstance().Friendmanager.friendData.friends_add_info;
 			List<string> strList=new List<string>();
-			int count=  GameManager.GetInstance().Friendmanager.friendData.friends_add_info.Count;
+			int count=  players.Count;
 			
 			for(int i=0;i<count;i++)
 			{
 				if(i==count-1)
 				{
-					strList.Add(GameManager.GetInstance().Friendmanager.friendData.friends_add_info[i].id.ToString());
+					strList.Add(players[i].id.ToString());
 					
 				}
 				else
 				{
-					strList.Add(GameManager.GetInstance().Friendmanager.friendData.friends_add_info[i].id.ToString()+",");
+					strList.Add(players[i].id.ToString()+",");
 					
 				}
 			}
@@ -401,6 +402,11 @@ using UnityEngine;
 		private void OnAddAllFriendScuess()
 		{
 			GameManager.GetInstance().NGUIManager.CreateErrorBanner(GameManager.GetInstance().LanguageManager.GetLanguageByName("@friends06"));
+			if(currentTipsType == DistinctionTipsType.FriendsApplyListTips)
+			{
+				GameManager.GetInstance().Friendmanager.friendData.friends_info.AddRange(GameManager.GetInstance().Friendmanager.friendData.friends_apply_info);
+				GameManager.GetInstance().Friendmanager.friendData.friends_apply_info.Clear();
+			}
 			DestroyButton();
 			
 		}

@@ -120,7 +120,6 @@ using UnityEngine;
 					HideWindow(true);
                     var control = GameManager.GetInstance().UIControlManager.GetControl("FriendsWindowControl") as FriendsWindowControl;
                     control.CloseFriendWindow();
-				    control.OpenMainWindow();
 					go.GetComponent<FriendsWindow>().OpengPrivateChat();
 					GameManager.GetInstance().NGUIManager.OpenWindow<ChatWindow>("ChatWindow").PrivateChatToOther(NameFrienfsLabel.text);
 				}
