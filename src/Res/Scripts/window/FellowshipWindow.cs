@@ -191,6 +191,8 @@ public class FellowshipWindow : NGUI_windowBase
         GameManager.GetInstance().NetWorkManager.CleanNetNodeList();
 	    GameManager.GetInstance().FellowshipMananger.GetActivitiesState (1);
         GameManager.GetInstance().NetWorkManager.BeginNetNodeList();
+        FScon.type.Clear();
+        index = 0;
         switch (tagBtn)
         {
             case TagBtn.btn1:
