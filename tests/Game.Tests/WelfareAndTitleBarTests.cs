@@ -3,10 +3,12 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The welfare window's seven tabs and their claims.</summary>
+    /// <summary>The welfare window's seven tabs and their claims; the title bar's VIP window and its VIP cards and challenge books.</summary>
     public class WelfareAndTitleBarTests : GameTest
     {
         const string Welfare = "FellowshipWindow/";
+        const string Vip = "PlayerVipInforWindow/";
+        const string Cards = "UseVipOrChallengeBookWindow/";
 
         int Tool(int id)
         {
@@ -81,6 +83,78 @@ namespace Game.Tests
             string screen = player.Show(null);
             Assert.Contains("ArenaWindow", screen);
             Assert.DoesNotContain("MainWindow", screen);
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void ErinsVipWindowUsesAndBuysVipCardsAndTheChallengeBooksRaiseTheTitleBarsCount()
+        {
+            LogIn("erin", "secret");
+            player.Click("titleWindow/Button_OpenVip");
+            Assert.Equal(new[] { "30", "1500 / 3000", "每日领取高级挑战书1本和品质提升剂2个" },
+                new[] { Label(Vip + "VipRoot/VipTimeLabel"), Label(Vip + "VipRoot/VipExpLabel"), Label(Vip + "PrivilegeLabel") });
+            Assert.Equal("2", Label(Vip + "RewardRoot/Reward16/Count"));
+            player.Click(Vip + "OpenVipButton");
+            Assert.Equal("1", Label(Cards + "ToolItem1/LeftItemAcount"));
+            player.Click(Cards + "ToolItem1");
+            player.Click("OptionDialogWindow/SureButton");
+            Assert.Equal("VIP时间增加1个月", Label("MessageErrorLine/messageboxlabel"));
+            Assert.Equal("60", Label(Vip + "VipRoot/VipTimeLabel"));
+            Assert.Equal(0, Tool(499));
+            player.Click(Vip + "OpenVipButton");
+            player.Click(Cards + "ToolItem2");
+            Assert.Equal("388", Label("OptionDialogWindow/PriceRoot/Price"));
+            player.Click("OptionDialogWindow/SureButton");
+            Assert.Equal(new[] { "120", "1888 / 3000" }, new[] { Label(Vip + "VipRoot/VipTimeLabel"), Label(Vip + "VipRoot/VipExpLabel") });
+            Assert.Equal("5612", Label("titleWindow/RMBRoot/GoldpaperLable"));
+            Assert.Equal("3", Sprite("titleWindow/Button_OpenVip/vipNumberRoot/VipNumber"));
+            player.Click(Vip + "CloseButton");
+
+            player.Click("titleWindow/ChallengeRoot/Button_AddCount");
+            player.Click(Cards + "ToolItem1");
+            player.Click("OptionDialogWindow/SureButton");
+            Assert.Equal("7/15", Label("titleWindow/ChallengeRoot/ChallengeNumLable"));
+            Assert.Equal(4, Tool(6));
+            player.Click("titleWindow/ChallengeRoot/Button_AddCount");
+            player.Click(Cards + "ToolItem2");
+            Assert.Equal("确定要购买挑战次数吗?", Label("OptionDialogWindow/DescribeLabel"));
+            player.Click("OptionDialogWindow/SureButton");
+            Assert.Equal("8/15", Label("titleWindow/ChallengeRoot/ChallengeNumLable"));
+            Assert.Equal("5602", Label("titleWindow/RMBRoot/GoldpaperLable"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
+        public void ANewRoleWithNoVipTimeIsOfferedVipAndCanBuyNeitherCardNorBookWithNoGoldRolls()
+        {
+            LogIn("lily", "pw");
+            player.Type("RegisterWindow/NickName", "小豌豆");
+            player.Click("RegisterWindow/DetermineButton");
+            Assert.DoesNotContain("activitesPaoPao", player.Show("MainWindow/Panel_TopLeft"));
+            Assert.Equal("开通VIP", Label("titleWindow/Button_OpenVip/OpenVip"));
+            Assert.DoesNotContain("vipNumberRoot", player.Show("titleWindow"));
+
+            player.Click("titleWindow/Button_OpenVip");
+            string window = player.Show("PlayerVipInforWindow");
+            Assert.Contains("NotVipRoot", window);
+            Assert.DoesNotContain("VipTimeLabel", window);
+            Assert.Equal("每日领取挑战书2本", Label(Vip + "PrivilegeLabel"));
+            player.Click(Vip + "OpenVipButton");
+            player.Click(Cards + "ToolItem1");
+            Assert.Equal("金券不足,无法购买VIP卡", Label("MessageErrorLine/messageboxlabel"));
+            player.Click(Cards + "CloseBtn");
+            player.Click(Vip + "CloseButton");
+
+            player.Click("titleWindow/ChallengeRoot/Button_AddCount");
+            player.Click(Cards + "ToolItem2");
+            Assert.Equal("金券不足,无法购买挑战次数", Label("MessageErrorLine/messageboxlabel"));
+            Assert.DoesNotContain("OptionDialogWindow", player.Show(null));
+            player.Click(Cards + "CloseBtn");
+
+            player.Click("MainWindow/Panel_TopLeft/topBtnGrid/1Button_Fellowship");
+            player.Click(Welfare + "5");
+            Assert.Equal("竞技场奖励10级开放", Label("MessageErrorLine/messageboxlabel"));
+            Assert.Equal("TagSel", Sprite(Welfare + "1/Background"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }
