@@ -178,16 +178,6 @@ namespace Game.Tests
             player.Click("MainWindow/GroundRoot/Button_KuaFuZhan");
         }
 
-        static int ToolAmount(int id)
-        {
-            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
-        }
-
-        string Sprite(string path)
-        {
-            return player.Find(path).GetComponent<UISprite>().spriteName;
-        }
-
         string[] Labels(string path, string child)
         {
             return player.Find(path).transform.Cast<Transform>().Select(t => t.Find(child).GetComponent<UILabel>().text).ToArray();

@@ -35,11 +35,6 @@ namespace Game.Tests
             player.Click(Caves + "Cave1/PVZ_caveButton13");
         }
 
-        T Hidden<T>(string path) where T : Component
-        {
-            return player.Find(path).GetComponentsInChildren<T>(true).Last();
-        }
-
         [Fact]
         public void ErinOpensACaveForGoldAndCoolsAnotherWithATimeSand()
         {

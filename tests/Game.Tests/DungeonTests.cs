@@ -18,11 +18,6 @@ namespace Game.Tests
             player.Click("FuBenChooseWindow/ButtonWorld");
         }
 
-        T Hidden<T>(string path) where T : Component
-        {
-            return player.Find(path).GetComponentsInChildren<T>(true).Last();
-        }
-
         string[] Windows()
         {
             return player.Show(null).Split('\n').Where(l => l.Length > 0 && l[0] != ' ').ToArray();
@@ -209,11 +204,6 @@ namespace Game.Tests
             player.Click("WindowStoneDungeons/1");
         }
 
-        int Tool(int id)
-        {
-            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
-        }
-
         string[] Sprites(string path)
         {
             return player.Find(path).GetComponentsInChildren<UISlicedSprite>().Where(s => s.enabled).Select(s => s.spriteName).ToArray();
@@ -249,7 +239,7 @@ namespace Game.Tests
             player.Click(Caves + "ButtonEachCave05");
             Assert.Equal("进化之种", Label("RewardWindow/contentBase/pageTemplate/Cell1/name"));
             player.Click("RewardWindow/OkButton");
-            Assert.Equal(25, Tool(601));
+            Assert.Equal(25, ToolAmount(601));
 
             player.Click(Caves + "ButtonEachCave06");
             Assert.Equal(new[] { "OneStar" }, player.Find("PVZ_plantChoose/HardTypeRoot/starModel").GetComponentsInChildren<UISprite>().Select(s => s.name));
@@ -309,7 +299,7 @@ namespace Game.Tests
             Assert.Equal("青铜宝箱 x1", Label(Stars + "Award1/Name") + " " + Label(Stars + "Award1/Num"));
             player.Click(Stars + "ButtonGetRewards");
             player.Click("RewardWindow/OkButton");
-            Assert.Equal(new[] { 4, 25 }, new[] { Tool(301), Tool(601) });
+            Assert.Equal(new[] { 4, 25 }, new[] { ToolAmount(301), ToolAmount(601) });
 
             player.Click(Stars + "ButtonClose");
             player.Click("StoreFuBenCaveWindow/ButtonXingReward");

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityPlayer;
 
@@ -52,6 +53,22 @@ namespace Game.Tests
         protected bool Checked(string path)
         {
             return player.Find(path).GetComponent<UICheckbox>().isChecked;
+        }
+
+        protected string Sprite(string path)
+        {
+            return player.Find(path).GetComponent<UISprite>().spriteName;
+        }
+
+        /// <summary>The last component of that type below the object at a path, hidden ones too.</summary>
+        protected T Hidden<T>(string path) where T : Component
+        {
+            return player.Find(path).GetComponentsInChildren<T>(true).Last();
+        }
+
+        protected static int ToolAmount(int id)
+        {
+            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
         }
     }
 }

@@ -12,11 +12,6 @@ namespace Game.Tests
         const string Boss12 = Mine + "ZombiePositionRoot/ZombiePosition4/2002_12";
         const string Tree = "BigTreeWindow/";
 
-        string Sprite(string path)
-        {
-            return player.Find(path).GetComponent<UISprite>().spriteName;
-        }
-
         float Slider(string path)
         {
             return player.Find(path).GetComponentInChildren<UISlider>().sliderValue;

@@ -25,11 +25,6 @@ namespace Game.Tests
             player.Click(Cells + "Cell" + toolCell);
         }
 
-        static int ToolAmount(int id)
-        {
-            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
-        }
-
         static OrganismsInfo Plant(int id)
         {
             return GameManager.GetInstance().WareHouseManager.GetOrgByIDfromWareHouse(id);
@@ -207,11 +202,6 @@ namespace Game.Tests
         {
             LogIn(name, "secret");
             player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/MoreButtonRoot/Button_Genius");
-        }
-
-        static int ToolAmount(int id)
-        {
-            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
         }
 
         string[] GemList()

@@ -18,16 +18,6 @@ namespace Game.Tests
             player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/FunctionButtonRoot/Button_Shop");
         }
 
-        static int ToolAmount(int id)
-        {
-            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
-        }
-
-        string Sprite(string path)
-        {
-            return player.Find(path).GetComponent<UISprite>().spriteName;
-        }
-
         string[] Names(string page)
         {
             return player.Find(page).GetComponentsInChildren<AddShopCard>().Select(c => c.m_CardName.text).ToArray();

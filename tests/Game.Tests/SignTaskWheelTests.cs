@@ -13,11 +13,6 @@ namespace Game.Tests
         const string Detail = Tasks + "tweenTaskDetail/";
         const string Wheel = "WheelWindow/";
 
-        static int ToolAmount(int id)
-        {
-            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
-        }
-
         string[] Children(string path)
         {
             return player.Find(path).transform.Cast<Transform>().Select(t => t.name).ToArray();

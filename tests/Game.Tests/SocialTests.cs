@@ -11,16 +11,6 @@ namespace Game.Tests
         const string Vip = "PlayerVipInforWindow/";
         const string Cards = "UseVipOrChallengeBookWindow/";
 
-        int Tool(int id)
-        {
-            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
-        }
-
-        string Sprite(string path)
-        {
-            return player.Find(path).GetComponent<UISprite>().spriteName;
-        }
-
         [Fact]
         public void ErinClaimsEachWelfareTabsRewardsFromTheMainWindowAndTheArena()
         {
@@ -40,10 +30,10 @@ namespace Game.Tests
 
             player.Click(Welfare + "buttomBtn/GetRewardBtn");
             Assert.Equal("领取成功", Label("MessageErrorLine/messageboxlabel"));
-            Assert.Equal(new[] { 12, 8 }, new[] { Tool(16), Tool(6) });
+            Assert.Equal(new[] { 12, 8 }, new[] { ToolAmount(16), ToolAmount(6) });
             player.Click(Welfare + "4");
             player.Click(Welfare + "buttomBtn/GetRewardBtn");
-            Assert.Equal(new[] { 6, 10 }, new[] { Tool(450), Tool(18) });
+            Assert.Equal(new[] { 6, 10 }, new[] { ToolAmount(450), ToolAmount(18) });
             player.Click(Welfare + "1");
             player.Click(Welfare + "content1/RGLastActivityBtn");
             Assert.Equal(new[] { "End", "IsGet" }, new[] { Sprite(Welfare + "content1/ActivityStateIcon"), Sprite(Welfare + "content1/content/0/getAwardState") });
@@ -51,23 +41,23 @@ namespace Game.Tests
             player.Click(Welfare + "3");
             Assert.Equal("本期已消费680金券,上一档500金券,下一档1000金券", Label(Welfare + "3ExpenseReward/title"));
             player.Click(Welfare + "3ExpenseReward/GetExpenseAwardBtn");
-            Assert.Equal(6, Tool(13));
+            Assert.Equal(6, ToolAmount(13));
             player.Click(Welfare + "5");
             Assert.Equal(new[] { "12", "Lv.30 - Lv.39" }, new[] { Label(Welfare + "5ArenaReward/MyRank"), Label(Welfare + "5ArenaReward/RankRange") });
             player.Click(Welfare + "5ArenaReward/GetArenaReward");
-            Assert.Equal(new[] { 46, 3 }, new[] { Tool(885), Tool(8) });
+            Assert.Equal(new[] { 46, 3 }, new[] { ToolAmount(885), ToolAmount(8) });
             player.Click(Welfare + "6");
             player.Click(Welfare + "6InviteCode/getInviteCodeAwardBtn");
             Assert.Equal("邀请码无效", Label("MessageErrorLine/messageboxlabel"));
             player.Type(Welfare + "6InviteCode/InviteCodeInput", "AL1CE8");
             player.Click(Welfare + "6InviteCode/getInviteCodeAwardBtn");
-            Assert.Equal(new[] { 10, 7 }, new[] { Tool(6), Tool(13) });
+            Assert.Equal(new[] { 10, 7 }, new[] { ToolAmount(6), ToolAmount(13) });
             player.Click(Welfare + "7");
             Assert.Equal("ER1N55", Label(Welfare + "7InviteAward/MyInviteCode"));
             Assert.Equal("Finish", Sprite(Welfare + "7InviteAward/offset_Table/0001/state"));
             player.Click(Welfare + "7InviteAward/getInviteAwardButton");
             Assert.Equal("IsGet", Sprite(Welfare + "7InviteAward/offset_Table/0001/state"));
-            Assert.Equal(15, Tool(16));
+            Assert.Equal(15, ToolAmount(16));
 
             player.Click(Welfare + "1");
             player.Click(Welfare + "buttomBtn/RechargeBtn");
@@ -101,7 +91,7 @@ namespace Game.Tests
             player.Click("OptionDialogWindow/SureButton");
             Assert.Equal("VIP时间增加1个月", Label("MessageErrorLine/messageboxlabel"));
             Assert.Equal("60", Label(Vip + "VipRoot/VipTimeLabel"));
-            Assert.Equal(0, Tool(499));
+            Assert.Equal(0, ToolAmount(499));
             player.Click(Vip + "OpenVipButton");
             player.Click(Cards + "ToolItem2");
             Assert.Equal("388", Label("OptionDialogWindow/PriceRoot/Price"));
@@ -115,7 +105,7 @@ namespace Game.Tests
             player.Click(Cards + "ToolItem1");
             player.Click("OptionDialogWindow/SureButton");
             Assert.Equal("7/15", Label("titleWindow/ChallengeRoot/ChallengeNumLable"));
-            Assert.Equal(4, Tool(6));
+            Assert.Equal(4, ToolAmount(6));
             player.Click("titleWindow/ChallengeRoot/Button_AddCount");
             player.Click(Cards + "ToolItem2");
             Assert.Equal("确定要购买挑战次数吗?", Label("OptionDialogWindow/DescribeLabel"));

@@ -88,16 +88,6 @@ namespace Game.Tests
             player.Click("PVZ_windowWareHouse/contentBase/pageTemplate/Cell" + cell);
         }
 
-        static int ToolAmount(int id)
-        {
-            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
-        }
-
-        string Sprite(string path)
-        {
-            return player.Find(path).GetComponent<UISprite>().spriteName;
-        }
-
         [Fact]
         public void ThePlantCellShowsThePlantAndRaisingItsQualityShowsTheNewValues()
         {
