@@ -105,10 +105,10 @@ namespace Game.Tests
         public void ErinOpensThePictureBookAndAPlantsPicture()
         {
             OpenBook();
-            Assert.Equal(new[] { "NO.1001", "NO.1002", "NO.1101", "NO.1201" }, Pictures());
+            Assert.Equal(new[] { "NO.1", "NO.163", "NO.164", "NO.1001", "NO.1002", "NO.1101", "NO.1201" }, Pictures());
             Assert.Equal("1", Label(Book + "AllPageLabel"));
 
-            player.Click(Book + "Pictures/Picture3");
+            player.Click(Book + "Pictures/Picture6");
             Assert.Equal("向日葵", Label("PictruePlantWindow/PlantName"));
             Assert.Equal("1101(Clone)", player.Find("PictruePlantWindow/PlantAnimation").transform.GetChild(0).name);
             player.Click("PictruePlantWindow/CloseButton");
@@ -145,7 +145,7 @@ namespace Game.Tests
             }
             Assert.Equal("1 / ", Label(Book + "CurrentPageLabel"));
             player.Click(Book + "PlantsButton");
-            Assert.Equal(new[] { "NO.1001", "NO.1002", "NO.1101", "NO.1201" }, Pictures());
+            Assert.Equal(new[] { "NO.1", "NO.163", "NO.164", "NO.1001", "NO.1002", "NO.1101", "NO.1201" }, Pictures());
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }

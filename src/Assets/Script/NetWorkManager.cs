@@ -707,9 +707,9 @@ public class NetworkManager
                     broadCastNodes.Clear();
                 }
 
-                if (i < netGroup.netNodeList.Count)
+                if (i < netGroup.netNodeList.Count && netResultEvent.ContainsKey(netGroup.netNodeList[i].ID))
                 {
-                    netGroup.netNodeList.RemoveAt(i);
+                    netGroup.netNodeList.RemoveAt(i--);
                 }
 
             }

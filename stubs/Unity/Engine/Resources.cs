@@ -427,6 +427,11 @@ namespace UnityEngine
                 Array items = (Array)Convert(raw, type.GetGenericArguments()[0].MakeArrayType(), root, file);
                 return Activator.CreateInstance(type, items);
             }
+            if (raw.StartsWith(">") && type == typeof(TextAsset))
+            {
+                // A text asset field: the text file at that path.
+                return Resources.Load(raw.Substring(1)) as TextAsset ?? throw new FormatException(file + ": no text " + raw.Substring(1));
+            }
             if (raw.StartsWith(">"))
             {
                 GameObject prefab = Resources.Load(raw.Substring(1)) as GameObject;

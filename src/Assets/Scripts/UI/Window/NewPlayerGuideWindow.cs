@@ -1431,6 +1431,8 @@ public class NewPlayerGuideWindow : NGUI_windowBase
             {
                 GameManager.GetInstance().PlayerManager.playerInfo.is_new = 0;
             }));
+            //清除激活的网络拦截事件
+            GameManager.GetInstance().NetWorkManager.RemoveAllMessStopEvent();
             Destroy(this.gameObject);
         }
     }

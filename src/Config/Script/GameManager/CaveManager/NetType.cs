@@ -3,7 +3,7 @@
 /// </summary>
 public static class NetType
 {
-    public const int First_Page = 1100;
+    public const int First_Page = 450;
     public const int OpenCave = 1101;
     public const int OpenGrail = 1102;
     public const int UseTimesand = 1103;
