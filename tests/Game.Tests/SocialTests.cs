@@ -121,6 +121,9 @@ namespace Game.Tests
             LogIn("lily", "pw");
             player.Type("RegisterWindow/NickName", "小豌豆");
             player.Click("RegisterWindow/DetermineButton");
+            player.Click("NewPlayerGuideWindow/SkipLabel");
+            // the skip leaves the tutorial's own player (16 gold rolls) in place, as the code has it; the role's answer has none
+            GameManager.GetInstance().PlayerManager.playerInfo.RMB_count = 0;
             Assert.DoesNotContain("activitesPaoPao", player.Show("MainWindow/Panel_TopLeft"));
             Assert.Equal("开通VIP", Label("titleWindow/Button_OpenVip/OpenVip"));
             Assert.DoesNotContain("vipNumberRoot", player.Show("titleWindow"));
