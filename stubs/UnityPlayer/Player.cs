@@ -12,6 +12,7 @@ namespace UnityPlayer
     {
         const int MaxSettleFrames = 30 * 60;
         GameServer.DataServer server;
+        GameObject held;
 
         /// <summary>Starts the game server stand-in unless UNITY_WWW_HOST is set, then the game's first scene.</summary>
         public void Start()
@@ -62,11 +63,28 @@ namespace UnityPlayer
             }
         }
 
-        /// <summary>The active object at a path below UIScaleRoot.</summary>
+        /// <summary>The active object at a path below UIScaleRoot; a step <c>Name#2</c> names the second of same-named children.</summary>
         public GameObject Find(string path)
         {
-            Transform root = ScreenRoot;
-            Transform found = root == null ? null : root.Find(path);
+            Transform found = ScreenRoot;
+            foreach (string step in path.Split('/'))
+            {
+                string[] nth = step.Split('#');
+                int n = nth.Length > 1 ? int.Parse(nth[1]) : 1;
+                Transform next = null;
+                foreach (Transform child in found)
+                {
+                    if (child != null && child.name == nth[0] && --n == 0)
+                    {
+                        next = child;
+                        break;
+                    }
+                }
+                if ((found = next) == null)
+                {
+                    break;
+                }
+            }
             if (found == null || !found.gameObject.activeInHierarchy)
             {
                 throw new ArgumentException("no active object at " + path);
@@ -74,31 +92,56 @@ namespace UnityPlayer
             return found.gameObject;
         }
 
-        /// <summary>A tap: NGUI's camera sends OnClick to the object under the finger; a disabled collider is not hit.</summary>
+        /// <summary>A tap, as NGUI's camera sends it: OnPress(true), a frame, OnPress(false), OnClick; a disabled collider is not hit.</summary>
         public void Click(string path)
+        {
+            Down(path, 0f);
+            Release();
+        }
+
+        /// <summary>A long press: the finger held a second (or the seconds given), then lifted on the same object, which gets OnClick too.</summary>
+        public void Press(string path, float seconds = 1f)
+        {
+            Down(path, seconds);
+            Release();
+        }
+
+        /// <summary>The finger goes down on an object and stays there, across later commands, until Release. Only the requests
+        /// settle: a tip that closes itself after a while stays open to be shown.</summary>
+        public void Hold(string path, float seconds = 1f)
+        {
+            Down(path, seconds);
+            for (int frame = 0; frame < MaxSettleFrames && PlayerLoop.PendingRequests > 0; frame++)
+            {
+                Thread.Sleep(2);
+                PlayerLoop.RunFrame();
+            }
+        }
+
+        void Down(string path, float seconds)
         {
             GameObject target = Find(path);
             Collider collider = target.GetComponent<Collider>();
-            if (collider == null || collider.enabled)
+            held = collider == null || collider.enabled ? target : null;
+            if (held != null)
             {
-                target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+                held.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+                for (int i = 0; i < Math.Max(1, (int)(seconds / Time.deltaTime)); i++)
+                {
+                    PlayerLoop.RunFrame();
+                }
             }
-            Settle();
         }
 
-        /// <summary>A press: OnPress(true), a second (or the seconds given: a short one is a tap that the game times itself), OnPress(false).</summary>
-        public void Press(string path, float seconds = 1f)
+        /// <summary>The held finger lifts on the object it went down on: OnPress(false), then OnClick.</summary>
+        public void Release()
         {
-            GameObject target = Find(path);
-            target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-            for (int i = 0; i < (int)(seconds / Time.deltaTime); i++)
+            if (held != null)
             {
-                PlayerLoop.RunFrame();
+                held.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+                held.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
             }
-            if (target != null)
-            {
-                target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-            }
+            held = null;
             Settle();
         }
 
@@ -199,6 +242,16 @@ namespace UnityPlayer
                 return;
             }
             text.Append(' ', depth * 2).Append(t.name);
+            int same = 0, nth = 0;
+            foreach (Transform sibling in t.parent)
+            {
+                same += sibling.name == t.name ? 1 : 0;
+                nth += sibling == t ? same : 0;
+            }
+            if (same > 1)
+            {
+                text.Append('#').Append(nth);
+            }
             UILabel label = t.GetComponent<UILabel>();
             UISprite sprite = t.GetComponent<UISprite>();
             UISlider slider = t.GetComponent<UISlider>();

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: the host example. It starts the game, then reads one command a line
-// on standard input (click, press, drag, scroll, type, show, wait, quit), standing in for the touch screen and the display.
+// on standard input (click, press, hold, release, drag, scroll, type, show, wait, quit), standing in for the touch screen and the display.
 using System;
 using System.Globalization;
 
@@ -33,6 +33,12 @@ namespace UnityPlayer
                             case "press":
                                 player.Press(argument, words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 1f);
                                 break;
+                            case "hold":
+                                player.Hold(argument, words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 1f);
+                                break;
+                            case "release":
+                                player.Release();
+                                break;
                             case "drag":
                                 player.Drag(argument, words[2]);
                                 break;
@@ -51,7 +57,7 @@ namespace UnityPlayer
                             case "quit":
                                 return 0;
                             default:
-                                Console.WriteLine("commands: click <path> | press <path> [seconds] | drag <path> <path> | scroll <path> <0..1> | type <path> <text> | show [path] | wait <seconds> | quit");
+                                Console.WriteLine("commands: click <path> | press <path> [seconds] | hold <path> [seconds] | release | drag <path> <path> | scroll <path> <0..1> | type <path> <text> | show [path] | wait <seconds> | quit");
                                 continue;
                         }
                         Console.WriteLine("ok");

@@ -18,11 +18,10 @@ namespace Game.Tests
             player.Click("MainWindow/GroundRoot/Button_JingJiChang");
         }
 
-        /// <summary>A tap on the challenge button of one of the opponents, whose rows share their name.</summary>
-        void Challenge(int index)
+        /// <summary>A tap on the challenge button of the Nth opponent, whose rows share their name.</summary>
+        void Challenge(int n)
         {
-            player.Find(Opponents).transform.GetChild(index).Find("ChallengeButton").gameObject.SendMessage("OnClick");
-            player.Settle();
+            player.Click(Opponents + "/OpponentTemplate(Clone)#" + n + "/ChallengeButton");
         }
 
         string[] Texts<T>(string path, System.Func<T, UILabel> label) where T : Component
@@ -85,7 +84,7 @@ namespace Game.Tests
             player.Click(Arena + "GetReward");
             Assert.Equal(0, welfare.isFromWhereWindow);
 
-            Challenge(0);
+            Challenge(1);
             player.Wait(20);
             Assert.Equal("frank", Label("BattleTitle/EnemyRoot/EnemyName"));
             Assert.Equal("挑战胜利,排名升至第8名", Label("BattleResultWindow/HintLabel"));
@@ -102,7 +101,7 @@ namespace Game.Tests
         public void ALostChallengeKeepsTheRankAndStillRewards()
         {
             OpenArena("erin");
-            Challenge(2);
+            Challenge(3);
             player.Wait(20);
             Assert.Equal("dave", Label("BattleTitle/EnemyRoot/EnemyName"));
             Assert.Contains("FailAnimation", player.Show("BattleResultWindow"));
@@ -139,7 +138,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "LV.12" }, Texts<ArenaMyToopsButton>(Troop, b => b.Grade));
             Assert.Equal("0/5", Label(Times));
 
-            Challenge(0);
+            Challenge(1);
             Assert.DoesNotContain("BattleWindow", player.Show(null));
             Assert.Equal("确定要购买挑战次数吗?", Label("OptionDialogWindow/DescribeLabel"));
             BuyAllTheDialogAllows();

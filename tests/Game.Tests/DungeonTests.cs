@@ -212,12 +212,9 @@ namespace Game.Tests
         /// <summary>Holds a finger on a button until its tips open, reads them, and lifts it (NGUI then sends the click).</summary>
         T Held<T>(string path) where T : Component
         {
-            GameObject button = player.Find(path);
-            button.SendMessage("OnPress", true);
-            player.Wait(0.5f);
-            T tips = button.GetComponentInChildren<T>();
-            button.SendMessage("OnPress", false);
-            player.Click(path);
+            player.Hold(path, 0.5f);
+            T tips = player.Find(path).GetComponentInChildren<T>();
+            player.Release();
             return tips;
         }
 

@@ -31,18 +31,10 @@ namespace Game.Tests
             return player.Find(Cells + cell + "/LandBg").GetComponent<UISprite>().spriteName;
         }
 
-        /// <summary>A tap as NGUI's camera sends it: press, release and click in one frame.</summary>
-        void Tap(string path)
-        {
-            player.Find(path).SendMessage("OnPress", true);
-            player.Find(path).SendMessage("OnPress", false);
-            player.Click(path);
-        }
-
         /// <summary>A tap on the plant in a cell, then a button of its popup.</summary>
         void PopUp(int cell, string button)
         {
-            Tap(Cells + cell + "/OrgPosition/gardenPlantTemplate(Clone)/Bg");
+            player.Click(Cells + cell + "/OrgPosition/gardenPlantTemplate(Clone)/Bg");
             player.Click(Cells + cell + "/OrgFunctionButtonRoot/" + button);
         }
 
@@ -62,7 +54,7 @@ namespace Game.Tests
 
             OpenDrawer();
             Assert.Equal("Lv.40", Label(Drawer + "60001/plantLevel"));
-            Tap(Drawer + "60001");
+            player.Click(Drawer + "60001");
             Assert.Equal("1002(Clone)", Model(5));
             player.Drag(Drawer + "60005", Cells + "10/LandBg/cellBG10");
             Assert.Equal("1002(Clone)", Model(10));
@@ -198,7 +190,7 @@ namespace Game.Tests
             Assert.DoesNotContain("cellBG4", player.Show(Garden + "gardenPosition"));
             player.Drag(Drawer + "60016", Cells + "2/LandBg/cellBG2");
             Assert.Null(Model(2));
-            Tap(Drawer + "60016");
+            player.Click(Drawer + "60016");
             Assert.Equal("1002(Clone)", Model(1));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
@@ -271,20 +263,15 @@ namespace Game.Tests
             player.Click(Sign + "List/E");
             Assert.DoesNotContain("MessageErrorLine", player.Show(null));
 
-            GameObject day = player.Find(Sign + "Calendar/7");
-            day.SendMessage("OnPress", true);
-            player.Wait(0.2f);
+            player.Hold(Sign + "Calendar/7");
             Assert.Equal("金券", Label(Sign + "Calendar/7/PVZ_activity_showTips/Name"));
             Assert.Equal("签到第7天可领取", Label(Sign + "Calendar/7/PVZ_activity_showTips/Condition"));
-            day.SendMessage("OnPress", false);
-            player.Settle();
+            player.Release();
             Assert.DoesNotContain("PVZ_activity_showTips", player.Show(null));
 
-            GameObject run = player.Find(Sign + "List/F");
-            run.SendMessage("OnPress", true);
-            player.Wait(0.2f);
+            player.Hold(Sign + "List/F");
             Assert.Equal("连续签到6天可领取", Label(Sign + "List/F/PVZ_activity_showTips/Condition"));
-            run.SendMessage("OnPress", false);
+            player.Release();
 
             player.Click(Sign + "close");
             Assert.Equal("58200", Label("titleWindow/GoldRoot/GoldcoinLable"));
@@ -432,13 +419,6 @@ namespace Game.Tests
             return model == null ? null : model.name;
         }
 
-        void Tap(string path)
-        {
-            player.Find(path).SendMessage("OnPress", true);
-            player.Find(path).SendMessage("OnPress", false);
-            player.Click(path);
-        }
-
         [Fact]
         public void ANewRoleIsLedThroughTheGardenTheEvolveAndTheFriendHuntToTheEnd()
         {
@@ -447,8 +427,8 @@ namespace Game.Tests
             Assert.Equal("这是你的花园，点击花盆把植物种进去吧。", Label(Words));
             Next();
             player.Click("GardenWindow/RightBottomButtons/Button_PutInPlant");
-            Tap(Drawer + "345949");
-            Tap(Drawer + "345950");
+            player.Click(Drawer + "345949");
+            player.Click(Drawer + "345950");
             Assert.Equal("1101(Clone)", Model(4));
             Assert.Equal("1001(Clone)", Model(5));
             player.Click("GardenWareHouseWindow/CloseBtn");

@@ -84,21 +84,16 @@ namespace Game.Tests
         public void TheMineTipsShowWhilePressedAndTheVipRewardLeadsToRecharge()
         {
             OpenMine();
-            GameObject help = player.Find(Mine + "helpButton");
-            help.SendMessage("OnPress", true);
-            player.Wait(0.5f);
+            player.Hold(Mine + "helpButton");
             Assert.Contains("挖取宝石", Label(Mine + "HelpTipsWindow/Label"));
-            help.SendMessage("OnPress", false);
-            player.Wait(1);
+            player.Release();
             Assert.DoesNotContain("HelpTipsWindow", player.Show("JewelMineWindow"));
 
-            GameObject reward = player.Find(Mine + "passGateButton");
-            reward.SendMessage("OnPress", true);
-            player.Wait(0.5f);
+            player.Hold(Mine + "passGateButton");
             Assert.Equal("一级绿宝石", Label(Mine + "PassLevelRewardTipsWindow/Item1/ItemName"));
             Assert.Equal("x3", Label(Mine + "PassLevelRewardTipsWindow/Item2/count"));
             Assert.DoesNotContain("Item3", player.Show(Mine + "PassLevelRewardTipsWindow"));
-            reward.SendMessage("OnPress", false);
+            player.Release();
 
             player.Click(Mine + "vipButton");
             Assert.Equal("续费VIP", Label("JewelMineVipRewardWindow/ContinueVipButton/Label"));
@@ -302,7 +297,7 @@ namespace Game.Tests
         {
             OpenTerritory("erin");
             player.Click("FriendBoxWindow/rootTrans/content/1");
-            Occupy(Home, "AddHelpButton", "1");
+            Occupy(Home, "AddOccupationButton#2", "1");
             player.Wait(20);
             Assert.Equal("zed", Label("BattleTitle/EnemyRoot/EnemyName"));
             player.Click("BattleResultWindow/Return");

@@ -240,11 +240,9 @@ namespace Game.Tests
 
             player.Click(Balls + "mengGongRoot/Btnmenggong+");
             player.Click("SoulUpdateWindow/ButtonSure");
-            GameObject ball = player.Find(Balls + "mengGongRoot/mengGong");
-            ball.SendMessage("OnPress", true);
-            player.Wait(0.1f);
+            player.Hold(Balls + "mengGongRoot/mengGong");
             Assert.StartsWith("当前等级:Lv.1\n", Label(Balls + "mengGongRoot/mengGong/TalentBallTip/contentLabel"));
-            ball.SendMessage("OnPress", false);
+            player.Release();
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
@@ -268,22 +266,17 @@ namespace Game.Tests
             Assert.DoesNotContain("TalentPlantReplaceWindow", player.Show(null));
             Assert.Equal("Lv.40 双发射手", Label(Tree + "nameLvLabel"));
 
-            GameObject ball = player.Find(Balls + "mengGongRoot/mengGong");
-            ball.SendMessage("OnPress", true);
-            player.Wait(0.1f);
+            player.Hold(Balls + "mengGongRoot/mengGong");
             Assert.Equal("猛攻", Label(Balls + "mengGongRoot/mengGong/TalentBallTip/LabelName"));
             Assert.Equal("当前等级:Lv.5\n发动概率:50%\n\n攻击增加100\n\n\n[2391DE]下一等级:Lv.6\n发动概率:40%\n\n攻击增加120\n\n[-][FFFFFF]需要玩家等级:20\n需要宝石:一级红宝石\n",
                 Label(Balls + "mengGongRoot/mengGong/TalentBallTip/contentLabel"));
-            ball.SendMessage("OnPress", false);
-            player.Settle();
+            player.Release();
             Assert.DoesNotContain("TalentBallTip", player.Show(null));
 
-            GameObject plant = player.Find(Balls.TrimEnd('/'));
-            plant.SendMessage("OnPress", true);
-            player.Wait(0.1f);
+            player.Hold(Balls.TrimEnd('/'));
             Assert.Equal("序位未激活", Label(Tree + "TalentPlantInfoTip/toolTipLevelDisplay/disActiveRoot/disLabel"));
             Assert.Equal("猛攻:Lv.5           强壮:Lv.5           ", Label(Tree + "TalentPlantInfoTip/labelContent2"));
-            plant.SendMessage("OnPress", false);
+            player.Release();
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
@@ -426,21 +419,16 @@ namespace Game.Tests
         public void HoldingTheSoulAndTalentBallsShowsTheirTipsUntilReleasedAndAPlantWithoutSoulHasNone()
         {
             OpenRanking("erin");
-            GameObject soul = player.Find(Rank + "Talent/plantSoulButton");
-            soul.SendMessage("OnPress", true);
-            player.Wait(0.1f);
+            player.Hold(Rank + "Talent/plantSoulButton");
             Assert.Equal("X 2", Label("PlantRankSoulTips/SoulLabel"));
             Assert.Equal("10%", Label("PlantRankSoulTips/bloodLabel"));
-            soul.SendMessage("OnPress", false);
-            player.Settle();
+            player.Release();
             Assert.DoesNotContain("PlantRankSoulTips", player.Show(null));
 
-            GameObject talent = player.Find(Rank + "Talent/plantTalentButton");
-            talent.SendMessage("OnPress", true);
-            player.Wait(0.1f);
+            player.Hold(Rank + "Talent/plantTalentButton");
             string[] talents = player.Find("PlantRankTalentTips").GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
             Assert.Equal(new[] { "猛攻  Lv2   攻击增加   40", "光盾  Lv1   免伤概率   5%" }, talents);
-            talent.SendMessage("OnPress", false);
+            player.Release();
 
             player.Click(Rows + "PlaInfo2");
             Assert.Throws<System.ArgumentException>(() => player.Find(Rank + "Talent"));

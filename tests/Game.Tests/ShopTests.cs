@@ -23,15 +23,6 @@ namespace Game.Tests
             return player.Find(page).GetComponentsInChildren<AddShopCard>().Select(c => c.m_CardName.text).ToArray();
         }
 
-        /// <summary>A short press on one of a list's items, which share their name: the game times the press itself.</summary>
-        void Tap(string list, int index)
-        {
-            GameObject item = player.Find(list).transform.GetChild(index).gameObject;
-            item.SendMessage("OnPress", true);
-            item.SendMessage("OnPress", false);
-            player.Settle();
-        }
-
         [Fact]
         public void ErinBuysTwoToolsInTheShopAndTheGoldRollsDropInTheTitleBar()
         {
@@ -100,15 +91,12 @@ namespace Game.Tests
             string goods = Cat + "goodsParent";
             Assert.Equal(new[] { "挑战书", "高级挑战书", "VIP月卡" }, player.Find(goods).GetComponentsInChildren<MysticalStoreGoods>().Select(g => g.goodsName.text).ToArray());
 
-            GameObject card = player.Find(goods).transform.GetChild(2).gameObject;
-            card.SendMessage("OnPress", true);
-            player.Wait(0.5f);
-            Assert.Equal("获得30天VIP", card.transform.Find("MysticalStoreTips/awardDesc").GetComponent<UILabel>().text);
-            card.SendMessage("OnPress", false);
-            player.Settle();
+            player.Hold(goods + "/MysticalStoreGoods#3");
+            Assert.Equal("获得30天VIP", Label(goods + "/MysticalStoreGoods#3/MysticalStoreTips/awardDesc"));
+            player.Release();
             Assert.DoesNotContain("MysticalStoreTips", player.Show(null));
 
-            Tap(goods, 1);
+            player.Click(goods + "/MysticalStoreGoods#2");
             Assert.Equal("确定要购买高级挑战书吗?", Label("MysticalStoreOptionWindow/DescribeLabel"));
             player.Click("MysticalStoreOptionWindow/SureButton");
             Assert.Equal(1, ToolAmount(7));
@@ -155,11 +143,9 @@ namespace Game.Tests
             player.Click(TopButtons + "5Button_FirstCharge");
             string awards = "FirstChargeWindow/plantParent";
             Assert.Equal(new[] { "2", "1", "5" }, player.Find(awards).GetComponentsInChildren<FirstChargeAwardUI>().Select(a => a.plantNum.text).ToArray());
-            GameObject award = player.Find(awards + "/FirstChargePlant");
-            award.SendMessage("OnPress", true);
-            player.Wait(0.1f);
+            player.Hold(awards + "/FirstChargePlant");
             Assert.Equal("品质提升剂", Label(awards + "/FirstChargePlant/FirstChargeRewardDescription/desc_root/awardName"));
-            award.SendMessage("OnPress", false);
+            player.Release();
 
             Assert.Equal("PopupBtn2", Sprite("FirstChargeWindow/GetAwareBtn/Background"));
             player.Click("FirstChargeWindow/GetAwareBtn");
@@ -218,7 +204,7 @@ namespace Game.Tests
             player.Click(Shop + "Button_CloseBtn");
 
             player.Click(TopButtons + "6Button_Cat");
-            Tap(Cat + "goodsParent", 0);
+            player.Click(Cat + "goodsParent/MysticalStoreGoods");
             player.Click("MysticalStoreOptionWindow/SureButton");
             Assert.Equal("金券不足", Label("MessageErrorLine/messageboxlabel"));
             Assert.Equal("1288", Label(Cat + "WealthRoot/rmb"));

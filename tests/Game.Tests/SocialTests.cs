@@ -22,11 +22,9 @@ namespace Game.Tests
             Assert.Contains("New", player.Show(Welfare + "4"));
             Assert.DoesNotContain("New", player.Show(Welfare + "1"));
 
-            GameObject award = player.Find(Welfare + "content1/content/0/RewardContent/RGaward");
-            award.SendMessage("OnPress", true);
-            player.Wait(1);
+            player.Hold(Welfare + "content1/content/0/RewardContent/RGaward");
             Assert.Equal("品质提升剂", Label(Welfare + "content1/content/0/RewardContent/RGaward/FellowshipGoodsTips/desc_root/awardName"));
-            award.SendMessage("OnPress", false);
+            player.Release();
 
             player.Click(Welfare + "buttomBtn/GetRewardBtn");
             Assert.Equal("领取成功", Label("MessageErrorLine/messageboxlabel"));
@@ -201,12 +199,9 @@ namespace Game.Tests
             Assert.Equal("71%", Label(Rows + "PlayersButton1/WinRateNumLabel"));
             Assert.Equal("2小时前", Label(Rows + "PlayersButton0/RecentLogin/LoginTimeLabel"));
 
-            GameObject rank = player.Find("FriendsWindow/RankButton");
-            rank.SendMessage("OnPress", true);
-            player.Wait(0.2f);
+            player.Hold("FriendsWindow/RankButton");
             Assert.StartsWith("竞技场排名", Label("FriendsWindow/RankButton/RankTips1/desc"));
-            rank.SendMessage("OnPress", false);
-            player.Wait(0.2f);
+            player.Release();
             Assert.DoesNotContain("RankTips1", player.Show("FriendsWindow"));
 
             player.Click("FriendsWindow/FriendsRequestButton");

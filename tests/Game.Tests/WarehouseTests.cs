@@ -99,10 +99,9 @@ namespace Game.Tests
             player.Click(Detail + "plantDetailTagContent/TagButton_2");
             Assert.Equal("320", Label(Detail + "orgAttributeContent/attackNum/numLabel"));
 
-            player.Find(Detail + "Right/quality/parent").SendMessage("OnPress", true);
-            player.Wait(0.1f);
+            player.Hold(Detail + "Right/quality/parent");
             Assert.Equal("史诗", Label(Detail + "Right/quality/PlantQualityTips/NextAttr"));
-            player.Find(Detail + "Right/quality/parent").SendMessage("OnPress", false);
+            player.Release();
 
             player.Click(Detail + "Right/quality/Addquality");
             player.Click("OptionWindow/Btn_Sure");

@@ -90,10 +90,16 @@ namespace UnityEngine
             get { return (float)elapsed; }
         }
 
-        /// <summary>Game time too: the stand-in runs frames as fast as it can, at a fixed step.</summary>
+        static float realtime;
+
+        /// <summary>Game time, which the stand-in runs at a fixed step; as a real clock, it rises a little at each read within a frame.</summary>
         public static float realtimeSinceStartup
         {
-            get { return (float)elapsed; }
+            get
+            {
+                realtime = Math.Max(MathF.BitIncrement(realtime), (float)elapsed);
+                return realtime;
+            }
         }
 
         internal static void Advance()
@@ -104,6 +110,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             elapsed = 0;
+            realtime = 0;
         }
     }
 

@@ -569,7 +569,11 @@ namespace UnityEngine
                     if (c is MonoBehaviour && Alive(c) && Messages.Has(c, methodName))
                     {
                         received = true;
-                        Messages.Call(c, methodName, value, value != null);
+                        IEnumerator routine = Messages.Call(c, methodName, value, value != null) as IEnumerator;
+                        if (routine != null)
+                        {
+                            ((MonoBehaviour)c).StartCoroutine(routine);
+                        }
                     }
                 }
             }

@@ -151,7 +151,7 @@ public class TerritoryButton :NGUI_buttonBase {
 	
 	private void AddHelp(Vector3 showPosition,Transform parentTransform)
 	{
-		GameObject AddOccupationButton = (fatherWindow as TerritoryWindow).AddFunctionButton("AddHelpButton", "help", showPosition, parentTransform);
+		GameObject AddOccupationButton = (fatherWindow as TerritoryWindow).AddFunctionButton("AddOccupationButton", "help", showPosition, parentTransform);
 		if(AddOccupationButton != null)
 		{
 			UIEventListener.Get(AddOccupationButton).onClick = delegate(GameObject obj) {
@@ -435,7 +435,7 @@ public class TerritoryButton :NGUI_buttonBase {
 	
 	private bool CDTimeIsTimeOut()
 	{
-		if(Time.realtimeSinceStartup - timeStamp >= occupyTerritoryInfo.cd_time)
+		if(Time.realtimeSinceStartup - timeStamp > occupyTerritoryInfo.cd_time)
 		{
 			return true;
 		}
