@@ -247,7 +247,7 @@ namespace Game.Tests
             player.Click("CrossServerPreliminaryInternalRankWindow/closeButton");
 
             player.Click(Preliminary + "RewardButton");
-            Assert.Equal("我的排名:", Label("CrossServerPreliminaryAwardWindow/LabelDesc1"));
+            Assert.Equal("我的排名:[ff0000]5[-]", Label("CrossServerPreliminaryAwardWindow/LabelDesc1"));
             Assert.Equal("第4名至第10名", Label("CrossServerPreliminaryAwardWindow/Range2/Rank"));
             player.Click("CrossServerPreliminaryAwardWindow/ButtonGet");
             player.Click("RewardWindow/OkButton");

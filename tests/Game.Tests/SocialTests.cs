@@ -43,7 +43,7 @@ namespace Game.Tests
             player.Click(Welfare + "3ExpenseReward/GetExpenseAwardBtn");
             Assert.Equal(6, ToolAmount(13));
             player.Click(Welfare + "5");
-            Assert.Equal(new[] { "12", "Lv.30 - Lv.39" }, new[] { Label(Welfare + "5ArenaReward/MyRank"), Label(Welfare + "5ArenaReward/RankRange") });
+            Assert.Equal(new[] { "我的排名:", "12", "Lv.30 - Lv.39" }, new[] { Label(Welfare + "5ArenaReward/MyRankWord"), Label(Welfare + "5ArenaReward/MyRank"), Label(Welfare + "5ArenaReward/RankRange") });
             player.Click(Welfare + "5ArenaReward/GetArenaReward");
             Assert.Equal(new[] { 46, 3 }, new[] { ToolAmount(885), ToolAmount(8) });
             player.Click(Welfare + "6");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
@@ -37,7 +38,7 @@ public class LanguageManager : IDisposable, ManagerInterface
     }
 
     /// <summary>
-    /// 按键取文字,没有该键时返回键本身
+    /// 按键取文字,没有该键时返回键本身;没有参数填入的{n}去掉
     /// </summary>
     public string GetLanguageByName(string name, params string[] args)
     {
@@ -50,6 +51,6 @@ public class LanguageManager : IDisposable, ManagerInterface
         {
             text = text.Replace("{" + i + "}", args[i]);
         }
-        return text;
+        return Regex.Replace(text, @"\{\d+\}", string.Empty);
     }
 }
