@@ -9,7 +9,7 @@ public class MysticalStoreWindow : NGUI_windowBase
 
     public UILabel refresh;
 
-    public List<string> talkContentList = new List<string>();
+    public List<string> talkContentList;
 
     public GameObject talkObj;
 

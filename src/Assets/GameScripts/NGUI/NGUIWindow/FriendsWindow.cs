@@ -402,11 +402,6 @@ using UnityEngine;
 		private void OnAddAllFriendScuess()
 		{
 			GameManager.GetInstance().NGUIManager.CreateErrorBanner(GameManager.GetInstance().LanguageManager.GetLanguageByName("@friends06"));
-			if(currentTipsType == DistinctionTipsType.FriendsApplyListTips)
-			{
-				GameManager.GetInstance().Friendmanager.friendData.friends_info.AddRange(GameManager.GetInstance().Friendmanager.friendData.friends_apply_info);
-				GameManager.GetInstance().Friendmanager.friendData.friends_apply_info.Clear();
-			}
 			DestroyButton();
 			
 		}

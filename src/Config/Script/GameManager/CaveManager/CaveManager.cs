@@ -63,7 +63,7 @@ public class CaveManager:ManagerInterface
 	public MonsterBaseInfo GetMonsterInfoById(int id)
 		{
 			
-			return GameManager.GetInstance().MonsterManager.GetMonsterInfoById(id);
+			return monsterConfig.GetMonsterInfoById(id);
 		}
 	
 	//请求send 山洞信息

@@ -34,7 +34,7 @@ public class TaskWindow : NGUI_windowBase
     TaskOperateType operateType;
 
     [HideInInspector]
-    public List<GameObject> toolbarList = new List<GameObject>();
+    public List<GameObject> toolbarList;
 
     public enum TaskOperateType
     {

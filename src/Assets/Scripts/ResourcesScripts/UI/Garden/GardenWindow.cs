@@ -46,7 +46,7 @@ public class GardenWindow : NGUI_windowBase
 			{
 				gardenLevel.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@garden018","1",null,null,null,null);	
 			}
-		}else if(gardenData.vipgrade != 0)
+		}else
 		{
 			gardenLevel.text = GameManager.GetInstance().LanguageManager.GetLanguageByName("@garden018",gardenData.vipgrade.ToString(),null,null,null,null);	
 		}
