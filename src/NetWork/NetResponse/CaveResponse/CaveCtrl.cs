@@ -332,7 +332,7 @@ Action<GameObject> OnGetcavetaskobj)
         hasInitCaveWindow = false;
         if (cavewin != null)
         {
-            cavewin.HideWindow(true);
+            cavewin.HideWindow();
         }
         if (friendBoxWindow != null)
         {

@@ -130,7 +130,7 @@ public class ChoosePlantCtrl : ControlBase
         base.CloseWindow();
         if (plantChooseWin != null)
         {
-            plantChooseWin.HideWindow(true);
+            plantChooseWin.HideWindow();
         }
     }
 
@@ -180,8 +180,11 @@ public class ChoosePlantCtrl : ControlBase
                 }
 
 
-                bloodpool = GameManager.GetInstance().NGUIManager.OpenWindow<PVZ_windowBloodPool>("PVZ_windowBloodPool");
-                this.bloodpool.InitPanle(hp, maxhp, isopen);
+                if (bloodpool == null)
+                {
+                    bloodpool = GameManager.GetInstance().NGUIManager.OpenWindow<PVZ_windowBloodPool>("PVZ_windowBloodPool");
+                    this.bloodpool.InitPanle(hp, maxhp, isopen);
+                }
 
             }
             #region 血池请求
