@@ -38,13 +38,8 @@ public class WheelWindow : NGUI_windowBase
     /// 道具格子模板: 子物体Icon(UITexture),Count(UILabel),长按提示WheelToolTips
     /// </summary>
     public GameObject ToolTemplate;
-    /// <summary>
-    /// 转盘指针: 抽奖后转动,停在抽到的奖品上
-    /// </summary>
-    public Transform Pointer;
 
     private WheelDataClass.DialInfoInfo dialInfo;
-    private WheelDataClass.DialLotteryInfo lotteryInfo;
 
     /// <summary>
     /// 初始化转盘窗口
@@ -66,26 +61,8 @@ public class WheelWindow : NGUI_windowBase
     /// </summary>
     public void GetdialLotteryInfoDate(WheelDataClass.DialLotteryInfo lotteryInfo)
     {
-        this.lotteryInfo = lotteryInfo;
         dialInfo.has_free = lotteryInfo.has_free;
         BalanceLabel.text = lotteryInfo.balance.ToString();
-        //转两圈后停在最后抽到的奖品上,停下后显示结果
-        int index = 0;
-        if (lotteryInfo.tools != null && lotteryInfo.tools.Count > 0)
-        {
-            int lastId = lotteryInfo.tools[lotteryInfo.tools.Count - 1].id;
-            index = Mathf.Max(0, dialInfo.reward.FindIndex(tool => tool.id == lastId));
-        }
-        iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", 720f + 360f * index / dialInfo.reward.Count, "time", 2f, "onupdate", "RotatePointer", "oncomplete", "OnWheelStop"));
-    }
-
-    private void RotatePointer(float angle)
-    {
-        Pointer.localEulerAngles = new Vector3(0, 0, -angle);
-    }
-
-    private void OnWheelStop()
-    {
         ShowTools(ResultRoot, lotteryInfo.tools);
         DefaultButtonStatus();
     }
