@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityPlayer;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Game.Tests
 {

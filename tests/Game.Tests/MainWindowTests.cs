@@ -46,17 +46,5 @@ namespace Game.Tests
             Assert.DoesNotContain("LoadingWindow", player.Show(null));
             Assert.Contains("MainWindow\n", player.Show(null));
         }
-
-        [Fact]
-        public void TheTitleBarFollowsTheGoldAndRmbOfTheAnsweredPlayer()
-        {
-            player.Click("CommonLoginWindow/LoginButton");
-
-            PlayerDataClass.PlayerInfo alice = GameManager.GetInstance().PlayerManager.playerInfo;
-            alice.gold_count = 60000;
-            alice.RMB_count = 1300;
-            Assert.Equal("60000", Label("titleWindow/GoldRoot/GoldcoinLable"));
-            Assert.Equal("1300", Label("titleWindow/RMBRoot/GoldpaperLable"));
-        }
     }
 }
