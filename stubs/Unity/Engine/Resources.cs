@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Resources.Load over the Resources folder of the build
-// output. A `.prefab` file is a window view in plain text (see ../shared/DESIGN.md, "Window views")
+// output. A `.prefab` file is a window view in plain text (see the stubs/Unity row of README.md's stand-ins table)
 // and becomes a prefab GameObject; an image file becomes a blank Texture2D, a sound file an AudioClip;
 // any other file a TextAsset. Folder names are matched ignoring case, as Unity finds its resources.
 using System;
