@@ -63,6 +63,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACoolingCaveWhoseCountdownRunsOutShowsItsMonster()
+        {
+            OpenHunt("erin", "MyHuntButton");
+            player.Find(Caves + "Cave4/PVZ_caveButton16").GetComponent<CaveButtonInit>().cave_time = 1;
+            player.Wait(2);
+            Assert.Equal("2002", Model("Cave4"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
         public void FriendCavesStepFromFriendToFriendAndTheSidePanelPicksOne()
         {
             OpenHunt("erin", "FriendButton");

@@ -48,7 +48,7 @@ public class CaveButtonInit : NGUI_buttonBase {
 				{	path="PVZ/orgabisms/800/800";}
 				else{
 					
-					string modelid=oldmodel.name.Substring(0,2);
+					string modelid=cavemodelID.ToString();
 					path="PVZ/orgabisms/"+modelid+"/"+modelid;
 				}
 				
