@@ -196,6 +196,8 @@ namespace Game.Tests
             player.Click("OptionDialogWindow/SureButton");
             Assert.Equal("13000/20000", Label("PVZ_windowBloodPool/currentblood"));
             Assert.DoesNotContain("PVZ_windowBloodLiquid", player.Show(null));
+            player.Click("PVZ_windowBloodPool/Button_sure");
+            Assert.Equal("X4", Label("PVZ_windowBloodLiquid/00/minNum"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 

@@ -92,6 +92,7 @@ public class PVZ_windowBloodLiquid : NGUI_windowBase
                     (object addHpValue) =>
                     {
                         string random = addHpValue as string;
+                        GameManager.GetInstance().WareHouseManager.RemoveToolFromWareHouse(toolid, choosecount);
                         string hp = ((PVZ_windowBloodPool)GetFatherWindow()).hp;
 
                         string maxhp = ((PVZ_windowBloodPool)GetFatherWindow()).maxhp;
