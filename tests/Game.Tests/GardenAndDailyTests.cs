@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -443,6 +444,9 @@ namespace Game.Tests
         public void ANewRoleIsLedThroughTheGardenTheEvolveAndTheFriendHuntToTheEnd()
         {
             ToTheGarden();
+            // A faked answer is delivered before its request is sent; that request must then never be sent.
+            List<NetRequestNode> faked = new List<NetRequestNode>();
+            GameManager.GetInstance().NetWorkManager.AddNetMessageReceiveEvent((node, state) => { if (node.netNode == null) faked.Add(node); });
             player.Click("MainWindow/GroundRoot/Button_HuaYuan");
             Assert.Equal("这是你的花园，点击花盆把植物种进去吧。", Label(Words));
             Next();
@@ -498,6 +502,8 @@ namespace Game.Tests
             Assert.Equal(0, GameManager.GetInstance().PlayerManager.playerInfo.is_new);
             Assert.Equal(164, GameManager.GetInstance().WareHouseManager.GetOrgByIDfromWareHouse(50102).Pid);
             Assert.Null(GameManager.GetInstance().WareHouseManager.GetOrgByIDfromWareHouse(345950));
+            Assert.Equal(new[] { 300, 303, 303, 301, 304, 577, 580, 450, 1000, 1001, 584, 450 }, faked.Select(node => node.ID));
+            Assert.All(faked, node => Assert.Null(node.netNode));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 

@@ -675,6 +675,7 @@ public class NetworkManager
            
             if (netResultEvent != null && netResultEvent.Count > 0)
             {
+                NetRequestNode faked = netResultEvent.ContainsKey(netGroup.netNodeList[i].ID) ? netGroup.netNodeList[i] : null;
                 lock (netResultEvent)
                 {
                     if (broadCastNodes == null)
@@ -707,9 +708,9 @@ public class NetworkManager
                     broadCastNodes.Clear();
                 }
 
-                if (i < netGroup.netNodeList.Count && netResultEvent.ContainsKey(netGroup.netNodeList[i].ID))
+                if (faked != null && netGroup.netNodeList.Remove(faked))
                 {
-                    netGroup.netNodeList.RemoveAt(i--);
+                    i--;
                 }
 
             }
