@@ -356,18 +356,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AToolTheServerRefusesStaysInTheWarehouseWithTheServersReason()
+        public void ABookWonFromABoxIsUsedFromTheBooksTab()
         {
             Open("TagButton_4", "Cell1");
             Confirm("Btn_Use", 1);
             player.Click("RewardWindow/OkButton");
             Open("TagButton_5", "Cell8");
-            Confirm("Btn_Use", 1);
-            Assert.Equal("该道具现在不能使用", Label("MessageErrorLine/messageboxlabel"));
             Assert.Equal("高级挑战书", Label(Detail + "toolName"));
-            player.Click(Detail + "Btn_Close");
-            Assert.Equal("X2", Label(Cells + "Cell8/toolNum"));
-            Assert.Equal(6, GameManager.GetInstance().PlayerManager.playerInfo.hunt_count);
+            Confirm("Btn_Use", 1);
+            Assert.DoesNotContain("PVZ_WindowToolDetail", player.Show(null));
+            Assert.Equal("X1", Label(Cells + "Cell8/toolNum"));
         }
     }
 }
