@@ -63,6 +63,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ACoolingCaveWhoseCountdownRunsOutShowsItsMonster()
+        {
+            OpenHunt("erin", "MyHuntButton");
+            player.Find(Caves + "Cave4/PVZ_caveButton16").GetComponent<CaveButtonInit>().cave_time = 1;
+            player.Wait(2);
+            Assert.Equal("2002", Model("Cave4"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
         public void FriendCavesStepFromFriendToFriendAndTheSidePanelPicksOne()
         {
             OpenHunt("erin", "FriendButton");
@@ -186,6 +196,8 @@ namespace Game.Tests
             player.Click("OptionDialogWindow/SureButton");
             Assert.Equal("13000/20000", Label("PVZ_windowBloodPool/currentblood"));
             Assert.DoesNotContain("PVZ_windowBloodLiquid", player.Show(null));
+            player.Click("PVZ_windowBloodPool/Button_sure");
+            Assert.Equal("X4", Label("PVZ_windowBloodLiquid/00/minNum"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
