@@ -261,6 +261,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATalentRaisedFromLevelZeroOpensTheNextAndOneRaisedToItsLastLevelLosesItsPlus()
+        {
+            OpenTree("erin");
+            player.Click(Balls + "HuanYinRoot/Btnhuanying+");
+            Assert.Equal("Lv.1幻影", Label(Balls + "HuanYinRoot/HuanYin/nameAndLevelLabel"));
+            Assert.Equal("Lv.0疾风", Label(Balls + "JiFengRoot/JiFeng/nameAndLevelLabel"));
+            player.Click("SoulUpdateWindow/ButtonSure");
+
+            player.Click(Tree + "ChangeBtn");
+            player.Click("TalentPlantReplaceWindow/contentBase/pageTemplate/Cell6");
+            Assert.Equal("Lv.9猛攻", Label(Balls + "mengGongRoot/mengGong/nameAndLevelLabel"));
+            player.Click(Balls + "mengGongRoot/Btnmenggong+");
+            Assert.Equal("Lv.10猛攻", Label(Balls + "mengGongRoot/mengGong/nameAndLevelLabel"));
+            string ball = player.Show(Balls + "mengGongRoot");
+            Assert.Contains("Effect_TianFuQiu_10", ball);
+            Assert.DoesNotContain("Btnmenggong+", ball);
+            Assert.Equal(34, ToolAmount(885));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
         public void FromThePlantDetailThePlantsAreSteppedOrChosenAndTheBallAndPlantTipsShowTheirTalentsAndSoul()
         {
             LogIn("erin", "secret");
