@@ -335,6 +335,9 @@ namespace Game.Tests
             Assert.Equal("三级红宝石", Label(Gems + "Gem2/name2"));
             Assert.Equal("100", Label(Gems + "Gem1/num1"));
             Assert.Equal("5000", Label(Gems + "costMoney_lb"));
+            player.Click(Gems + "BtNextGem");
+            Assert.Equal("四级红宝石", Label(Gems + "Gem2/name2"));
+            player.Click(Gems + "BtPreGem");
             player.Click(Gems + "BtPreGem");
             player.Click(Gems + "ButtonMinus");
             Assert.Equal("20", Label(Gems + "Gem1/num1"));
