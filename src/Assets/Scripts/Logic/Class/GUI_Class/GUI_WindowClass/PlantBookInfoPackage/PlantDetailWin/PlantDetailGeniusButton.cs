@@ -14,6 +14,10 @@ public class PlantDetailGeniusButton : PlantTalentButton
             {
                 foreach (SoulTalentInfo.TalentLevel talentLevel in value.SoulTalent.talentLevels)
                 {
+                    if (talentLevel.level == 0)
+                    {
+                        continue;
+                    }
                     RankOrgansimTalent talent = new RankOrgansimTalent();
                     talent.id = talentLevel.id;
                     talent.level = talentLevel.level;
