@@ -173,6 +173,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARepeaterEvolvesAlongItsOwnRoute()
+        {
+            OpenFactory("erin");
+            player.Click(Cells + "Cell5");
+            player.Click(Factory + "evolvePanel/evolveButton1");
+            Assert.Equal("植物成功进化为机枪射手", Label(Change + "titleName"));
+            Assert.Equal(1003, Plant(60005).Pid);
+            Assert.Equal(19, ToolAmount(601));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
         public void WithoutTheMaterialTheEvolveButtonIsShutAndOneKeyIsOffered()
         {
             OpenFactory("alice");
@@ -247,6 +259,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATalentRaisedFromLevelZeroOpensTheNextAndOneRaisedToItsLastLevelLosesItsPlus()
+        {
+            OpenTree("erin");
+            player.Click(Balls + "HuanYinRoot/Btnhuanying+");
+            Assert.Equal("Lv.1幻影", Label(Balls + "HuanYinRoot/HuanYin/nameAndLevelLabel"));
+            Assert.Equal("Lv.0疾风", Label(Balls + "JiFengRoot/JiFeng/nameAndLevelLabel"));
+            player.Click("SoulUpdateWindow/ButtonSure");
+
+            player.Click(Tree + "ChangeBtn");
+            player.Click("TalentPlantReplaceWindow/contentBase/pageTemplate/Cell6");
+            Assert.Equal("Lv.9猛攻", Label(Balls + "mengGongRoot/mengGong/nameAndLevelLabel"));
+            player.Click(Balls + "mengGongRoot/Btnmenggong+");
+            Assert.Equal("Lv.10猛攻", Label(Balls + "mengGongRoot/mengGong/nameAndLevelLabel"));
+            string ball = player.Show(Balls + "mengGongRoot");
+            Assert.Contains("Effect_TianFuQiu_10", ball);
+            Assert.DoesNotContain("Btnmenggong+", ball);
+            Assert.Equal(34, ToolAmount(885));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
         public void FromThePlantDetailThePlantsAreSteppedOrChosenAndTheBallAndPlantTipsShowTheirTalentsAndSoul()
         {
             LogIn("erin", "secret");
@@ -295,6 +328,9 @@ namespace Game.Tests
             Assert.Equal("三级红宝石", Label(Gems + "Gem2/name2"));
             Assert.Equal("100", Label(Gems + "Gem1/num1"));
             Assert.Equal("5000", Label(Gems + "costMoney_lb"));
+            player.Click(Gems + "BtNextGem");
+            Assert.Equal("四级红宝石", Label(Gems + "Gem2/name2"));
+            player.Click(Gems + "BtPreGem");
             player.Click(Gems + "BtPreGem");
             player.Click(Gems + "ButtonMinus");
             Assert.Equal("20", Label(Gems + "Gem1/num1"));
@@ -447,10 +483,10 @@ namespace Game.Tests
         public void ErinOpensThePictureBookAndAPlantsPicture()
         {
             OpenBook();
-            Assert.Equal(new[] { "NO.1", "NO.163", "NO.164", "NO.1001", "NO.1002", "NO.1101", "NO.1201" }, Pictures());
+            Assert.Equal(new[] { "NO.1", "NO.163", "NO.164", "NO.1001", "NO.1002", "NO.1003", "NO.1101", "NO.1201" }, Pictures());
             Assert.Equal("1", Label(Book + "AllPageLabel"));
 
-            player.Click(Book + "Pictures/Picture6");
+            player.Click(Book + "Pictures/Picture7");
             Assert.Equal("向日葵", Label("PictruePlantWindow/PlantName"));
             Assert.Equal("1101(Clone)", player.Find("PictruePlantWindow/PlantAnimation").transform.GetChild(0).name);
             player.Click("PictruePlantWindow/CloseButton");
@@ -487,7 +523,7 @@ namespace Game.Tests
             }
             Assert.Equal("1 / ", Label(Book + "CurrentPageLabel"));
             player.Click(Book + "PlantsButton");
-            Assert.Equal(new[] { "NO.1", "NO.163", "NO.164", "NO.1001", "NO.1002", "NO.1101", "NO.1201" }, Pictures());
+            Assert.Equal(new[] { "NO.1", "NO.163", "NO.164", "NO.1001", "NO.1002", "NO.1003", "NO.1101", "NO.1201" }, Pictures());
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }
