@@ -66,8 +66,7 @@ namespace Game.Tests
         public void ACoolingCaveWhoseCountdownRunsOutShowsItsMonster()
         {
             OpenHunt("erin", "MyHuntButton");
-            player.Find(Caves + "Cave4/PVZ_caveButton16").GetComponent<CaveButtonInit>().cave_time = 1;
-            player.Wait(2);
+            player.Wait(3601);
             Assert.Equal("2002", Model("Cave4"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }

@@ -36,6 +36,7 @@ namespace Game.Tests
             bool loadingSeen = false;
             for (int frame = 0; frame < 600 && !loadingSeen; frame++)
             {
+                System.Threading.Thread.Sleep(PlayerLoop.PendingRequests > 0 ? 2 : 0);
                 PlayerLoop.RunFrame();
                 GameObject loading = GameObject.Find("/NGUI_manager/GameCamera/UIScaleRoot/LoadingWindow");
                 loadingSeen = loading != null && loading.GetComponentInChildren<HProgressBar>() != null;

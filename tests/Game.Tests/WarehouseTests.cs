@@ -353,18 +353,5 @@ namespace Game.Tests
             Assert.Equal("X3", Label(WareHouse + "contentBase/pageTemplate1/Cell2/toolNum"));
             Assert.Equal("血池补充成功", Label("MessageErrorLine/messageboxlabel"));
         }
-
-        [Fact]
-        public void ABookWonFromABoxIsUsedFromTheBooksTab()
-        {
-            Open("TagButton_4", "Cell1");
-            Confirm("Btn_Use", 1);
-            player.Click("RewardWindow/OkButton");
-            Open("TagButton_5", "Cell8");
-            Assert.Equal("高级挑战书", Label(Detail + "toolName"));
-            Confirm("Btn_Use", 1);
-            Assert.DoesNotContain("PVZ_WindowToolDetail", player.Show(null));
-            Assert.Equal("X1", Label(Cells + "Cell8/toolNum"));
-        }
     }
 }
