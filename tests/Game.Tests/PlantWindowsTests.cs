@@ -181,6 +181,9 @@ namespace Game.Tests
             Assert.Equal("植物成功进化为机枪射手", Label(Change + "titleName"));
             Assert.Equal(1003, Plant(60005).Pid);
             Assert.Equal(19, ToolAmount(601));
+            player.Click(Change + "ButtonSure");
+            player.Click(Cells + "Cell5");
+            Assert.Equal("植物达到200级才能进化", Label(Factory + "evolvePanel/lockofTool1"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
@@ -483,10 +486,10 @@ namespace Game.Tests
         public void ErinOpensThePictureBookAndAPlantsPicture()
         {
             OpenBook();
-            Assert.Equal(new[] { "NO.1", "NO.163", "NO.164", "NO.1001", "NO.1002", "NO.1003", "NO.1101", "NO.1201" }, Pictures());
+            Assert.Equal(new[] { "NO.1", "NO.163", "NO.164", "NO.1001", "NO.1002", "NO.1003", "NO.1004", "NO.1101", "NO.1201", "NO.1202" }, Pictures());
             Assert.Equal("1", Label(Book + "AllPageLabel"));
 
-            player.Click(Book + "Pictures/Picture7");
+            player.Click(Book + "Pictures/Picture8");
             Assert.Equal("向日葵", Label("PictruePlantWindow/PlantName"));
             Assert.Equal("1101(Clone)", player.Find("PictruePlantWindow/PlantAnimation").transform.GetChild(0).name);
             player.Click("PictruePlantWindow/CloseButton");
@@ -523,7 +526,7 @@ namespace Game.Tests
             }
             Assert.Equal("1 / ", Label(Book + "CurrentPageLabel"));
             player.Click(Book + "PlantsButton");
-            Assert.Equal(new[] { "NO.1", "NO.163", "NO.164", "NO.1001", "NO.1002", "NO.1003", "NO.1101", "NO.1201" }, Pictures());
+            Assert.Equal(new[] { "NO.1", "NO.163", "NO.164", "NO.1001", "NO.1002", "NO.1003", "NO.1004", "NO.1101", "NO.1201", "NO.1202" }, Pictures());
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }
