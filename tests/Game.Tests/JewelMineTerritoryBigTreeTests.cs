@@ -201,11 +201,6 @@ namespace Game.Tests
             player.Click(Chooser + "ButtonBegin");
         }
 
-        static int Tools(int id)
-        {
-            return GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(id).ToolAmount;
-        }
-
         [Fact]
         public void ErinTakesHerIncomeOccupiesARecommendedLandDrivesTheOccupierOffHerHomeAndReleasesALand()
         {
@@ -337,7 +332,7 @@ namespace Game.Tests
             player.Click(Home + "/AddQuitButton");
             Assert.Equal("确定使用强退令赶走占领者吗?", Label("OptionWindow/MainDescibe"));
             player.Click("OptionWindow/Btn_Sure");
-            Assert.Equal(0, Tools(508));
+            Assert.Equal(0, ToolAmount(508));
             Assert.Equal("7/10", Label("titleWindow/ChallengeRoot/ChallengeNumLable"));
 
             player.Click(Home);
@@ -358,7 +353,7 @@ namespace Game.Tests
             player.Click("OptionDialogWindow/Buynum/AddCountButton");
             player.Click("OptionDialogWindow/SureButton");
             Assert.Equal("10/10", Label("titleWindow/ChallengeRoot/ChallengeNumLable"));
-            Assert.Equal(1, Tools(507));
+            Assert.Equal(1, ToolAmount(507));
             player.Click("titleWindow/ChallengeRoot/Button_AddCount");
             Assert.Equal("挑战次数已满", Label(Banner));
             Assert.DoesNotContain("OptionDialogWindow", player.Show(null));
