@@ -108,11 +108,12 @@ namespace GameServer
             }
         }
 
-        /// <summary>data/&lt;path&gt;@&lt;param&gt;=&lt;value&gt;.json for a parameter the request carries, else data/&lt;path&gt;.json.</summary>
+        /// <summary>data/&lt;path&gt;@&lt;param&gt;=&lt;value&gt;.json for a parameter the request carries, the parameters tried
+        /// in the order of their names, else data/&lt;path&gt;.json.</summary>
         string FindAnswer(string urlPath, Dictionary<string, string> parameters)
         {
             string basePath = Path.Combine(dataRoot, urlPath.Trim('/').Replace('/', Path.DirectorySeparatorChar));
-            foreach (KeyValuePair<string, string> parameter in parameters)
+            foreach (KeyValuePair<string, string> parameter in new SortedDictionary<string, string>(parameters, StringComparer.Ordinal))
             {
                 string specific = basePath + "@" + parameter.Key + "=" + parameter.Value + ".json";
                 if (parameter.Value.IndexOfAny(Path.GetInvalidFileNameChars()) < 0 && File.Exists(specific))
