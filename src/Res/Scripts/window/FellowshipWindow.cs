@@ -192,6 +192,7 @@ public class FellowshipWindow : NGUI_windowBase
 	    GameManager.GetInstance().FellowshipMananger.GetActivitiesState (1);
         GameManager.GetInstance().NetWorkManager.BeginNetNodeList();
         FScon.type.Clear();
+        FScon.canGet = 0;
         index = 0;
         switch (tagBtn)
         {
