@@ -85,6 +85,10 @@ public class SplantToolButton : NGUI_buttonBase
     /// </summary> 
     public void DoChooseTool_forChooseOne()
     {
+        if (strenthFaWinContr == null)
+        {
+            strenthFaWinContr = GameManager.GetInstance().UIControlManager.GetControl<StenthFactoryWinContr>() as StenthFactoryWinContr;
+        }
         if (strenthFaWinContr.chooseToolList != null && strenthFaWinContr.ChooseToolList.Count != 0)
         {
             if (strenthFaWinContr.ChooseToolList.Count != 1)
