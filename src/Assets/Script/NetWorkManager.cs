@@ -708,8 +708,12 @@ public class NetworkManager
                     broadCastNodes.Clear();
                 }
 
-                if (faked != null && netGroup.netNodeList.Remove(faked))
+                if (faked != null)
                 {
+                    if (!netGroup.netNodeList.Remove(faked))
+                    {
+                        return;
+                    }
                     i--;
                 }
 
