@@ -92,7 +92,7 @@ namespace UnityPlayer
             return found.gameObject;
         }
 
-        /// <summary>A tap, as NGUI's camera sends it: OnPress(true), a frame, OnPress(false), OnClick; a disabled collider is not hit.</summary>
+        /// <summary>A tap, as NGUI's camera sends it: OnPress(true), a frame, OnPress(false), OnClick; a disabled collider, or an object scaled to zero (itself or a parent), is not hit.</summary>
         public void Click(string path)
         {
             Down(path, 0f);
@@ -123,6 +123,13 @@ namespace UnityPlayer
             GameObject target = Find(path);
             Collider collider = target.GetComponent<Collider>();
             held = collider == null || collider.enabled ? target : null;
+            for (Transform t = target.transform; t != null; t = t.parent)
+            {
+                if (t.localScale == Vector3.zero)
+                {
+                    held = null;
+                }
+            }
             if (held != null)
             {
                 held.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
