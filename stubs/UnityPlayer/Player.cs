@@ -69,21 +69,26 @@ namespace UnityPlayer
             Transform found = ScreenRoot;
             foreach (string step in path.Split('/'))
             {
+                if (found == null)
+                {
+                    break;
+                }
                 string[] nth = step.Split('#');
                 int n = nth.Length > 1 ? int.Parse(nth[1]) : 1;
                 Transform next = null;
                 foreach (Transform child in found)
                 {
-                    if (child != null && child.name == nth[0] && --n == 0)
+                    if (child != null && child.name == nth[0])
                     {
-                        next = child;
-                        break;
+                        n--;
+                        if (n == 0)
+                        {
+                            next = child;
+                            break;
+                        }
                     }
                 }
-                if ((found = next) == null)
-                {
-                    break;
-                }
+                found = next;
             }
             if (found == null || !found.gameObject.activeInHierarchy)
             {
@@ -252,8 +257,14 @@ namespace UnityPlayer
             int same = 0, nth = 0;
             foreach (Transform sibling in t.parent)
             {
-                same += sibling.name == t.name ? 1 : 0;
-                nth += sibling == t ? same : 0;
+                if (sibling.name == t.name)
+                {
+                    same++;
+                    if (sibling == t)
+                    {
+                        nth = same;
+                    }
+                }
             }
             if (same > 1)
             {
