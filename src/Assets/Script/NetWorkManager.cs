@@ -213,7 +213,7 @@ public class NetworkManager
             {
                 netGroup.SetState(net_state.hasError);
 
-                if (node.netErrorLevel == netError_level.none)
+                if (node.netErrorLevel == netError_level.non)
                     continue;
 
                 if (node.netErrorLevel == netError_level.low)

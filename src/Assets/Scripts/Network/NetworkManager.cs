@@ -25,7 +25,7 @@ public enum net_state	//网络状态
 //网络层级
 public enum netError_level
 {
-	none,		//不需要任何网络
+	non,		//不需要任何网络
 	low,		//需要自动断线重连
 	hight,		//需要提示重试才能重连
 };

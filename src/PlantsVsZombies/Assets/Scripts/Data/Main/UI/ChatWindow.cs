@@ -70,7 +70,7 @@ public class ChatWindow : NGUI_windowBase
         }
         m_SelBtn = m_Private;
         m_SelWord = m_PrivateWord;
-        if (m_LastBtn != m_Private && m_LastWord != m_PrivateWord)
+        if (m_LastBtn != m_Private && m_LastWord != m_Private)
         {
             Ri(m_SelBtn, m_LastBtn, m_SelWord, m_LastWord);
             m_LastBtn = m_Private;
