@@ -388,9 +388,18 @@ public class UITexture : UIWidget
         }
     }
 
+    /// <summary>The texture's material, made when it is first asked for, as NGUI does.</summary>
     public Material material
     {
-        get { return mMat; }
+        get
+        {
+            if (mMat == null)
+            {
+                mMat = new Material((Material)null);
+                mMat.mainTexture = mTexture;
+            }
+            return mMat;
+        }
         set { mMat = value; }
     }
 }

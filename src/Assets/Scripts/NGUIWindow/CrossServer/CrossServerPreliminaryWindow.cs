@@ -92,7 +92,7 @@ public class CrossServerPreliminaryWindow : NGUI_windowBase {
 			
 			if(preliminaryData.reward[i]!=null)
 			{
-				icoReward[i-1].mainTexture = GameManager.GetInstance().ToolManager.GetIconByToolID(preliminaryData.reward[i].id);
+				icoReward[i-1].material.mainTexture = GameManager.GetInstance().ToolManager.GetIconByToolID(preliminaryData.reward[i].id);
 			}else{
 				icoReward[i-1].gameObject.SetActive(false);
 			}
