@@ -55,8 +55,6 @@ public class ShopManager : IDisposable, ManagerInterface
     /// 我的商店商品列表，用于记录用户可以或已经购买的各种类型的商品
     /// </summary>
     private Dictionary<ShopBuyType, List<MyShopGoodsData>> myShopGoodsDataList;
-    //商城(/shop/init)是否已请求过; 先打开功勋商店时列表已不为空
-    private bool isShopInfoRequested;
 
 
     public ShopManager()
@@ -299,9 +297,8 @@ public class ShopManager : IDisposable, ManagerInterface
 
     public void InitShopInfoData(Action InitShopDataScuessEvent)
     {
-        if (myShopGoodsDataList == null || !isShopInfoRequested)
+        if (myShopGoodsDataList == null || !myShopGoodsDataList.ContainsKey(ShopBuyType.Hot))
         {
-            isShopInfoRequested = true;
             OnInitShopDataScuess = InitShopDataScuessEvent;
             String you_orgInfofindexfullpath = GameManager.GetInstance().NetWorkManager.ServerPath + "/pvz/index.php/shop/init";
             Hashtable hs = new Hashtable();
