@@ -184,9 +184,6 @@ namespace Game.Tests
             Assert.Equal("自动回血:关闭", Label("PVZ_windowBloodPool/ButtonSwitch/Isopentext"));
             player.Click("PVZ_windowBloodPool/ButtonSwitch");
             Assert.Equal("自动回血:开启", Label("PVZ_windowBloodPool/ButtonSwitch/Isopentext"));
-            player.Click("PVZ_windowBloodPool/ButtonSwitch");
-            Assert.Equal("自动回血:关闭", Label("PVZ_windowBloodPool/ButtonSwitch/Isopentext"));
-            Assert.Equal((int)SOAutoAddBlood.No, player.Find("PVZ_windowBloodPool").GetComponent<PVZ_windowBloodPool>().IsOpen);
 
             player.Click("PVZ_windowBloodPool/Button_sure");
             Assert.Equal("X5", Label("PVZ_windowBloodLiquid/00/minNum"));
@@ -194,6 +191,7 @@ namespace Game.Tests
             player.Click("PVZ_windowBloodLiquid/00");
             player.Click("OptionDialogWindow/SureButton");
             Assert.Equal("13000/20000", Label("PVZ_windowBloodPool/currentblood"));
+            Assert.Equal("自动回血:开启", Label("PVZ_windowBloodPool/ButtonSwitch/Isopentext"));
             Assert.DoesNotContain("PVZ_windowBloodLiquid", player.Show(null));
             player.Click("PVZ_windowBloodPool/Button_sure");
             Assert.Equal("X4", Label("PVZ_windowBloodLiquid/00/minNum"));

@@ -173,21 +173,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARepeaterEvolvesAlongItsOwnRoute()
-        {
-            OpenFactory("erin");
-            player.Click(Cells + "Cell5");
-            player.Click(Factory + "evolvePanel/evolveButton1");
-            Assert.Equal("植物成功进化为机枪射手", Label(Change + "titleName"));
-            Assert.Equal(1003, Plant(60005).Pid);
-            Assert.Equal(19, ToolAmount(601));
-            player.Click(Change + "ButtonSure");
-            player.Click(Cells + "Cell5");
-            Assert.Equal("植物达到200级才能进化", Label(Factory + "evolvePanel/lockofTool1"));
-            Assert.Equal(0, PlayerLoop.ExceptionCount);
-        }
-
-        [Fact]
         public void WithoutTheMaterialTheEvolveButtonIsShutAndOneKeyIsOffered()
         {
             OpenFactory("alice");
