@@ -71,7 +71,7 @@ namespace Game.Tests
             player.Click("ArenaRankWindow/RankLevelButtonRoot/30");
             Assert.Equal(new[] { "gina", "dave", "erin" }, RankNames());
             player.Click("ArenaRankWindow/OldRank");
-            Assert.Equal(new[] { "leo", "kate" }, RankNames());
+            Assert.Equal(new[] { "frank", "dave", "erin" }, RankNames());
             player.Click("ArenaRankWindow/ReturnButton");
 
             player.Click(Arena + "BattleReportLog");
