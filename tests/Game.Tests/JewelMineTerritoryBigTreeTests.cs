@@ -126,6 +126,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HugosFirstVisitIsLedByTheGuideThroughTwoBeats()
+        {
+            const string Guide = "NewPlayerGuideWindow/textRoot/";
+            LogIn("hugo", "secret");
+            player.Click("MainWindow/GroundRoot/Button_KuangDong");
+            player.Wait(3);
+            Assert.Equal("点击僵尸,挖出它身上的宝石吧!", Label(Guide + "textLabel"));
+            Beat(Mine + "ZombiePositionRoot/ZombiePosition5/2001_1");
+            Assert.Equal("挖到宝石了!点击确定收下奖励", Label(Guide + "textLabel"));
+            player.Click("RewardWindow/OkButton");
+            Assert.StartsWith("每挖一次", Label(Guide + "textLabel"));
+            player.Click(Guide + "OkButton(Clone)");
+            Beat(Mine + "ZombiePositionRoot/ZombiePosition0/2002_2");
+            player.Click("RewardWindow/OkButton");
+            Assert.StartsWith("暴击了!", Label(Guide + "textLabel"));
+            player.Click(Guide + "OkButton(Clone)");
+            Assert.DoesNotContain("NewPlayerGuideWindow", player.Show(null));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
+        }
+
+        [Fact]
         public void AliceIsBelowTheJewelMinesLevel()
         {
             LogIn("alice", "secret1");
