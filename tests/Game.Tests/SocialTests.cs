@@ -35,6 +35,8 @@ namespace Game.Tests
             player.Click(Welfare + "1");
             player.Click(Welfare + "content1/RGLastActivityBtn");
             Assert.Equal(new[] { "End", "IsGet" }, new[] { Sprite(Welfare + "content1/ActivityStateIcon"), Sprite(Welfare + "content1/content/0/getAwardState") });
+            player.Click(Welfare + "buttomBtn/GetRewardBtn");
+            Assert.Equal(new[] { 12, 8 }, new[] { ToolAmount(16), ToolAmount(6) });
 
             player.Click(Welfare + "3");
             Assert.Equal("本期已消费680金券,上一档500金券,下一档1000金券", Label(Welfare + "3ExpenseReward/title"));

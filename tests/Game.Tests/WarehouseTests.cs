@@ -76,6 +76,7 @@ namespace Game.Tests
     public class PlantDetailTests : GameTest
     {
         const string Detail = "PVZ_plantDetail/";
+        const string Cells = "CompoundWindow/contentBase/pageTemplate/";
 
         public PlantDetailTests()
         {
@@ -187,6 +188,19 @@ namespace Game.Tests
             Assert.Equal("烈焰", Label(Detail + "Right/skills/firstSkill/name"));
             Assert.DoesNotContain("SkillLearPanelW", player.Show(null));
             Assert.Equal(0, ToolAmount(504));
+
+            player.Click("PlantChangeWindow/ButtonSure");
+            player.Click(Detail + "orgDetailContent/strenthButton");
+            player.Click(Cells + "Cell3");
+            player.Click("CompoundWindow/OrgTooltapContent/ToolTagButton");
+            player.Click(Cells + "Cell6");
+            player.Click("CompoundWindow/strenthPanel/compoundButton");
+            player.Click("OptionWindow/Btn_Sure");
+            player.Click("PlantChangeWindow/ButtonSure");
+            player.Click("CompoundWindow/OrgTooltapContent/PlantTagButton");
+            player.Click(Cells + "Cell1");
+            player.Click("CompoundWindow/OrgTooltapContent/ToolTagButton");
+            Assert.Equal("攻击强化剂", Label(Cells + "Cell5/toolName"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
