@@ -147,6 +147,8 @@ namespace Game.Tests
             player.Click(Welfare + "5");
             Assert.Equal("竞技场奖励10级开放", Label("MessageErrorLine/messageboxlabel"));
             Assert.Equal("TagSel", Sprite(Welfare + "1/Background"));
+            player.Click(Welfare + "7");
+            Assert.Equal(new[] { "Z0E001", "0" }, new[] { Label(Welfare + "7InviteAward/MyInviteCode"), Label(Welfare + "7InviteAward/InviteCount") });
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }
