@@ -330,9 +330,9 @@ namespace Game.Tests
             OnRow(1, "FriendRequestWindowTips", "AgreeButton");
             Assert.Equal("对方的好友已满", Banner());
             Assert.Equal(new[] { "dave", "ivy" }, Names());
-            OnRow(0, "FriendRequestWindowTips", "FefuseButton");
+            player.Click(Rows + "PlayersButton1/TipsObject/FriendRequestWindowTips/FefuseButton");
             Assert.Equal("已拒绝该好友申请", Banner());
-            Assert.Equal(new[] { "ivy" }, Names());
+            Assert.Equal(new[] { "dave" }, Names());
             player.Click("FriendsWindow/FriendsListButton");
             Assert.Equal(new[] { "bob", "carol" }, Names());
 
