@@ -149,6 +149,8 @@ namespace Game.Tests
             player.Click(Welfare + "5");
             Assert.Equal("竞技场奖励10级开放", Label("MessageErrorLine/messageboxlabel"));
             Assert.Equal("TagSel", Sprite(Welfare + "1/Background"));
+            player.Click(Welfare + "7");
+            Assert.Equal(new[] { "Z0E001", "0" }, new[] { Label(Welfare + "7InviteAward/MyInviteCode"), Label(Welfare + "7InviteAward/InviteCount") });
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }
@@ -330,9 +332,9 @@ namespace Game.Tests
             OnRow(1, "FriendRequestWindowTips", "AgreeButton");
             Assert.Equal("对方的好友已满", Banner());
             Assert.Equal(new[] { "dave", "ivy" }, Names());
-            OnRow(0, "FriendRequestWindowTips", "FefuseButton");
+            player.Click(Rows + "PlayersButton1/TipsObject/FriendRequestWindowTips/FefuseButton");
             Assert.Equal("已拒绝该好友申请", Banner());
-            Assert.Equal(new[] { "ivy" }, Names());
+            Assert.Equal(new[] { "dave" }, Names());
             player.Click("FriendsWindow/FriendsListButton");
             Assert.Equal(new[] { "bob", "carol" }, Names());
 
