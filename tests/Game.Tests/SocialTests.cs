@@ -151,6 +151,8 @@ namespace Game.Tests
             Assert.Equal("TagSel", Sprite(Welfare + "1/Background"));
             player.Click(Welfare + "7");
             Assert.Equal(new[] { "Z0E001", "0" }, new[] { Label(Welfare + "7InviteAward/MyInviteCode"), Label(Welfare + "7InviteAward/InviteCount") });
+            player.Click(Welfare + "7InviteAward/getInviteAwardButton");
+            Assert.Equal("GrayButton", Sprite(Welfare + "7InviteAward/getInviteAwardButton/Background"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
     }

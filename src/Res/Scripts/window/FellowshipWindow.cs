@@ -458,6 +458,7 @@ public class FellowshipWindow : NGUI_windowBase
 					this.invitePersonNum = -1;
 					buttomBtn.SetActive (false);
 					ChangeBG (TagBtn.btn7, btn7, content7);
+					FScon.canGet = 0;
 					FScon.SetInviteOtherAwardInfo (obj as InviteOhterInfo);
 				});
 			break;
