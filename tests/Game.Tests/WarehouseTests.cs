@@ -320,6 +320,11 @@ namespace Game.Tests
             player.Click(WareHouse + "TagButton_1");
             Assert.Equal("Lv.1", Label(Cells + "Cell7/Label"));
             Assert.Equal("Lv.1", Label(Cells + "Cell8/Label"));
+            player.Click(Cells + "Cell7");
+            player.Click("PVZ_plantDetail/orgDetailContent/talentButton");
+            Assert.Equal("Lv.0猛攻", Label("PlantGeniusWindow/root/pTp/mengGongRoot/mengGong/nameAndLevelLabel"));
+            player.Click("PlantGeniusWindow/root/pTp/mengGongRoot/Btnmenggong+");
+            Assert.Equal("Lv.1猛攻", Label("PlantGeniusWindow/root/pTp/mengGongRoot/mengGong/nameAndLevelLabel"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 

@@ -83,6 +83,7 @@ public class SoulTalentInfo
         tal_miss = soulTalentInfo.tal_miss;
         tal_precision = soulTalentInfo.tal_precision;
         tal_speed = soulTalentInfo.tal_speed;
+        talentLevels = soulTalentInfo.talentLevels;
     }
 
     public void ChangeSoulTalentInfo(ChangeOrganismSoul changeSoul, ChangeOrganismTalent changeTalent)

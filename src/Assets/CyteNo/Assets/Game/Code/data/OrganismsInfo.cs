@@ -188,6 +188,13 @@ public class OrganismsInfo
 		Power = org.fighting;
 		QualityId = org.qualityId;
 		Experience = org.exp;
+		SoulTalent = new SoulTalentInfo();
+		for (int i = 1; i <= 9; ++i)
+		{
+			SoulTalentInfo.TalentLevel tl = new SoulTalentInfo.TalentLevel();
+			tl.id = "talent_" + i;
+			SoulTalent.talentLevels.Add(tl);
+		}
 	}
 	public OrganismsInfo(OrganismsInfo org)
 	{
