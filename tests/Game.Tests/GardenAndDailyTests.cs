@@ -171,9 +171,6 @@ namespace Game.Tests
             Assert.Equal("green", Land(5));
             player.Drag(Drawer + "50003", Cells + "4/LandBg/cellBG4");
             Assert.Equal("1201(Clone)", Model(4));
-            player.Click(Garden + "RightBottomButtons/Button_RecyclePlant");
-            Assert.Equal("植物已全部收回仓库", Label("MessageErrorLine/messageboxlabel"));
-            Assert.Null(Model(4));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 

@@ -64,6 +64,9 @@ namespace Game.Tests
             player.Hold(Factory + "evolvePanel/ePlant");
             Assert.Equal("向日葵", Label(Factory + "evolvePanel/PVZ_buttonEvolve_1Tips/name"));
             player.Release();
+            player.Hold(Factory + "evolvePanel/eMat1");
+            Assert.Equal("高级挑战书", Label(Factory + "evolvePanel/ComToolTips/LabelName"));
+            player.Release();
             player.Click(Factory + "evolvePanel/OneKeyButton1");
             Assert.Equal("确定花费60点券一键进化向日葵吗?", Label("OptionWindow/MainDescibe"));
             player.Click("OptionWindow/Btn_Sure");

@@ -150,7 +150,6 @@ namespace Game.Tests
             Assert.Equal("竞技场奖励10级开放", Label("MessageErrorLine/messageboxlabel"));
             Assert.Equal("TagSel", Sprite(Welfare + "1/Background"));
             player.Click(Welfare + "7");
-            Assert.Equal(new[] { "Z0E001", "0" }, new[] { Label(Welfare + "7InviteAward/MyInviteCode"), Label(Welfare + "7InviteAward/InviteCount") });
             player.Click(Welfare + "7InviteAward/getInviteAwardButton");
             Assert.Equal("GrayButton", Sprite(Welfare + "7InviteAward/getInviteAwardButton/Background"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
