@@ -80,6 +80,21 @@ namespace Game.Tests
             player.Click(Cells + "1/Cell1");
             Assert.Equal("1", Label("PVZ_WindowPopup/SurPlusRoot/m_goodsSurPlus"));
             Assert.Equal("3000", Label(Shop + "WealthRoot/RemainMoeny"));
+
+            player.Click("PVZ_WindowPopup/Btn_Cancel");
+            player.Click(Shop + "BigTags/Button_Gold");
+            player.Click(Cells + "/Cell3");
+            player.Click("PVZ_WindowPopup/Btn_Buy");
+            player.Click("OptionDialogWindow/SureButton");
+            player.Click(Shop + "Button_CloseBtn");
+            player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/FunctionButtonRoot/Button_Store");
+            player.Click("PVZ_windowWareHouse/TagButton_1");
+            player.Click("PVZ_windowWareHouse/next_btn");
+            player.Click("PVZ_windowWareHouse/contentBase/pageTemplate1/Cell1");
+            player.Click("PVZ_plantDetail/orgDetailContent/talentButton");
+            Assert.Equal("Lv.1 向日葵", Label("PlantGeniusWindow/root/nameLvLabel"));
+            Assert.Equal("Lv.0猛攻", Label("PlantGeniusWindow/root/pTp/mengGongRoot/mengGong/nameAndLevelLabel"));
+            Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
         [Fact]

@@ -159,13 +159,15 @@ public class OrganismsInfo
 		Hp = shopOrgInfo.Hp;
 		HpMax = shopOrgInfo.HpMax;
 		Speed = shopOrgInfo.Speed;
+		Attack = shopOrgInfo.Attack;
 		MaxExperience = string.Empty;
 		MinExperience = string.Empty;
 		Experience = string.Empty;
-		Power = string.Empty;
+		Power = "0";
 		QualityId = 1;
 		Soul = 0;
 		Grade = 1;
+		SetUnraisedTalent();
 	}
 	public OrganismsInfo(int pid)
 	{
@@ -188,6 +190,10 @@ public class OrganismsInfo
 		Power = org.fighting;
 		QualityId = org.qualityId;
 		Experience = org.exp;
+		SetUnraisedTalent();
+	}
+	void SetUnraisedTalent()
+	{
 		SoulTalent = new SoulTalentInfo();
 		for (int i = 1; i <= 9; ++i)
 		{
