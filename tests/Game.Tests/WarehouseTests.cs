@@ -325,6 +325,9 @@ namespace Game.Tests
             Assert.Equal("Lv.0猛攻", Label("PlantGeniusWindow/root/pTp/mengGongRoot/mengGong/nameAndLevelLabel"));
             player.Click("PlantGeniusWindow/root/pTp/mengGongRoot/Btnmenggong+");
             Assert.Equal("Lv.1猛攻", Label("PlantGeniusWindow/root/pTp/mengGongRoot/mengGong/nameAndLevelLabel"));
+            player.Click("PlantGeniusWindow/root/ResetBtn");
+            player.Click("TalentResetWindow/ButtonReset");
+            Assert.Equal("Lv.0猛攻", Label("PlantGeniusWindow/root/pTp/mengGongRoot/mengGong/nameAndLevelLabel"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 
