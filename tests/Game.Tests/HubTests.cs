@@ -5,6 +5,7 @@ namespace Game.Tests
     /// <summary>From the main window: the player-info window, the settings, logging out.</summary>
     public class HubTests : GameTest
     {
+        const string More = "MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/Button_More";
         const string SystemSetting = "MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/MoreButtonRoot/Button_SystemSetting";
 
         public HubTests()
@@ -28,6 +29,7 @@ namespace Game.Tests
         [Fact]
         public void SettingsAreKeptAcrossARestart()
         {
+            player.Click(More);
             player.Click(SystemSetting);
             Assert.False(Checked("SystemSetWindow/soundBox"));
             Assert.True(Checked("SystemSetWindow/friend"));
@@ -39,6 +41,7 @@ namespace Game.Tests
             Restart();
             Assert.Equal("alice", Label("CommonLoginWindow/DebugChooseServerPath/nameInput/label"));
             LogIn("alice", "secret1");
+            player.Click(More);
             player.Click(SystemSetting);
             Assert.True(Checked("SystemSetWindow/soundBox"));
             Assert.False(Checked("SystemSetWindow/friend"));
@@ -49,6 +52,7 @@ namespace Game.Tests
         [Fact]
         public void LoggingOutReturnsToTheLoginWindowAndTheNextLoginWorks()
         {
+            player.Click(More);
             player.Click(SystemSetting);
             player.Click("SystemSetWindow/zhuxiaobutton/loginOutButton");
             Assert.Equal("确定要注销当前账号吗?", Label("OptionWindow/MainDescibe"));

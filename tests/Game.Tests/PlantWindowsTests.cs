@@ -207,6 +207,7 @@ namespace Game.Tests
         void OpenTree(string name)
         {
             LogIn(name, "secret");
+            player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/Button_More");
             player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/MoreButtonRoot/Button_Genius");
         }
 
@@ -397,6 +398,7 @@ namespace Game.Tests
         void OpenBook()
         {
             LogIn("erin", "secret");
+            player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/Button_More");
             player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/MoreButtonRoot/Button_Atlas");
         }
 

@@ -287,6 +287,7 @@ namespace Game.Tests
             player.Click("ChatWindow/menu/MenuButton_PrivateChat");
             Assert.Equal("@carol ", player.Find(Chat + "ChatInput").GetComponent<UIInput>().text);
 
+            player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/Button_More");
             player.Click("MainWindow/BottomBtnRight/RightBottomButtons/BottomRoot/MoreButtonRoot/Button_SystemSetting");
             player.Click("SystemSetWindow/zhuxiaobutton/loginOutButton");
             player.Click("OptionWindow/Btn_Sure");
