@@ -74,6 +74,7 @@ public class PVZ_JewelMineTutorial
 
     private void InitTutorialData()
     {
+        InitJewelMineGateInfo();
         InitJewelMineBeatZombieInfo();
     }
 
