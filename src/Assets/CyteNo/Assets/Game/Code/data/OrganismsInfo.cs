@@ -234,6 +234,7 @@ public class OrganismsInfo
 		Soul = org.Soul;
 		StateInGarden = org.StateInGarden;
 		StateTimeInGarden = org.StateTimeInGarden;
+		SkillIdList = org.SkillIdList;
 		if (org.SoulTalent != null)
 		{
 			SoulTalent = new SoulTalentInfo(org.SoulTalent);
@@ -258,7 +259,7 @@ public class OrganismsInfo
 		Attack = changeOrgInfo.attack;
 		Miss = changeOrgInfo.miss;
 		Speed = changeOrgInfo.speed;
-		pId = changeOrgInfo.pid;
+		ChangeOrganismBaseInfo(changeOrgInfo.pid);
 		id = changeOrgInfo.id;
 		HpMax = changeOrgInfo.hp_max;
 		Hp = changeOrgInfo.hp;
