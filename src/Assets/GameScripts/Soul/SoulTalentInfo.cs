@@ -73,6 +73,7 @@ public class SoulTalentInfo
 
     public SoulTalentInfo(SoulTalentInfo soulTalentInfo)
     {
+        soul = soulTalentInfo.soul;
         soul_attack = soulTalentInfo.soul_attack;
         soul_hp = soulTalentInfo.soul_hp;
         soul_miss = soulTalentInfo.soul_miss;
