@@ -95,6 +95,7 @@ public class HProgressBar : MonoBehaviour {
     #region Non-Serialized Members
 
     private MeshFilter mf;
+    private Mesh progressMesh;
 
     #endregion
 
@@ -117,7 +118,8 @@ public class HProgressBar : MonoBehaviour {
 
     private void RefreshProgress()
     {
-        Mesh m = new Mesh();
+        if (progressMesh == null) progressMesh = new Mesh();
+        Mesh m = progressMesh;
         Vector3 scale = transform.localScale / 1;
         Vector3[] verts = new Vector3[8];
 
