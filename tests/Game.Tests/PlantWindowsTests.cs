@@ -444,6 +444,11 @@ namespace Game.Tests
             player.Scroll(Rank + "ScrollBar", 0f);
             Assert.Equal("erin", Label(Rows + "PlaInfo0/PlayerNameLabel"));
             Assert.Equal("30", Label(Rows + "PlaInfo29/RankNumLabel"));
+
+            player.Wait(2f);
+            player.Scroll(Rank + "ScrollBar", 1f);
+            Assert.Equal("player32", Label(Rows + "PlaInfo1/PlayerNameLabel"));
+            Assert.Throws<System.ArgumentException>(() => player.Find(Rows + "PlaInfo2"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 

@@ -88,7 +88,7 @@ public class PlantRankWindow : NGUI_windowBase
                     }
                     isScrolling = true;
                     isRequesting = true;
-                    if (currentRankInterval > plantrankData.orgs.Count / 30)
+                    if ((currentRankInterval - 1) * 30 >= plantrankData.orgs.Count)
                     {
                         GameManager.GetInstance().OrganismManager.GetOrgFightRank(currentRankInterval
                         , delegate(object obj)
@@ -162,7 +162,7 @@ public class PlantRankWindow : NGUI_windowBase
     {
         currrentIndex = (currentRankInterval - 1) * 30;
 
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < 30 && i < PlayerRankInfoRoot.transform.childCount; i++)
         {
             Transform child = PlayerRankInfoRoot.transform.GetChild(i);
             child.gameObject.SetActive(true);
