@@ -8,6 +8,8 @@ public class FriendBoxButton : NGUI_buttonBase
     public UILabel FriendLevel;
 
     public UISprite VipIcon;
+    private Vector3 vipParentScale;
+    private bool vipParentScaleSaved = false;
     
     public UISprite GardenPlantIcon;
     private FriendBoxWindow.FriendBoxWindowUseCondition useCondition;
@@ -55,6 +57,7 @@ public class FriendBoxButton : NGUI_buttonBase
         if (friendInfo.VipTimeIsTimeOut() == false)
         {
             this.VipIcon.spriteName = friendInfo.vip_level.ToString();
+            this.VipIcon.transform.parent.gameObject.SetActive(true);
         }
         else
         {
@@ -85,11 +88,17 @@ public class FriendBoxButton : NGUI_buttonBase
     {
         if (this.VipIcon != null)
         {
+            if (!this.vipParentScaleSaved)
+            {
+                this.vipParentScale = this.VipIcon.transform.parent.localScale;
+                this.vipParentScaleSaved = true;
+            }
             if (friendInfo.VipTimeIsTimeOut() == false)
             {
                 if (friendInfo.vip_level > 0)
                 {
                     this.VipIcon.spriteName = friendInfo.vip_level.ToString();
+                    this.VipIcon.transform.parent.localScale = this.vipParentScale;
                 }
                 else
                 {
