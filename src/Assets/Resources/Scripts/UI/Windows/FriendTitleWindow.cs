@@ -55,6 +55,7 @@ public class FriendTitleWindow : NGUI_windowBase
         }
         else
         {
+            this.VipSprite.transform.parent.gameObject.SetActive(true);
             VipSprite.spriteName = friendInfoData.vip_level.ToString();
         }
 
