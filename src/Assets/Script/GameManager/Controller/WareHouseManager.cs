@@ -289,7 +289,7 @@ public class WareHouseManager : IDisposable, ManagerInterface
             {
                 if (this.orgListInTerritory.Contains(orgid))
                 {
-                    return this.orgListInTerritory.Remove(orgid);
+                    this.orgListInTerritory.Remove(orgid);
                 }
             }
             return true;
@@ -1342,7 +1342,7 @@ public class WareHouseManager : IDisposable, ManagerInterface
         try
         {
             MyToolInfo newTool = GetMyToolInfoByIDfromWareHouse(info.ToolId);
-            if (newTool == null)
+            if (newTool == null || !this.toolWareHouse.ContainsKey(info.ToolId))
             {
                 this.toolWareHouse.Add(info.ToolId, info);
             }
