@@ -12,7 +12,7 @@ public class NGUIMessage
 public class WindowEventManager:IDisposable,ManagerInterface
 {
 
-    List<UIEventMessageHandle> uiEventHandles;
+    List<UIEventMessageHandle> uiEventHandles = new List<UIEventMessageHandle>();
     public WindowEventManager()
     {
     }
@@ -35,7 +35,7 @@ public class WindowEventManager:IDisposable,ManagerInterface
     {
         if (uiEventHandles != null)
         {
-            foreach(UIEventMessageHandle uiMessageHandle in uiEventHandles)
+            foreach(UIEventMessageHandle uiMessageHandle in uiEventHandles.ToArray())
             {
                 uiMessageHandle(uiMessage);
             }
