@@ -483,11 +483,11 @@ public class NetworkManager
                 }
             }
 
-            if (netGroup.GroupState == net_state.AllOver && GameManager.GetInstance().LoadingManager.IsLoading)
-            {
-                CheckReadyHideLoadingWindow();
-            }
+        }
 
+        if (netGroup.GroupState == net_state.AllOver && GameManager.GetInstance().LoadingManager.IsLoading)
+        {
+            CheckReadyHideLoadingWindow();
         }
         yield break;
     }
