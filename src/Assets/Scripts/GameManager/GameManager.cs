@@ -367,6 +367,7 @@ public class GameManager : MonoBehaviour,IDisposable,ManagerInterface
     private void Update()
     {
       
+        OnUpdate();
         if (DoUpdateEvent != null)
         {
             for (int i = DoUpdateEvent.Count - 1; i >= 0; i--)
