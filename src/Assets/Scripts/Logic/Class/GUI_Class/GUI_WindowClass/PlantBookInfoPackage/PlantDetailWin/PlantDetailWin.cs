@@ -647,7 +647,7 @@ public class PlantDetailWin : NGUI_windowBase
                 if (obj == string.Empty)
                 {
                     GameManager.GetInstance().NGUIManager.CreateErrorBanner(GameManager.GetInstance().LanguageManager.GetLanguageByName("@Compound_impoveFail"));
-                    GameManager.GetInstance().WareHouseManager.RemoveToolFromWareHouse(0x10, 1);
+                    GameManager.GetInstance().WareHouseManager.RemoveToolFromWareHouse(this.whWinControl.qualityTool.Toolid, 1);
                     this.whWinControl.RefreshInfoFromWareHouse();
                     this.whWinControl.RefreshContenBtnBoxShow();
                     Debug.LogError("----------------------刷新失败  刷新品质刷新书");
@@ -656,7 +656,7 @@ public class PlantDetailWin : NGUI_windowBase
                 {
                     string showTitle = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window061", this.whWinControl.orgtoolButton.chooseOrg.GetOrganismBaseInfo().Name, null, null, null, null);
                     GameManager.GetInstance().NGUIManager.OpenWindow<PlantInfoChangeWin>("PlantChangeWindow").initWindow(this.whWinControl.orgtoolButton.chooseOrg, obj, GetBackOrgType.improveChangeOrganismNetData, showTitle, true, false, null);
-                    GameManager.GetInstance().WareHouseManager.RemoveToolFromWareHouse(0x10, 1);
+                    GameManager.GetInstance().WareHouseManager.RemoveToolFromWareHouse(this.whWinControl.qualityTool.Toolid, 1);
                     GameManager.GetInstance().WareHouseManager.GetOrgByIDfromWareHouse(this.whWinControl.orgtoolButton.chooseOrg.Id).ChangeOrganismInfo((obj as ImproveChangeOrganismNetData).org);
                     this.whWinControl.RefreshInfoFromWareHouse();
                     Debug.LogError("the Pre  QualityId::" + this.whWinControl.orgtoolButton.chooseOrg.QualityId);
