@@ -369,7 +369,7 @@ public class StrenthFactoryWin : NGUI_windowBase
                 break;
             case "plus":
                 GameManager.GetInstance().AudioManager.AddSound("button_normal");
-                if (GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(ScrollId) != null && int.Parse(comScrouseNum.text) <= 9)
+                if (GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(ScrollId) != null && int.Parse(comScrouseNum.text) <= 9 && int.Parse(comScrouseNum.text) < GameManager.GetInstance().WareHouseManager.GetMyToolInfoByIDfromWareHouse(ScrollId).ToolAmount)
                 {
                     int num = int.Parse(comScrouseNum.text);
                     num++;
@@ -393,7 +393,7 @@ public class StrenthFactoryWin : NGUI_windowBase
                     else if (strenthFaWinContr.isNeedRemind)
                     {
                         OptionWindow message = GameManager.GetInstance().NGUIManager.OpenWindow<OptionWindow>("OptionWindow");
-                        string remindStr = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window008", strenthFaWinContr.chooseOrgList[1].GetOrganismBaseInfo().Name, string.Empty, string.Empty, string.Empty, string.Empty);
+                        string remindStr = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window008", comAssisPlant.GetComponent<PlantCompoundPbtn>().orgInfo.GetOrganismBaseInfo().Name, string.Empty, string.Empty, string.Empty, string.Empty);
                         message.InitOptionWindow(remindStr, null, null, true, false);
 
                         message.OnClickOkEvent = delegate(){
@@ -561,6 +561,7 @@ public class StrenthFactoryWin : NGUI_windowBase
                     if (sk == null)
                     {
                         UnityEngine.Debug.LogError("skill is null");
+                        return;
                     }
                     GameManager.GetInstance().OrganismManager.RemoveOrgSkill(org.Id, sk.id, OnLoadingSuccessEvent, OnLoadingFailEvent);
                 };
@@ -855,7 +856,7 @@ public class StrenthFactoryWin : NGUI_windowBase
                 break;
 
             case StrenthFactotyBtn.plantcompoundButton:
-                GameManager.GetInstance().NGUIManager.OpenWindow<PlantInfoChangeWin>("PlantChangeWindow").initWindow(strenthFaWinContr.chooseOrgList[0], obj, GetBackOrgType.synthesisOrgNetData,string.Empty,false,false,strenthFaWinContr.chooseToolList[0]);
+                GameManager.GetInstance().NGUIManager.OpenWindow<PlantInfoChangeWin>("PlantChangeWindow").initWindow(comMainPlant.GetComponent<PlantCompoundPbtn>().orgInfo, obj, GetBackOrgType.synthesisOrgNetData,string.Empty,false,false,strenthFaWinContr.chooseToolList[0]);
                 PlantSysRefreshHandle(obj);
                 break;
 
