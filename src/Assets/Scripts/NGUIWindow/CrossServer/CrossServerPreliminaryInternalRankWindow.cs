@@ -25,7 +25,7 @@ public class CrossServerPreliminaryInternalRankWindow : NGUI_windowBase {
 	{
 		SetWindowCollider ();
 
-        labelRank.text = rankData.my_rank.ToString();
+        if (rankData != null) labelRank.text = rankData.my_rank.ToString();
 		foreach (Transform child in contentLeftGroup.transform) {
 			Destroy(child.gameObject);
 		}
