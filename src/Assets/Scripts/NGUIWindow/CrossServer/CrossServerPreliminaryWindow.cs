@@ -85,7 +85,7 @@ public class CrossServerPreliminaryWindow : NGUI_windowBase {
 		}
 		
 		for (int i = 1; i < preliminaryData.reward.Count; i++) {
-			if(i>4)
+			if(i>3)
 			{
 				return;
 			}
