@@ -184,7 +184,7 @@ public class CrossServerReadyAttack : NGUI_windowBase {
 		}
 		
 		for (int i = 0; i < preliminaryData.reward.Count; i++) {
-			if(i > 4)
+			if(i >= icoReward.Length)
 			{
 				return;
 			}
