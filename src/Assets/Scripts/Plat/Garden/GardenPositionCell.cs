@@ -83,13 +83,17 @@ public class GardenPositionCell : pvz_monobase
             isPartCell = false;
             gardenOrgInfo = null;
 
+            GardenPlantTemplate recalledTemplate = gardenPlantTemplate;
             UnityUtilty.WaitToPlay(1f,
                 () =>
                 {
-                    GameObject.Destroy(gardenPlantTemplate.gameObject);
-                    gardenPlantTemplate = null;
-                    Watering.SetActive(false);
-                    LandBg.SetActive(false);   
+                    GameObject.Destroy(recalledTemplate.gameObject);
+                    if (gardenPlantTemplate == recalledTemplate)
+                    {
+                        gardenPlantTemplate = null;
+                        Watering.SetActive(false);
+                        LandBg.SetActive(false);
+                    }
                 });
         }
     }
