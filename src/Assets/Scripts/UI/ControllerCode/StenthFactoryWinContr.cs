@@ -197,7 +197,7 @@ public class StenthFactoryWinContr:ControlBase
 				if (orgButton.orgInfo != null && orgButton.orgInfo.Id == chooseOrgList [0].Id) {
 					Debug.LogError ("刷新植物 血量信息");
 					if (orgButton.HPBar.gameObject.activeInHierarchy) {
-						orgButton.HPBar.fillAmount = (float)(decimal.Parse (chooseOrgList [0].Hp) / decimal.Parse (chooseOrgList [0].HpMax));
+						orgButton.HPBar.fillAmount = decimal.Parse (chooseOrgList [0].HpMax) == 0 ? 1f : (float)(decimal.Parse (chooseOrgList [0].Hp) / decimal.Parse (chooseOrgList [0].HpMax));
 					}
 					orgButton.orgInfo = GameManager.GetInstance ().WareHouseManager.GetOrgByIDfromWareHouse (orgButton.orgInfo.Id);
 					orgButton.DoUnchoose (0);
