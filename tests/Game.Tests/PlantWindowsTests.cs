@@ -136,6 +136,10 @@ namespace Game.Tests
             player.Click(Factory + "OrgTooltapContent/ToolTagButton");
             player.Click(Cells + "Cell1");
             Assert.Equal("42", Label(Factory + "plantCompoundPanel/comArtnoticeNum/numLabel"));
+            player.Click(Factory + "OrgTooltapContent/PlantTagButton");
+            player.Click(Cells + "Cell6");
+            player.Click(Cells + "Cell6");
+            Assert.Equal("42", Label(Factory + "plantCompoundPanel/comArtnoticeNum/numLabel"));
 
             player.Click(Factory + "plantCompoundPanel/PlantcompoundButton");
             Assert.Equal("合成后双发射手将会消失,确定合成吗?", Label("OptionWindow/MainDescibe"));

@@ -531,7 +531,7 @@ public class SplantToolButton : NGUI_buttonBase
         if (strenthWindow.comMainPlant.GetComponent<PlantCompoundPbtn>().orgInfo != null && strenthWindow.comAssisPlant.GetComponent<PlantCompoundPbtn>().orgInfo != null && strenthWindow.comTool.GetComponent<PVZ_buttonMat>().tool != null)
         {
             strenthWindow.comArtnoticeNum.SetActive(true);
-            strenthWindow.showComposeInfo(strenthFaWinContr.chooseOrgList[0],strenthFaWinContr.chooseOrgList[1],strenthFaWinContr.chooseToolList[0]);
+            strenthWindow.showComposeInfo(strenthWindow.comMainPlant.GetComponent<PlantCompoundPbtn>().orgInfo,strenthWindow.comAssisPlant.GetComponent<PlantCompoundPbtn>().orgInfo,strenthFaWinContr.chooseToolList[0]);
         }
         else {
             strenthWindow.comArtnoticeNum.SetActive(false);
@@ -699,7 +699,7 @@ public class SplantToolButton : NGUI_buttonBase
         if (strenthWindow.comMainPlant.GetComponent<PlantCompoundPbtn>().orgInfo != null && strenthWindow.comAssisPlant.GetComponent<PlantCompoundPbtn>().orgInfo != null && strenthWindow.comTool.GetComponent<PVZ_buttonMat>().tool != null)
         {
             strenthWindow.comArtnoticeNum.SetActive(true);
-            strenthWindow.showComposeInfo(strenthFaWinContr.chooseOrgList[0], strenthFaWinContr.chooseOrgList[1], toolInfo);
+            strenthWindow.showComposeInfo(strenthWindow.comMainPlant.GetComponent<PlantCompoundPbtn>().orgInfo, strenthWindow.comAssisPlant.GetComponent<PlantCompoundPbtn>().orgInfo, toolInfo);
         }
         else
         {
