@@ -443,7 +443,7 @@ public class FuBenCtrl : ControlBase
                 Debug.Log("id % 12   " + (id % 12 - 1));
                 Debug.Log("levelobjindex  " + levelobjindex);
                 Debug.Log("storefuben.caves.Count   " + storefuben.caves.Count);
-                if (storefuben.caves.Count - 1 > levelobjindex)
+                if (storefuben.caves.Count > levelobjindex)
                 {
                     Isexist = true;
                 }
