@@ -176,12 +176,12 @@ public class CrossServerFinalWindow : NGUI_windowBase
         {
             if (finalData.groups[i].user_a == championID)
             {
-                int uId = finalData.groups[i].id;
+                int uId = finalData.groups[i].index;
                 lineGroup1[uId - 1].color = championColor;
             }
             else if (finalData.groups[i].user_b == championID)
             {
-                int uId = finalData.groups[i].id;
+                int uId = finalData.groups[i].index;
                 lineGroup2[uId - 1].color = championColor;
             }
         }
