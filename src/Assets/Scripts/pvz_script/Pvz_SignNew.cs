@@ -57,7 +57,7 @@ public class PVZ_signWindowNew : NGUI_windowBase
 			Texture.material = new Material(Texture.material);
 			Texture.material.mainTexture = GameManager.GetInstance().ToolManager.GetIconByImgID(pti.ToolImgId);
 			j++;
-			if (i < Data.HasSigned - 1 || i == Data.HasSigned - 1)
+			if (i < Data.HasSigned - 1 || (i == Data.HasSigned - 1 && Data.IsTodaySign != 1))
 			{
 				ButtonObjj.GetComponent<UnityEngine.BoxCollider>().enabled = true;
 				ButtonObjj.GetComponent<UIButton>().enabled = true;
@@ -69,6 +69,7 @@ public class PVZ_signWindowNew : NGUI_windowBase
 				ButtonObjj.GetComponent<QianDaoButtonInit>().SignClicktype = QianDaoClickType.Noting;
 				ButtonObjj.GetComponent<BoxCollider>().enabled = false;
 				ButtonObjj.GetComponent<UIButton>().enabled = false;
+				ButtonObjj.transform.FindChild("Bule").gameObject.SetActive(false);
 				ButtonObjj.transform.FindChild("Signqiandao").gameObject.SetActive(true);
 
 			}
