@@ -192,6 +192,10 @@ public class ForgetSkillWindow : NGUI_windowBase
 			else
 			{
 				UICheckbox ub=GetChooseCheckBox();
+				if(ub==null)
+				{
+					break;
+				}
 				int index=int.Parse(ub.name.Substring(8));
 				
 				Debug.LogError("checkBox index:::::"+index);
