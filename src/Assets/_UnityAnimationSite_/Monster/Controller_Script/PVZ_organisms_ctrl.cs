@@ -330,7 +330,7 @@ public class PVZ_organisms_ctrl : pvz_monobase
         }
 
         //添加攻击特效
-        if (OthersideEffect != null)
+        if (OthersideEffect != null && AttackTarget != null && AttackTarget.Count > 0)
         {
             GameObject OthersideEff = Instantiate(OthersideEffect) as GameObject;
             OthersideEff.gameObject.transform.parent = GameManager.GetInstance().NGUIManager.UIScaleRoot.transform;
@@ -344,7 +344,7 @@ public class PVZ_organisms_ctrl : pvz_monobase
 
       
 
-        attackTargetCount = AttackTarget.Count;
+        attackTargetCount = AttackTarget == null ? 0 : AttackTarget.Count;
 
         if (AttackTarget == null || AttackTarget.Count == 0)
         {
