@@ -238,15 +238,7 @@ public class TerritoryWindow : NGUI_windowBase
                 }
                 else
                 {
-                    if (NextOrLast == 0)
-                    {
-                        friendIndex++;
-                    }
-                    else
-                    {
-                        friendIndex--;
-                    }
-                   
+                    GoToNextOrLastTerritoryLand(NextOrLast);
                 }
                 return;
             }
