@@ -396,6 +396,10 @@ namespace Game.Tests
             Assert.Equal("frank", Label("BattleResultWindow/CrossServerRoot/CrossServerPlayerRoot/DefenderName"));
             Assert.Contains("AssailantWin", player.Show("BattleResultWindow/CrossServerRoot"));
             Assert.Contains("WatchAgain", player.Show("BattleResultWindow"));
+            Assert.Equal("2/2", Label("BattleTitle/HuiHeLabel"));
+            player.Click("BattleResultWindow/WatchAgain");
+            player.Wait(15);
+            Assert.Equal("2/2", Label("BattleTitle/HuiHeLabel"));
             player.Click("BattleResultWindow/Return");
             Assert.DoesNotContain("BattleWindow", player.Show(null));
             Assert.Equal("1区 dave", Label(Final + "Names/Name1"));

@@ -295,6 +295,10 @@ namespace Game.Tests
             Assert.Equal("0/2", Label(Chooser + "battleplantNum"));
             player.Click(Chooser + "MyPlantRoot/Root1/0");
             Assert.Equal("植物生命为0,不能出战", Label("MessageErrorLine/messageboxlabel"));
+            player.Click(Chooser + "MyPlantRoot/Root1/1");
+            player.Click(Chooser + "ButtonBegin");
+            player.Wait(20);
+            Assert.Equal("2/2", Label("BattleTitle/HuiHeLabel"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 

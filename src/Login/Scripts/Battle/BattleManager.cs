@@ -335,6 +335,9 @@ public class BattleManager : IDisposable, ManagerInterface
         this.isbattleOver = false;
         this.IsSkipBattleOver = false;
         this.currentProcessIndex = -1;
+        this.huihe = 0;
+        this.lastSide = null;
+        this.isLastTurn = false;
 		this.battleContrl.ResetBattleWindow(GeneralBattleData, battletype, IsBossFight, BossSize);
         PlayBattleStartAnimation();
     }
@@ -585,6 +588,7 @@ public class BattleManager : IDisposable, ManagerInterface
             {
                 enemyOrgIds.Add(GeneralBattleData.defenders[i].id);
             }
+            this.totalCount = 0;
             for (int i = 0; i < GeneralBattleData.proceses.Count - 1; i++)
             {
                 int assailantId = GeneralBattleData.proceses[i].assailant.id;
@@ -634,6 +638,7 @@ public class BattleManager : IDisposable, ManagerInterface
         this.IsPVE = true;
         this.totalCount = 0;
         this.huihe = 0;
+        this.lastSide = null;
         this.PlantID = 0;
         this.myBattlePlantIds = null;
 
