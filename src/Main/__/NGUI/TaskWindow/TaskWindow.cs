@@ -69,15 +69,27 @@ public class TaskWindow : NGUI_windowBase
         {
             activeTask.gameObject.SetActive(false);
         }
+        else
+        {
+            activeTask.gameObject.SetActive(true);
+        }
 
         if (GameManager.GetInstance().TaskManager.DailyTaskList.Count == 0)
         {
             dailyTask.gameObject.SetActive(false);
         }
+        else
+        {
+            dailyTask.gameObject.SetActive(true);
+        }
 
         if (GameManager.GetInstance().TaskManager.GrouthTaskList.Count == 0)
         {
             grouthTask.gameObject.SetActive(false);
+        }
+        else
+        {
+            grouthTask.gameObject.SetActive(true);
         }
 
         //默认显示成长任务
