@@ -662,6 +662,13 @@ public class JewelMineWindow : NGUI_windowBase
             }
         }
 
+        if (zombieBeatInfo == null)
+        {
+            isHandleBeat = false;
+            currentBeatZombineRoot = null;
+            return;
+        }
+
         BeatZombieUpdateUI(zombieBeatInfo);
 
         if (currentBeatZombineRoot != null && leftAttackTime > 0)
