@@ -287,7 +287,7 @@ public class ChatWindow : NGUI_windowBase
         #region CenterPanel
         if (button.name.StartsWith("PlayerIcon"))
         {
-            string[] strs = button.name.Split('_');
+            string[] strs = button.name.Split(new char[] { '_' }, 3);
             int playerId = int.Parse(strs[1]);
             Debug.LogError(">>>playerName:" + strs[2]);
             OtherPlayerName = strs[2];
