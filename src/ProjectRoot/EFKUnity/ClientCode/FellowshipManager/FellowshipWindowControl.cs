@@ -249,7 +249,7 @@ public class FellowshipWindowControl : ControlBase
         long lTime = long.Parse(timestamp + "0000000");
         TimeSpan toNow = new TimeSpan(lTime);
         DateTime dateTime = time.Add(toNow);
-        string date = dateTime.ToShortDateString().ToString();
+        string date = dateTime.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture);
         string time1 = dateTime.ToLongTimeString().ToString();
         string[] datesplit = date.Split('/');
         string[] time2 = time1.Split(':');
