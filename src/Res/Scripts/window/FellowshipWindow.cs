@@ -569,8 +569,8 @@ public class FellowshipWindow : NGUI_windowBase
                     switch (awardBtn)
                     {
                         case getAwardBtn.rechargeAwardBtn:
+							if(index < FScon.type.Count){
                             GameManager.GetInstance().FellowshipMananger.SendGetCurrentRewardRequest(this.topBtn, this.currentBtnEnum, FScon.is_old, FScon.type[index]);
-							if(index <= FScon.type.Count){
 								index++;
 							}else{
 								return;
