@@ -175,7 +175,7 @@ public class GroupBuyWindow : NGUI_windowBase
         long lTime2 = long.Parse(@lTime + "0000000");
         System.TimeSpan toNow = new System.TimeSpan(lTime2);
         System.DateTime dtResult = dtStart.Add(toNow);
-        string msg_data = dtResult.ToShortDateString().ToString();
+        string msg_data = dtResult.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture);
         string msg_time = dtResult.ToLongTimeString().ToString();
 
         string[] strData = msg_data.Split('/');
