@@ -23,7 +23,7 @@ public class PlantRankTalentTips : NGUI_windowBase
                 label = Instantiate(TalentLevel) as UILabel;
                 label.transform.parent = TalentLevel.transform.parent;
                 label.transform.localScale = TalentLevel.transform.localScale;
-                label.transform.localPosition = TalentLevel.transform.localPosition + new Vector3(0, 20, 0);
+                label.transform.localPosition = TalentLevel.transform.localPosition + new Vector3(0, 20 * number, 0);
             }
             else
             {
