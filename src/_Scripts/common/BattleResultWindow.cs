@@ -155,7 +155,7 @@ public class BattleResultWindow : NGUI_windowBase {
 			
 			orgButton.SetActive(false);
 			
-			if (org.hp == "0") {
+			if (org.hp == "0" && GameManager.GetInstance().GameSettingManager.GetPlantTeamId() != null) {
 				GameManager.GetInstance().GameSettingManager.GetPlantTeamId().Remove(org.id);
 			}
 		}
@@ -332,6 +332,7 @@ public class BattleResultWindow : NGUI_windowBase {
 			SetHintLabel(GameManager.GetInstance().LanguageManager.GetLanguageByName("@battleResult_Territoryfail", income.ToString()));
 			HintLabel.transform.localPosition = new Vector3(-147.2f, 102f, -2f);
 			PlayLoseAnimation();
+			UpdateMyBattleOrgButton(battleAfterOrgs);
 			SetImproveState(true);
 		}
 	}
