@@ -83,7 +83,7 @@ public class SystemSetWindow : NGUI_windowBase
         GameManager.GetInstance().GameSettingManager.SetGameSettingDefaultValue();
         notifiBox.isChecked = GameManager.GetInstance().GameSettingManager.GetGameNotification();
         friend.isChecked = GameManager.GetInstance().GameSettingManager.GetCanRecommendFriend();
-        soundBox.startsChecked = GameManager.GetInstance().GameSettingManager.GetGameAudioMute();
+        soundBox.isChecked = GameManager.GetInstance().GameSettingManager.GetGameAudioMute();
         soundslider.sliderValue = GameManager.GetInstance().GameSettingManager.GetGameSoundVolume();
 
     }
