@@ -86,6 +86,11 @@ public class TalentWindowControl : ControlBase
             {
                 Debug.LogError("植物数据为空");
 
+                if (this.orgList.Count == 0)
+                {
+                    return;
+                }
+
                 currentPlant = this.orgList[0];
 
                 talentWindow = GameManager.GetInstance().NGUIManager.OpenWindow<TalentWindow>("PlantGeniusWindow");
