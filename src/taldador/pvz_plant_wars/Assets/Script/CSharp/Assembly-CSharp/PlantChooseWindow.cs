@@ -280,6 +280,7 @@ public class PlantChooseWindow : NGUI_windowBase
 			if (this.opengridNum == 10)
 			{
 				List<int> worldTeamIds = GameManager.GetInstance().GameSettingManager.GetPlantTeamId();
+				if (worldTeamIds != null)
 				foreach (int teamId in worldTeamIds)
 				{
 					this.common_saveteam_list.Add(teamId);
@@ -607,6 +608,8 @@ public class PlantChooseWindow : NGUI_windowBase
 			if (orgByIDfromWareHouse == null)
 			{
 				UnityEngine.Debug.LogError("not exist org ===================" + this.common_saveteam_list[i]);
+				this.common_saveteam_list.RemoveAt(i--);
+				continue;
 			}
 			this.battlegridNum += orgByIDfromWareHouse.GetOrganismBaseInfo().GridNum;
 		}
@@ -629,7 +632,7 @@ public class PlantChooseWindow : NGUI_windowBase
 				if (slot == GameManager.GetInstance().PlayerManager.playerInfo.open_cave_grid)
 				{
 					int open_cave_grid = GameManager.GetInstance().PlayerManager.playerInfo.open_cave_grid;
-					if (GameManager.GetInstance().PlayerManager.playerInfo.level >= this.openlevel[open_cave_grid] && buttonIndex + 1 < this.battleButtonList.Length)
+					if (open_cave_grid < this.openlevel.Length && GameManager.GetInstance().PlayerManager.playerInfo.level >= this.openlevel[open_cave_grid] && buttonIndex + 1 < this.battleButtonList.Length)
 					{
 						PVZ_buttonBattlePlant component = this.battleButtonList[buttonIndex + 1].GetComponent<PVZ_buttonBattlePlant>();
 						component.BG_Obj.mainTexture = (ResourceManager.LoadResource("PVZ/Texture/BackGround/ico_canOpen") as Texture);
