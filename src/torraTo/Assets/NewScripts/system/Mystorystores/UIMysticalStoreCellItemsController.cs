@@ -153,7 +153,7 @@ public class MysticalStoreGoods : NGUI_buttonBase
                         {
                             if (buygoods.status == 1)
                             {
-                                GameManager.GetInstance().WareHouseManager.AddTool(mysteryShopData.Pid, (int)count);
+                                GameManager.GetInstance().WareHouseManager.AddTool(mysteryShopData.Pid, 1);
                                 addToolSucMsg();
 
                                 mysteryGoodsInfo.amount--;
