@@ -6,7 +6,7 @@ public static class NetNodeDefine
     /// <summary>
     /// 玉石矿洞
     /// </summary>
-    public enum textGen
+    public enum JewelMineRequest
     {
         JewelMine_GetGateInfo = 2001,   //获取关卡信息
         JewelMine_BeatZombie,           //挑战关卡
@@ -16,7 +16,7 @@ public static class NetNodeDefine
     /// <summary>
     /// 团购活动
     /// </summary>
-    public enum textVI
+    public enum GroupBuyRequest
     {
         Get_GroupBuyInfoData = 2101,    //团购信息
         Get_GroupBuyInfoBuyData,        //团购购买

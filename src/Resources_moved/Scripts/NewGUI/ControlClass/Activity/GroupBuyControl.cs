@@ -47,7 +47,7 @@ public class GroupBuyControl : ControlBase
 
         GameManager.GetInstance().NetWorkManager.CleanNetNodeList();
         GameManager.GetInstance().NetWorkManager.SetFullScreentLoading(false);
-        netRequest = GameManager.GetInstance().NetWorkManager.CreateNetNode("getGroupBuyInfoData", (int)NetNodeDefine.textVI.Get_GroupBuyInfoData, netUrl, hashInfo);
+        netRequest = GameManager.GetInstance().NetWorkManager.CreateNetNode("getGroupBuyInfoData", (int)NetNodeDefine.GroupBuyRequest.Get_GroupBuyInfoData, netUrl, hashInfo);
         netRequest.onLoadRequestFinish = initGroupBuyDataSuc;
 
         GameManager.GetInstance().NetWorkManager.BeginNetNodeList();
@@ -64,7 +64,7 @@ public class GroupBuyControl : ControlBase
 
         GameManager.GetInstance().NetWorkManager.CleanNetNodeList();
         GameManager.GetInstance().NetWorkManager.SetFullScreentLoading(false);
-        NetRequestNode netRequest = GameManager.GetInstance().NetWorkManager.CreateNetNode("getBuyGroupBuyInfoData", (int)NetNodeDefine.textVI.Get_GroupBuyInfoBuyData, netUrl, hashInfo);
+        NetRequestNode netRequest = GameManager.GetInstance().NetWorkManager.CreateNetNode("getBuyGroupBuyInfoData", (int)NetNodeDefine.GroupBuyRequest.Get_GroupBuyInfoBuyData, netUrl, hashInfo);
         Debug.Log("url:" + netUrl + "?" + "type=" + type);
         netRequest.onLoadRequestFinish = onFinishReqeustData;
 
@@ -82,7 +82,7 @@ public class GroupBuyControl : ControlBase
 
         GameManager.GetInstance().NetWorkManager.CleanNetNodeList();
         GameManager.GetInstance().NetWorkManager.SetFullScreentLoading(false);
-        NetRequestNode netRequest = GameManager.GetInstance().NetWorkManager.CreateNetNode("getExchangeGroupBugInfoData", (int)NetNodeDefine.textVI.Get_GroupBuyInfoExchangeData, netUrl, hashInfo);
+        NetRequestNode netRequest = GameManager.GetInstance().NetWorkManager.CreateNetNode("getExchangeGroupBugInfoData", (int)NetNodeDefine.GroupBuyRequest.Get_GroupBuyInfoExchangeData, netUrl, hashInfo);
         netRequest.onLoadRequestFinish = onFinishRequestExchangeData;
 
         GameManager.GetInstance().NetWorkManager.BeginNetNodeList();
@@ -92,7 +92,7 @@ public class GroupBuyControl : ControlBase
     {
         base.EventNetMessage(netNode, state);
 
-        if (netNode.description == "getGroupBuyInfoData" && netNode.ID == (int)NetNodeDefine.textVI.Get_GroupBuyInfoData)
+        if (netNode.description == "getGroupBuyInfoData" && netNode.ID == (int)NetNodeDefine.GroupBuyRequest.Get_GroupBuyInfoData)
         {
                 if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
                 {
@@ -104,7 +104,7 @@ public class GroupBuyControl : ControlBase
                     }
                 } 
         }
-        else if (netNode.description == "getBuyGroupBuyInfoData" && netNode.ID == (int)NetNodeDefine.textVI.Get_GroupBuyInfoBuyData)
+        else if (netNode.description == "getBuyGroupBuyInfoData" && netNode.ID == (int)NetNodeDefine.GroupBuyRequest.Get_GroupBuyInfoBuyData)
         {
             Debug.LogError("getBuyGroupBuyInfoData nodetext:: " + netNode.netNode.text);
             if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
@@ -118,7 +118,7 @@ public class GroupBuyControl : ControlBase
                 }          
             }
         }
-        else if (netNode.description == "getExchangeGroupBugInfoData" && netNode.ID == (int)NetNodeDefine.textVI.Get_GroupBuyInfoExchangeData)
+        else if (netNode.description == "getExchangeGroupBugInfoData" && netNode.ID == (int)NetNodeDefine.GroupBuyRequest.Get_GroupBuyInfoExchangeData)
         {
             if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
             {

@@ -71,7 +71,7 @@ public class JewelMineControl : ControlBase
     public void RequestGetGateInfo(bool isFullScreen, System.Action<object> OnGetJewelMineDataScuess)
     {
         Hashtable hashInfo = new Hashtable();
-        RequestInfo("GetInfo", NetNodeDefine.textGen.JewelMine_GetGateInfo, "JewelMine_GetGateInfo", hashInfo, isFullScreen, OnGetJewelMineDataScuess);
+        RequestInfo("GetInfo", NetNodeDefine.JewelMineRequest.JewelMine_GetGateInfo, "JewelMine_GetGateInfo", hashInfo, isFullScreen, OnGetJewelMineDataScuess);
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ public class JewelMineControl : ControlBase
     {
         Hashtable hashInfo = new Hashtable();
         hashInfo.Add("zombie_id", zombieId);
-        RequestInfo("Beat", NetNodeDefine.textGen.JewelMine_BeatZombie, "JewelMine_BeatZombie", hashInfo, false, OnBeatScuess);
+        RequestInfo("Beat", NetNodeDefine.JewelMineRequest.JewelMine_BeatZombie, "JewelMine_BeatZombie", hashInfo, false, OnBeatScuess);
     }
 
     /// <summary>
@@ -92,13 +92,13 @@ public class JewelMineControl : ControlBase
     {
         Hashtable hashInfo = new Hashtable();
         hashInfo.Add("num", addTimes);
-        RequestInfo("BuyCount", NetNodeDefine.textGen.JewelMine_AddBeatTimes, "JewelMine_AddBeatTimes", hashInfo, false, OnBuyBeatCountScuess);
+        RequestInfo("BuyCount", NetNodeDefine.JewelMineRequest.JewelMine_AddBeatTimes, "JewelMine_AddBeatTimes", hashInfo, false, OnBuyBeatCountScuess);
     }
 
     /// <summary>
     /// 请求相关接口统一处理
     /// </summary>
-    private void RequestInfo(string requestApi, NetNodeDefine.textGen nodeId, string nodeDescribe, Hashtable hash, bool isSetFullScreen, System.Action<object> OnRequestScuess)
+    private void RequestInfo(string requestApi, NetNodeDefine.JewelMineRequest nodeId, string nodeDescribe, Hashtable hash, bool isSetFullScreen, System.Action<object> OnRequestScuess)
     {
         hash.Add("pvz_ios_cookie", GameManager.GetInstance().NetWorkManager.PVZ_Cookie);
         string netUrl = GameManager.GetInstance().NetWorkManager.ServerPath + "/pvz/index.php/zombie/" + requestApi;
@@ -114,9 +114,9 @@ public class JewelMineControl : ControlBase
     protected override void EventNetMessage(NetRequestNode netNode, net_state state)
     {
         base.EventNetMessage(netNode, state);
-        switch ((NetNodeDefine.textGen)netNode.ID)
+        switch ((NetNodeDefine.JewelMineRequest)netNode.ID)
         {
-            case NetNodeDefine.textGen.JewelMine_GetGateInfo:
+            case NetNodeDefine.JewelMineRequest.JewelMine_GetGateInfo:
                 if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
                 {
                     if (netNode.onLoadRequestFinish != null)
@@ -125,7 +125,7 @@ public class JewelMineControl : ControlBase
                     }                  
                 }
                 break;
-            case NetNodeDefine.textGen.JewelMine_BeatZombie:
+            case NetNodeDefine.JewelMineRequest.JewelMine_BeatZombie:
                 if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
                 {
                     if (netNode.onLoadRequestFinish != null)
@@ -136,7 +136,7 @@ public class JewelMineControl : ControlBase
                
                 }
                 break;
-            case NetNodeDefine.textGen.JewelMine_AddBeatTimes:
+            case NetNodeDefine.JewelMineRequest.JewelMine_AddBeatTimes:
                 if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
                 {
                     if (netNode.onLoadRequestFinish != null)
