@@ -97,7 +97,7 @@ public  class PlantSkillButton : pvz_monobase
         contr.plantDetailWin.orgDetailContent.SetActive(false);
         contr.plantDetailWin.orgAttributeContent.SetActive(false);
         contr.plantDetailWin.skillDevelopContent.SetActive(true);
-        contr.plantDetailWin.plantDetailTagContent.changeTapPage(contr.plantDetailWin.plantDetailTagContent.tapButtonList[(int)Pd_Ap.Skill_Class]);
+        contr.plantDetailWin.plantDetailTagContent.changeTapPage(contr.plantDetailWin.plantDetailTagContent.tapButtonList[(int)PlantDetailTab.Skill_Class]);
 
 
         contr.plantDetailWin.InitOrgDevelop(contr.orgtoolButton.chooseOrg);
