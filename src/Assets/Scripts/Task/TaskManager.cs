@@ -311,7 +311,7 @@ public class TaskManager : IDisposable, ManagerInterface
                 TaskInfoNetData taskNetData = JsonMapper.ToObject<TaskInfoNetData>(netRequest.FormatResultText);
                 foreach (var taskItem in taskNetData.task_list)
                 {
-                    if (taskItem.task_id >= 3000 && taskItem.task_id <= 4000)
+                    if (taskItem.task_id >= ResourceManager.ActivityTaskStartId && taskItem.task_id <= ResourceManager.ActivityTaskEndId)
                     {
                         task = taskActConfig.GetTaskInfoById(taskItem.task_id);
                     }

@@ -13,7 +13,7 @@ public class StrenthFactoryWin : NGUI_windowBase
     public string mainPPName = "mainPlant";
     public string assisPPname = "assistantPlant";
 
-    public int ScrollId = 450;
+    public int ScrollId = TOOL_COMP_CATALYST;
     public Transform secondOrg;
     public Transform closeBtn;
 

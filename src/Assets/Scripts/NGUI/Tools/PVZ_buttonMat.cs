@@ -20,7 +20,7 @@ public class PVZ_buttonMat : pvz_monobase
     {
         if (gameObject.name == "Scrollico")
         {
-            ToolInfo toolInfo = GameManager.GetInstance().ToolManager.GetToolInfoByID(450);
+            ToolInfo toolInfo = GameManager.GetInstance().ToolManager.GetToolInfoByID(StrenthFactoryWin.TOOL_COMP_CATALYST);
             win = GameManager.GetInstance().NGUIManager.OpenWindow<ComToolTips>("ComToolTips");
             (win as ComToolTips).initPanel(toolInfo);
             win.gameObject.transform.parent = gameObject.transform.parent.parent;

@@ -547,7 +547,7 @@ public class NewPlayerGuideWindow : NGUI_windowBase
             case NewPlayerStep.MainWinHunting_1:
                 EnabelPointRoot(2);
                 ClickHunting();
-                GameManager.GetInstance().NetWorkManager.AddNetMessageStopEvent(450,FriendCaveStr_1);
+                GameManager.GetInstance().NetWorkManager.AddNetMessageStopEvent(NetType.First_Page,FriendCaveStr_1);
 
                 break;
             case NewPlayerStep.FriendHuntingChoose:
@@ -576,8 +576,8 @@ public class NewPlayerGuideWindow : NGUI_windowBase
                 BattleWinSure();
 
                
-                GameManager.GetInstance().NetWorkManager.RemoveMessageStopEvent(450);
-                GameManager.GetInstance().NetWorkManager.AddNetMessageStopEvent(450, FriendCaveStr_2);
+                GameManager.GetInstance().NetWorkManager.RemoveMessageStopEvent(NetType.First_Page);
+                GameManager.GetInstance().NetWorkManager.AddNetMessageStopEvent(NetType.First_Page, FriendCaveStr_2);
                 break;
             case NewPlayerStep.FriendHuntingExit:
                 Debug.LogError("狩猎场退出");
