@@ -77,7 +77,7 @@ public class ArenaWindow : NGUI_windowBase
         //创建兽群列表。
         if (GameManager.GetInstance().WareHouseManager.GetOrganismIdsInArena() != null)
         {
-            decimal sumFightPower = new decimal(0);
+            decimal sumFightPower = 0m;
             if (GameManager.GetInstance().WareHouseManager.GetOrganismIdsInArena().Count < 6)
             {
                 LiftButton.SetActive(false);

@@ -78,7 +78,7 @@ public class OpponetInfoWindow : pvz_monobase {
 
         //添加兽群信息。
         ClearOrgs();
-        decimal sumFighting = new decimal(0);
+        decimal sumFighting = 0m;
         foreach (ArenaOransimData orgInfo in arenaOpponentData.organism)//arenaOppont对象有兽群ID
         {
             AddOrg(orgInfo);

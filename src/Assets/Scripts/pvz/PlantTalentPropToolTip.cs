@@ -108,7 +108,7 @@ public class PlantTalentPropToolTip : NGUI_windowBase
 	{ 
 		string result = string.Empty;
 		
-		if(num > new decimal(0))
+		if(num > 0m)
 		{
 			if(mPropType == PropType.MengGong)
 			{
@@ -132,11 +132,11 @@ public class PlantTalentPropToolTip : NGUI_windowBase
 			}
 			else if(mPropType == PropType.JingHua)
 			{
-				result += 	GameManager.GetInstance().LanguageManager.GetLanguageByName("@PVZ_window_plantGenius40",((int)(num / (new decimal(10000)) * (new decimal(100)))).ToString(), string.Empty, string.Empty, string.Empty, string.Empty) + "\n\n";
+				result += 	GameManager.GetInstance().LanguageManager.GetLanguageByName("@PVZ_window_plantGenius40",((int)(num / 10000m * 100m)).ToString(), string.Empty, string.Empty, string.Empty, string.Empty) + "\n\n";
 			}
 			else if(mPropType == PropType.DuWu)
 			{
-				result += 	GameManager.GetInstance().LanguageManager.GetLanguageByName("@PVZ_window_plantGenius40.5",((int)(num / (new decimal(10000)) * (new decimal(100)))).ToString(), string.Empty, string.Empty, string.Empty, string.Empty) + "\n\n";
+				result += 	GameManager.GetInstance().LanguageManager.GetLanguageByName("@PVZ_window_plantGenius40.5",((int)(num / 10000m * 100m)).ToString(), string.Empty, string.Empty, string.Empty, string.Empty) + "\n\n";
 			}
 		}
 		return result;

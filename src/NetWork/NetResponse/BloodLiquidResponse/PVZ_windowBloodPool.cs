@@ -47,10 +47,10 @@ public class PVZ_windowBloodPool : NGUI_windowBase
         currentblood.text = hp + "/" + maxhp;
         decimal HPN = decimal.Parse(hp);
         decimal maxHPN = decimal.Parse(maxhp);
-        decimal e2 =decimal.Parse(maxhp) * (new decimal(2, 0, 0, false, 1));
-        decimal e4 =decimal.Parse(maxhp) * (new decimal(4, 0, 0, false, 1));
-        decimal e6 =decimal.Parse(maxhp) * (new decimal(6, 0, 0, false, 1));
-        decimal e8 =decimal.Parse(maxhp) * (new decimal(8, 0, 0, false, 1));
+        decimal e2 =decimal.Parse(maxhp) * 0.2m;
+        decimal e4 =decimal.Parse(maxhp) * 0.4m;
+        decimal e6 =decimal.Parse(maxhp) * 0.6m;
+        decimal e8 =decimal.Parse(maxhp) * 0.8m;
 
         if (IsOpen == (int)SOAutoAddBlood.AutoRecovery)
         {

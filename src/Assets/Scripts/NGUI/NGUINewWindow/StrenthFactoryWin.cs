@@ -913,7 +913,7 @@ public class StrenthFactoryWin : NGUI_windowBase
     public void showComposeInfo(OrganismsInfo MainOrg,OrganismsInfo AssistOrg,MyToolInfo tool)
     {
         string titileStr = MainOrg.GetOrganismBaseInfo().Name;
-        decimal addPoint = new decimal(0);
+        decimal addPoint = 0m;
         decimal num = Convert.ToDecimal(comScrouseNum.text);
         string attributesName = string.Empty;
         switch (tool.ToolId)
@@ -926,11 +926,11 @@ public class StrenthFactoryWin : NGUI_windowBase
                 attComfficent = attComfficent >= 1 ? 1 : attComfficent;
                 if (maxAtt < 10000000000000000000m)
                 {
-                    addPoint = decimal.Round(assistAttL * attComfficent * (new decimal(3, 0, 0, false, 1) + num * new decimal(6, 0, 0, false, 1) / 20));
+                    addPoint = decimal.Round(assistAttL * attComfficent * (0.3m + num * 0.6m / 20));
                 }
                 else
                 {
-                    addPoint = decimal.Round(assistAttL * (new decimal(3, 0, 0, false, 1) + num * new decimal(6, 0, 0, false, 1) / 20) * (1 - maxAtt / (maxAtt + 200000000000000000000m)));
+                    addPoint = decimal.Round(assistAttL * (0.3m + num * 0.6m / 20) * (1 - maxAtt / (maxAtt + 200000000000000000000m)));
                 }
                 attributesName = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window012");
                 break;
@@ -942,18 +942,18 @@ public class StrenthFactoryWin : NGUI_windowBase
                 missComfficent = missComfficent >= 1 ? 1 : missComfficent;
                 if (maxMiss >= 100000000000000000000m)
                 {
-                    addPoint = decimal.Round(assistMissL * (new decimal(3, 0, 0, false, 1) + num / 20) * (1 - maxMiss / (maxMiss + 2000000000000000000000m)));
+                    addPoint = decimal.Round(assistMissL * (0.3m + num / 20) * (1 - maxMiss / (maxMiss + 2000000000000000000000m)));
                 }
                 else
                 {
-                    addPoint = decimal.Round(assistMissL * missComfficent * (new decimal(3, 0, 0, false, 1) + num / 20));
+                    addPoint = decimal.Round(assistMissL * missComfficent * (0.3m + num / 20));
                 }
 
                 attributesName = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window013");
                 break;
             case TOOL_COMP_SPEED:
                 decimal assistSpeedL = Convert.ToDecimal(Convert.ToDecimal(AssistOrg.Speed) / (1 + (decimal)AssistOrg.GetSoulLevel()*3/100));             
-                addPoint = assistSpeedL * (new decimal(1, 0, 0, false, 1) + num / 20);
+                addPoint = assistSpeedL * (0.1m + num / 20);
                 attributesName = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window014");
                 break;
             case TOOL_COMP_PRE:
@@ -964,11 +964,11 @@ public class StrenthFactoryWin : NGUI_windowBase
                 preCComfficent = preCComfficent >= 1 ? 1 : preCComfficent;
                 if (maxPre >= 100000000000000000000m)
                 {
-                    addPoint = decimal.Round(assisPreL * (new decimal(3, 0, 0, false, 1) + num / 20) * (1 - maxPre / (maxPre + 2000000000000000000000m)));
+                    addPoint = decimal.Round(assisPreL * (0.3m + num / 20) * (1 - maxPre / (maxPre + 2000000000000000000000m)));
                 }
                 else
                 {
-                    addPoint = decimal.Round(assisPreL * preCComfficent * (new decimal(3, 0, 0, false, 1) + num / 20));
+                    addPoint = decimal.Round(assisPreL * preCComfficent * (0.3m + num / 20));
                 }
                
                 attributesName = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window015");
@@ -982,11 +982,11 @@ public class StrenthFactoryWin : NGUI_windowBase
                 hpCompfficent = hpCompfficent >= 1 ? 1 : hpCompfficent;
                 if (maxHp >= 100000000000000000000m)
                 {
-                    addPoint = decimal.Round(assistHpL * (new decimal(30, 0, 0, false, 2) + num / 20) * (1 -maxHp  / (maxHp + 2000000000000000000000m)));
+                    addPoint = decimal.Round(assistHpL * (0.30m + num / 20) * (1 -maxHp  / (maxHp + 2000000000000000000000m)));
                 }
                 else
                 {
-                    addPoint = decimal.Round(assistHpL * hpCompfficent * (new decimal(3, 0, 0, false, 1) + num / 20));
+                    addPoint = decimal.Round(assistHpL * hpCompfficent * (0.3m + num / 20));
                 }
                 attributesName = GameManager.GetInstance().LanguageManager.GetLanguageByName("@window015");
                 break;
@@ -994,7 +994,7 @@ public class StrenthFactoryWin : NGUI_windowBase
         addPoint = addPoint * (1 + (decimal)MainOrg.GetSoulLevel()*3/100);
         if ((decimal)MainOrg.GetOrganismBaseInfo().GridNum >1&&tool.ToolId!=TOOL_COMP_SPEED)
         {
-            addPoint = addPoint*(new decimal(110,0,0,false,2));
+            addPoint = addPoint*1.10m;
         }
         decimal oriQualityScale = Convert.ToDecimal(1f + (MainOrg.QualityId - 1) * 0.05f);
         if (tool.ToolId != TOOL_COMP_SPEED)
