@@ -215,7 +215,7 @@ public class RewardWindow : NGUI_windowBase
                     
                if (info[i].id == info_toolOld.id)
                { 
-                   flag = 1; info[i].amount = (int)( PVZ_XML_manager.GetValue(info[i].amount.ToString()) + 1); break;
+                   flag = 1; info[i].amount = PVZ_XML_manager.GetValue(info[i].amount.ToString()) + 1; break;
                }
                  }
                  if (flag != 1)

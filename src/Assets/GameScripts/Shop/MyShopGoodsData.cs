@@ -388,7 +388,7 @@ public class ShopManager : IDisposable, ManagerInterface
 
     private void ReceiveNetMessageHandle(NetRequestNode netNode,net_state state)
     {
-        if (netNode.ID==(int)NetNodeType.pvz_get_shop_data && netNode.description == "GetShopData")
+        if (netNode.ID==NetNodeType.pvz_get_shop_data && netNode.description == "GetShopData")
         {
             Debug.LogError("Shop:::" + netNode.netNode.text);
             if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
@@ -404,7 +404,7 @@ public class ShopManager : IDisposable, ManagerInterface
             }
         }
 
-        if (netNode.ID==(int)NetNodeType.pvz_shop_buy_tool && netNode.description == "Shop_BuyTool")
+        if (netNode.ID==NetNodeType.pvz_shop_buy_tool && netNode.description == "Shop_BuyTool")
         {
             if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
             {
@@ -427,7 +427,7 @@ public class ShopManager : IDisposable, ManagerInterface
             }
         }
 
-        if (netNode.ID==(int)NetNodeType.pvz_get_shop_exploit_data&&netNode.description== "GetShopExploitData")
+        if (netNode.ID==NetNodeType.pvz_get_shop_exploit_data&&netNode.description== "GetShopExploitData")
         {
                 if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
                 {
@@ -443,7 +443,7 @@ public class ShopManager : IDisposable, ManagerInterface
                     }
                 }
         }
-        if (netNode.ID == (int)NetNodeType.pvz_shop_tool_gem_compound && netNode.description == "GemCompound")
+        if (netNode.ID == NetNodeType.pvz_shop_tool_gem_compound && netNode.description == "GemCompound")
         {
             if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(netNode))
             {

@@ -26,8 +26,8 @@ public class FellowshipRechargeGiftWindow : MonoBehaviour
 		{
 			string info=GameManager.GetInstance().LanguageManager.GetLanguageByName("@ActivityGeneral01");
 			string I = GameManager.GetInstance().LanguageManager.GetLanguageByName("@ActivityGeneral02");
-			((UILabel)this.CurrentActivity.GetComponentInChildren<UILabel>()).text=info;
-			((UILabel)this.LastActivity.GetComponentInChildren<UILabel>()).text=I;
+			this.CurrentActivity.GetComponentInChildren<UILabel>().text=info;
+			this.LastActivity.GetComponentInChildren<UILabel>().text=I;
 			string Start_Time=FScon.getTime(FSdata.start);
 			string End_Time=FScon.getTime(FSdata.end);
 			FScon.has_old=FSdata.has_old;//是否有上期 1.有 0.没有

@@ -250,7 +250,7 @@ public class FellowshipWindowControl : ControlBase
         TimeSpan toNow = new TimeSpan(lTime);
         DateTime dateTime = time.Add(toNow);
         string date = dateTime.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture);
-        string time1 = dateTime.ToLongTimeString().ToString();
+        string time1 = dateTime.ToLongTimeString();
         string[] datesplit = date.Split('/');
         string[] time2 = time1.Split(':');
         string year = GameManager.GetInstance().LanguageManager.GetLanguageByName("@IOS_date001");

@@ -37,7 +37,7 @@ public class FirstChargeAwardUI : NGUI_buttonBase {
 	
 	void LateUpdate(){
 		if( pressed && awardDesc == null){
-			awardDesc =(GameObject) GameManager.GetInstance().NGUIManager.OpenWindow("FirstChargeRewardDescription");
+			awardDesc = GameManager.GetInstance().NGUIManager.OpenWindow("FirstChargeRewardDescription");
 			awardDesc.transform.parent = awardDescParent.transform;
 			
 			GameObject descRoot = GameObject.Find("desc_root");

@@ -14,7 +14,7 @@ public class WheelTipsWnidow : NGUI_windowBase
 	public void GetDialLotteryInfoDate (WheelDataClass.DialLotteryInfo dInfo)
 	{
 		dDialLottery = dInfo;
-		WheelWindow asWindow = (WheelWindow)GameManager.GetInstance().NGUIManager.OpenWindow<WheelWindow>("WheelWindow");
+		WheelWindow asWindow = GameManager.GetInstance().NGUIManager.OpenWindow<WheelWindow>("WheelWindow");
 		if (asWindow != null) {
 			asWindow.GetdialLotteryInfoDate (dDialLottery);
 		}

@@ -142,7 +142,7 @@ public class GroupBuyControl : ControlBase
         {
             if (groupbuyBuyData.status == 1)
             {
-                GameManager.GetInstance().WareHouseManager.AddTool((int)goodsID, 1);
+                GameManager.GetInstance().WareHouseManager.AddTool(goodsID, 1);
                 addToolSucMsg();
             }
 
@@ -163,7 +163,7 @@ public class GroupBuyControl : ControlBase
         {
             if (exchangeGoodsData.status == 1)
             {
-                GameManager.GetInstance().WareHouseManager.AddTool((int)goodsID, 1);
+                GameManager.GetInstance().WareHouseManager.AddTool(goodsID, 1);
                 addToolSucMsg();
             }
         }

@@ -176,7 +176,7 @@ public class GroupBuyWindow : NGUI_windowBase
         System.TimeSpan toNow = new System.TimeSpan(lTime2);
         System.DateTime dtResult = dtStart.Add(toNow);
         string msg_data = dtResult.ToString("M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture);
-        string msg_time = dtResult.ToLongTimeString().ToString();
+        string msg_time = dtResult.ToLongTimeString();
 
         string[] strData = msg_data.Split('/');
         string[] strTime = msg_time.Split(':');

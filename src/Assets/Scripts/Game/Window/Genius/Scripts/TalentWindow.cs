@@ -186,7 +186,7 @@ public class TalentWindow : NGUI_windowBase
 		GameManager.GetInstance().WareHouseManager.GetOrgByIDfromWareHouse(this.talentWinControl.currentPlant.Id).ChangeOrganismInfo(upGradeNetData.org);
 		GameManager.GetInstance().WareHouseManager.GetOrgByIDfromWareHouse(this.talentWinControl.currentPlant.Id).SoulTalent = this.talentWinControl.currentPlant.SoulTalent;
 		this.InitNeedData(this.talentWinControl.currentPlant);
-		bool isSoulUpdated = this.IsSoulUpgrade((int)this.talentWinControl.upgradePrePlantSoulLv, this.talentWinControl.currentPlant.SoulTalent.soul);
+		bool isSoulUpdated = this.IsSoulUpgrade(this.talentWinControl.upgradePrePlantSoulLv, this.talentWinControl.currentPlant.SoulTalent.soul);
 		if (!isSoulUpdated) {
 			this.EnableFullScreenCollider(false);
 			yield break;
@@ -195,9 +195,9 @@ public class TalentWindow : NGUI_windowBase
 		SoulUpgradeWindow soulUpdateWin = GameManager.GetInstance().NGUIManager.OpenWindow<SoulUpgradeWindow>("SoulUpdateWindow");
 		OrganismsInfo oldOrg = new OrganismsInfo();
 		oldOrg = this.talentWinControl.currentPlant;
-		oldOrg.SoulTalent.soul = (int)this.talentWinControl.upgradePrePlantSoulLv;
-		this.talentWinControl.currentPlant.SoulTalent.soul = (int)this.talentWinControl.upgradePrePlantSoulLv + 1;
-		soulUpdateWin.initPanel((int)this.talentWinControl.upgradePrePlantSoulLv, (int)this.talentWinControl.upgradePrePlantSoulLv + 1);
+		oldOrg.SoulTalent.soul = this.talentWinControl.upgradePrePlantSoulLv;
+		this.talentWinControl.currentPlant.SoulTalent.soul = this.talentWinControl.upgradePrePlantSoulLv + 1;
+		soulUpdateWin.initPanel(this.talentWinControl.upgradePrePlantSoulLv, this.talentWinControl.upgradePrePlantSoulLv + 1);
 		this.EnableFullScreenCollider(false);
 		yield break;
 	}

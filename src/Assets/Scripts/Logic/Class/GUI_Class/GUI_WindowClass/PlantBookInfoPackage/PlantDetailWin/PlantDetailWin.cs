@@ -731,7 +731,7 @@ public class PlantDetailWin : NGUI_windowBase
             this.talentEffect.transform.localScale = 0.7f * Vector3.one;
             this.talentEffect.transform.localPosition = new Vector3(-100f, 36f, -60f);
         }
-        this.currentSoulBallLv = (int) PVZ_XML_manager.GetValue(soulLv);
+        this.currentSoulBallLv = PVZ_XML_manager.GetValue(soulLv);
     }
 
     private void EnabelSoulLabel(int type)
