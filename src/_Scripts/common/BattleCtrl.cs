@@ -58,7 +58,6 @@ public class BattleCtrl : ControlBase  {
 		
 		OpenBattleTitleWindow(isBossFight,battleType);
 		OpenBattleSceneWindow(battleData, battleType, isBossFight, bossSize);
-        int a = GameManager.GetInstance().BattleManager.totalCount;
 		
 	}
 	

@@ -46,7 +46,6 @@ public class PVZ_windowBloodPool : NGUI_windowBase
         IsOpen = Isopen;
         currentblood.text = hp + "/" + maxhp;
         decimal HPN = decimal.Parse(hp);
-        decimal maxHPN = decimal.Parse(maxhp);
         decimal e2 =decimal.Parse(maxhp) * 0.2m;
         decimal e4 =decimal.Parse(maxhp) * 0.4m;
         decimal e6 =decimal.Parse(maxhp) * 0.6m;
