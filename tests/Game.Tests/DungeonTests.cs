@@ -82,6 +82,9 @@ namespace Game.Tests
             Assert.Equal("30", Label("PVZ_window_dungeonAward/currentfinish"));
             Assert.Equal("进度已达15,可以领取奖励", Label("PVZ_window_dungeonAward/tipsText"));
             Assert.Equal(new[] { "进化之种", "青铜宝箱" }, player.Find("PVZ_window_dungeonAward/root").GetComponentsInChildren<UILabel>().Where(l => l.name == "name").Select(l => l.text));
+            player.Click("PVZ_window_dungeonAward/box3");
+            player.Click("PVZ_window_dungeonAward/box0");
+            Assert.Equal(new[] { "进化之种", "青铜宝箱" }, player.Find("PVZ_window_dungeonAward/root").GetComponentsInChildren<UILabel>().Where(l => l.name == "name").Select(l => l.text));
             player.Click("PVZ_window_dungeonAward/ButtonAward");
             Assert.Equal("5", Label("RewardWindow/contentBase/pageTemplate/Cell1/Num"));
             player.Click("RewardWindow/OkButton");
