@@ -188,6 +188,8 @@ namespace Game.Tests
             player.Click("PVZ_windowBloodPool/Button_sure");
             Assert.Equal("X5", Label("PVZ_windowBloodLiquid/00/minNum"));
             Assert.Equal("X0", Label("PVZ_windowBloodLiquid/01/MediumNum"));
+            player.Click("PVZ_windowBloodLiquid/01");
+            Assert.DoesNotContain("OptionDialogWindow", player.Show(null));
             player.Click("PVZ_windowBloodLiquid/00");
             player.Click("OptionDialogWindow/SureButton");
             Assert.Equal("13000/20000", Label("PVZ_windowBloodPool/currentblood"));

@@ -79,9 +79,9 @@ public class PVZ_windowBloodLiquid : NGUI_windowBase
 
     private void ClickHandle(int toolid, ToolInfo toolinfo, MyToolInfo mytoolinfo)
     {
-        GameObject dialog = GameManager.GetInstance().NGUIManager.OpenWindow("OptionDialogWindow");
         if (mytoolinfo.ToolAmount > 0)
         {
+            GameObject dialog = GameManager.GetInstance().NGUIManager.OpenWindow("OptionDialogWindow");
             Texture2D icon = GameManager.GetInstance().ToolManager.GetIconByToolID(toolid);
             dialog.GetComponent<OptionDialogWindow>().
                 InitOptionDialogWindow(OptionDialogWindowUseType.UseForUsing,
