@@ -225,6 +225,12 @@ namespace Game.Tests
             Assert.DoesNotContain("BattleWindow", player.Show(null));
             player.Click(Caves + "Cave1/PVZ_caveButton13");
             Assert.Equal("1/4", Label(Chooser + "battleplantNum"));
+
+            player.Click(Chooser + "Buttonclose");
+            player.Click(Caves + "Cave2/PVZ_caveButton14");
+            player.Click(Chooser + "ButtonBegin");
+            player.Wait(300);
+            Assert.Equal("20/21", Label("BattleTitle/HuiHeLabel"));
             Assert.Equal(0, PlayerLoop.ExceptionCount);
         }
 

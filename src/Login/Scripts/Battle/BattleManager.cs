@@ -539,7 +539,7 @@ public class BattleManager : IDisposable, ManagerInterface
     public BattleReportInfo GetNextBattleProcess()
     {
         currentProcessIndex++;
-        if ((GameManager.GetInstance().BattleManager.IsPVE) && totalCount >= 20)
+        if ((GameManager.GetInstance().BattleManager.IsPVE) && huihe / 2 + 1 >= 20)
         {
             return null;
         }
