@@ -465,7 +465,7 @@ public class PlayerManager : System.IDisposable, ManagerInterface {
             }
         } else if (node.ID == 168 && node.description == "BuyNum") {
             if (GameManager.GetInstance().NetWorkManager.CheckNetDataException(node) == true) {
-                playerInfo.honour = int.Parse(node.FormatResultText);
+                playerInfo.hunt_count = int.Parse(node.FormatResultText);
                 if (node.onLoadRequestFinish != null) {
                     node.onLoadRequestFinish(playerInfo);
                 }
