@@ -118,6 +118,7 @@ public class JSONValue
     internal JSONObject Obj { get; private set; }
     internal JSONArray Array { get; private set; }
     private bool Boolean { get; set; }
+    private string numberText;
 
     internal JSONValue(string str)
     {
@@ -125,10 +126,11 @@ public class JSONValue
         Str = str;
     }
 
-    internal JSONValue(double number)
+    internal JSONValue(double number, string text)
     {
         Type = JSONValueType.Number;
         Number = number;
+        numberText = text;
     }
 
     internal JSONValue(JSONObject obj)
@@ -169,7 +171,7 @@ public class JSONValue
             case JSONValueType.String:
                 return Quote(Str);
             case JSONValueType.Number:
-                return Number.ToString(CultureInfo.InvariantCulture);
+                return numberText;
             case JSONValueType.Object:
                 return Obj.ToString();
             case JSONValueType.Array:
@@ -286,7 +288,9 @@ internal class JSONReader
                 ReadWord("null");
                 return JSONValue.Null();
             default:
-                return new JSONValue(ReadNumber());
+                int start = position;
+                double number = ReadNumber();
+                return new JSONValue(number, text.Substring(start, position - start));
         }
     }
 
